@@ -1,0 +1,207 @@
+namespace DriverClean
+{
+    using System;
+    using System.Diagnostics;
+    using System.IO;
+    using System.ServiceProcess;
+    using System.Threading;
+
+    internal class Program
+    {
+        private static void Main(string[] args)
+        {
+            try
+            {
+                ServiceController controller = new ServiceController("PrinterStatusService");
+                try
+                {
+                    // Stop throws if the service is already stopped, so it is only called
+                    // otherwise. A missing service throws when its status is read, and the outer
+                    // catch skips the whole wait.
+                    if (controller.Status != ServiceControllerStatus.Stopped)
+                    {
+                        controller.Stop();
+                    }
+                    // Service status is cached, so Refresh is needed before each check. The loop
+                    // polls once a second, 600 times, giving up after about ten minutes without an
+                    // error.
+                    for (int i = 0; i < 600; i++)
+                    {
+                        controller.Refresh();
+                        if (controller.Status == ServiceControllerStatus.Stopped)
+                        {
+                            break;
+                        }
+                        Thread.Sleep(0x3e8);
+                    }
+                }
+                catch
+                {
+                }
+            }
+            catch
+            {
+            }
+            try
+            {
+                // The utilities are ended before any folder is deleted, because running programs
+                // keep their files locked. Each name has its own try, so a failure on one name
+                // does not stop the others being killed.
+                foreach (Process process in Process.GetProcessesByName("PrinterStatusManager"))
+                {
+                    process.Kill();
+                }
+            }
+            catch
+            {
+            }
+            try
+            {
+                foreach (Process process2 in Process.GetProcessesByName("PrinterStatusMenu"))
+                {
+                    process2.Kill();
+                }
+            }
+            catch
+            {
+            }
+            try
+            {
+                foreach (Process process3 in Process.GetProcessesByName("UtilityMenu"))
+                {
+                    process3.Kill();
+                }
+            }
+            catch
+            {
+            }
+            try
+            {
+                foreach (Process process4 in Process.GetProcessesByName("MemorySwSetting"))
+                {
+                    process4.Kill();
+                }
+            }
+            catch
+            {
+            }
+            try
+            {
+                foreach (Process process5 in Process.GetProcessesByName("MemorySwSettingSD3"))
+                {
+                    process5.Kill();
+                }
+            }
+            catch
+            {
+            }
+            try
+            {
+                foreach (Process process6 in Process.GetProcessesByName("MemorySwSettingSK4"))
+                {
+                    process6.Kill();
+                }
+            }
+            catch
+            {
+            }
+            try
+            {
+                foreach (Process process7 in Process.GetProcessesByName("JournalManager"))
+                {
+                    process7.Kill();
+                }
+            }
+            catch
+            {
+            }
+            string fileName = "C:\\VelnerixService\\PrinterStatusService.exe";
+            string arguments = "/u";
+            Process process8;
+            try
+            {
+                process8 = Process.Start(fileName, arguments);
+                // The uninstaller must finish before its folder is deleted below. If it cannot be
+                // started, removal goes on regardless.
+                process8.WaitForExit();
+            }
+            catch
+            {
+            }
+            try
+            {
+                // Any throw in this block ends it, and later folders in both listings are left.
+                // The next block removes both root folders recursively anyway.
+                string[] directories = Directory.GetDirectories("C:\\VelnerixDriver", "VELNERIX *", System.IO.SearchOption.AllDirectories);
+                for (int i = 0; i < directories.Length; i++)
+                {
+                    Directory.Delete(directories[i], true);
+                }
+                string[] source = Directory.GetDirectories("C:\\VelnerixService", "*", System.IO.SearchOption.AllDirectories);
+                for (int i = 0; i < source.Length; i++)
+                {
+                    Directory.Delete(source[i], true);
+                }
+            }
+            catch
+            {
+            }
+            try
+            {
+                // If the driver folder cannot be removed, the service folder is not attempted
+                // here.
+                Directory.Delete("C:\\VelnerixDriver\\", true);
+                Directory.Delete("C:\\VelnerixService\\", true);
+            }
+            catch
+            {
+            }
+            // On 64-bit Windows, 32-bit programs install under Program Files (x86), so the folder
+            // is chosen from the OS bitness rather than this process's bitness.
+            if (Environment.Is64BitOperatingSystem)
+            {
+                try
+                {
+                    string[] strArray2 = Directory.GetDirectories("C:\\Program Files (x86)\\Velnerix Elec Inc", "*.*", System.IO.SearchOption.AllDirectories);
+                    for (int i = 0; i < strArray2.Length; i++)
+                    {
+                        Directory.Delete(strArray2[i], true);
+                    }
+                }
+                catch
+                {
+                }
+                try
+                {
+                    // Runs even when emptying the subfolders failed, since the recursive delete
+                    // covers them too.
+                    Directory.Delete("C:\\Program Files (x86)\\Velnerix Elec Inc\\", true);
+                }
+                catch
+                {
+                }
+            }
+            else
+            {
+                try
+                {
+                    string[] strArray3 = Directory.GetDirectories("C:\\Program Files\\Velnerix Elec Inc", "*.*", System.IO.SearchOption.AllDirectories);
+                    for (int i = 0; i < strArray3.Length; i++)
+                    {
+                        Directory.Delete(strArray3[i], true);
+                    }
+                }
+                catch
+                {
+                }
+                try
+                {
+                    Directory.Delete("C:\\Program Files\\Velnerix Elec Inc\\", true);
+                }
+                catch
+                {
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using System.Timers;
+
+public class NetworkMonitor
+{
+    public bool IsConnected { get; private set; }
+
+    private System.Timers.Timer _timer;
+    private string _host;
+    private int _port;
+
+    public NetworkMonitor(string host, int port, int intervalMs = 5000)
+    {
+        _host = host;
+        _port = port;
+        _timer = new System.Timers.Timer(intervalMs);
+        // Elapsed runs on a thread-pool thread. IsConnected stays false until the first tick, one
+        // interval after construction.
+        _timer.Elapsed += async (s, e) => await CheckConnectionAsync();
+        _timer.AutoReset = true;
+        _timer.Start();
+    }
+
+    private Task CheckConnectionAsync()
+    {
+        try
+        {
+            using (var client = new TcpClient())
+            {
+                var result = client.BeginConnect(_host, _port, null, null);
+                // This blocks for at most one second. A timeout or any exception leaves
+                // IsConnected false.
+                bool success = result.AsyncWaitHandle.WaitOne(1000);
+                IsConnected = success && client.Connected;
+            }
+        }
+        catch
+        {
+            IsConnected = false;
+        }
+        return Task.CompletedTask;
+    }
+}
