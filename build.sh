@@ -1,0 +1,14 @@
+#!/usr/bin/env bash
+# Builds every part into bin/<program>/; with "test", then runs the tests under Mono.
+set -euo pipefail
+cd "$(dirname "$0")"
+dotnet build PrinterUtility.slnx -nologo -v q
+[ "${1:-}" = test ] || exit 0
+out=$(mktemp)
+set +e
+mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" bin/Tests/Tests.dll -noshadow -parallel none | tee "$out"
+rc=${PIPESTATUS[0]}
+set -e
+# One plain closing line: "N passed, N failed".
+awk '/Tests  Total:/ { gsub(",", ""); print "Tests: " ($3 - $5 - $7 - $9) " passed, " ($5 + $7) " failed" }' "$out"
+exit $rc
