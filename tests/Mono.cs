@@ -14,6 +14,19 @@ namespace Tests
             return dir;
         }
 
+        // Makes a new working folder the current one, with the menu's settings folder for printer,
+        // and sets the menu's paths for it.
+        public static string MenuFolder(string printer)
+        {
+            string dir = Folder();
+            Directory.CreateDirectory(Path.Combine(dir, "C:/VelnerixDriver/" + printer));
+            System.Environment.CurrentDirectory = dir;
+            UtilityMenu.Form1.prn_name = printer;
+            UtilityMenu.global.SelectLang = "en-US";
+            UtilityMenu.global.Initialize();
+            return dir;
+        }
+
         public static int Run(string exe, string args, string workDir, int timeoutMs = 60000)
         {
             var info = new ProcessStartInfo("mono", "\"" + Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, exe) + "\" " + args)

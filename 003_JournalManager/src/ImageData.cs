@@ -4,7 +4,7 @@ using System.Drawing.Imaging;
 
 namespace JournalManager
 {
-    public static class ImageData
+    public static partial class ImageData
     {
 
     static public bool GetBitmap(Bitmap bmp, int line_size, ref byte [] data)
@@ -421,6 +421,85 @@ namespace JournalManager
       return bmp2;
     }
  
+
+    // A logo slot file: width and height (16 bits, little endian), output type, conversion
+    // pattern, then the rows packed eight dots a byte, 1 = dot printed.
+    static public bool ReadImageInfo(string file, ref int width, ref int height, ref int out_type, ref int conv_pattern)
+    {
+      if(!System.IO.File.Exists(file)) return false;
+      byte [] head = new byte[6];
+      using(System.IO.FileStream fs = System.IO.File.OpenRead(file)){
+        if(fs.Read(head, 0, 6) != 6) return false;
+      }
+      width = head[0] | (head[1] << 8);
+      height = head[2] | (head[3] << 8);
+      out_type = head[4];
+      conv_pattern = head[5];
+      return true;
+    }
+
+    static public void WriteImageToFile(string file, Bitmap mono, bool reverse, int out_type, int conv_pattern)
+    {
+      int line_size = (mono.Width + 7) / 8;
+      byte [] data = new byte[6 + line_size * mono.Height];
+      byte [] rows = new byte[line_size * mono.Height];
+      // GetBitmap sets the bit of every dot that is not black.
+      GetBitmap(mono, line_size, ref rows);
+      for(int i=0;i<rows.Length;i++){
+        data[6 + i] = reverse ? (byte)~rows[i] : rows[i];
+      }
+      data[0] = (byte)mono.Width; data[1] = (byte)(mono.Width >> 8);
+      data[2] = (byte)mono.Height; data[3] = (byte)(mono.Height >> 8);
+      data[4] = (byte)out_type; data[5] = (byte)conv_pattern;
+      System.IO.File.WriteAllBytes(file, data);
+    }
+
+    // Copies the top height rows of a 1bpp indexed image, which Graphics cannot draw on.
+    static public Bitmap Create1bppImage(Bitmap src, int height)
+    {
+      Bitmap dst = new Bitmap(src.Width, height, PixelFormat.Format1bppIndexed);
+      dst.Palette = src.Palette;
+      Rectangle rect = new Rectangle(0, 0, src.Width, height);
+      BitmapData sd = src.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format1bppIndexed);
+      BitmapData dd = dst.LockBits(rect, ImageLockMode.WriteOnly, PixelFormat.Format1bppIndexed);
+      byte [] line = new byte[System.Math.Min(sd.Stride, dd.Stride)];
+      for(int y=0;y<height;y++){
+        System.Runtime.InteropServices.Marshal.Copy(sd.Scan0 + y * sd.Stride, line, 0, line.Length);
+        System.Runtime.InteropServices.Marshal.Copy(line, 0, dd.Scan0 + y * dd.Stride, line.Length);
+      }
+      src.UnlockBits(sd);
+      dst.UnlockBits(dd);
+      return dst;
+    }
+
+    // Halftone of a colour or grey image into black and white dots: pattern 0 an ordered 4x4
+    // dither, 1 error diffusion, 2 a plain threshold.
+    static public Bitmap ami10_convert(Bitmap src, int pattern)
+    {
+      int [] bayer = { 0, 8, 2, 10, 12, 4, 14, 6, 3, 11, 1, 9, 15, 7, 13, 5 };
+      int w = src.Width, h = src.Height;
+      float [,] lum = new float[w, h];
+      for(int y=0;y<h;y++) for(int x=0;x<w;x++){
+        Color c = src.GetPixel(x, y);
+        lum[x, y] = (c.A == 0) ? 255 : c.R * 0.298912f + c.G * 0.586611f + c.B * 0.114478f;
+      }
+      Bitmap dst = new Bitmap(w, h);
+      for(int y=0;y<h;y++) for(int x=0;x<w;x++){
+        float limit = (pattern == 0) ? (bayer[(y & 3) * 4 + (x & 3)] + 0.5f) * 16 : 128;
+        bool white = lum[x, y] >= limit;
+        dst.SetPixel(x, y, white ? Color.White : Color.Black);
+        if(pattern == 1){
+          float err = lum[x, y] - (white ? 255 : 0);
+          if(x + 1 < w) lum[x + 1, y] += err * 7 / 16;
+          if(y + 1 < h){
+            if(x > 0) lum[x - 1, y + 1] += err * 3 / 16;
+            lum[x, y + 1] += err * 5 / 16;
+            if(x + 1 < w) lum[x + 1, y + 1] += err / 16;
+          }
+        }
+      }
+      return dst;
+    }
 
     }
  

@@ -1106,6 +1106,8 @@ namespace UtilityMenu
             string[] message = global.ExchangeInit.Message.Split(new[] { "\r\n" }, StringSplitOptions.None);
             for (int i = 0; i < message.Length; i++)
             {
+                // The CRLF that ends the last line leaves an empty piece, which is not a line.
+                if (i == message.Length - 1 && message[i] == "") break;
                 buff = Encoding.GetEncoding("shift_jis").GetBytes("message=" + message[i]);
                 fs.Write(buff, 0, buff.Length);
                 fs.Write(nextline, 0, nextline.Length);

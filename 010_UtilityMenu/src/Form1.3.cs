@@ -491,7 +491,7 @@ namespace UtilityMenu
             if (result == DialogResult.OK)
             {
                 int read_num;
-                read_num = FileData.ReadData(openFileDialog1.FileName, label_buffer, label_buffer.Length);
+                read_num = MemorySwSettingSD3.FileData.SettingReadData(openFileDialog1.FileName, label_buffer, label_buffer.Length);
                 // Only a read count of exactly 4 is accepted. The 4-byte layout is n1 in stored
                 // (halved) units, followed by n2, n3 and n4, the same layout that
                 // button_setting_write_Click writes.
@@ -538,7 +538,7 @@ namespace UtilityMenu
                     label_buffer[1] = (byte)@global.Label_n2;
                     label_buffer[2] = (byte)@global.Label_n3;
                     label_buffer[3] = (byte)@global.Label_n4;
-                    FileData.WriteData(saveFileDialog1.FileName, label_buffer, label_buffer.Length);
+                    MemorySwSettingSD3.FileData.SettingWriteData(saveFileDialog1.FileName, label_buffer, label_buffer.Length);
                     return;
                 }
             }

@@ -1,3 +1,4 @@
+using MyDef = UtilityMenu.global;
 using System;
 using System.Drawing;
 using System.Diagnostics;
@@ -22,7 +23,8 @@ namespace UtilityMenu
             {
                 int num = this.MacroLeft.SelectedIndex;
 
-                int param = int.Parse(this.textBox_macro_param.Text);
+                // A command without a parameter leaves the box empty.
+                int param = (this.textBox_macro_param.Text != "") ? int.Parse(this.textBox_macro_param.Text) : 0;
 
                 if (this.radioButton_DocStart.Checked == true)
                 {

@@ -11,6 +11,8 @@ using System.Windows.Forms;
 
 namespace UtilityMenu
 {
+    public delegate void FormDelegate(int func, uint data, bool timing);
+
     public partial class Form1 : Form
     {
         /// <summary>
