@@ -1521,7 +1521,7 @@ namespace PrinterStatusService
                                 {
                                     client?.Close();
                                     FileData.DebugOut2("clientコネクト処理 タイムアウト ---- 1");
-                                    throw new TimeoutException("Connect timeout");
+                                    throw new System.TimeoutException("Connect timeout");
                                 }
                                 FileData.DebugOut2("clientコネクト処理 実行開始");
                                 await connectTask;
@@ -2267,7 +2267,7 @@ namespace PrinterStatusService
             // 
             // Service
             // 
-            this.ServiceName = "Service";
+            this.ServiceName = "PrinterStatusService";
         }
     }
 }
