@@ -2,6 +2,9 @@
 # Builds every part into bin/<program>/; with "test", then runs the tests under Mono.
 set -euo pipefail
 cd "$(dirname "$0")"
+mkdir -p bin
+# The spooler, read-back DLL and printer stand-in (stubs/), for the parts that call DllWrapper.
+gcc -shared -fPIC -O2 -o bin/libprinterstub.so stubs/printer_stub.c -lpthread
 dotnet build PrinterUtility.slnx -nologo -v q
 [ "${1:-}" = test ] || exit 0
 out=$(mktemp)

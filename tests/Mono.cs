@@ -27,6 +27,24 @@ namespace Tests
             return dir;
         }
 
+        // Makes a queue of the stand-in printer (stubs/) under the working folder: its port name
+        // and its reply table ("<command hex> <reply hex>" lines).
+        public static string Printer(string name, string port, params string[] replies)
+        {
+            string dir = Path.Combine(System.Environment.CurrentDirectory, "printers", name);
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "port"), port);
+            File.WriteAllText(Path.Combine(dir, "replies"), string.Join("\n", replies));
+            return dir;
+        }
+
+        // What the stand-in printer took so far.
+        public static byte[] Received(string name)
+        {
+            string file = Path.Combine(System.Environment.CurrentDirectory, "printers", name, "received.bin");
+            return File.Exists(file) ? File.ReadAllBytes(file) : new byte[0];
+        }
+
         public static int Run(string exe, string args, string workDir, int timeoutMs = 60000)
         {
             var info = new ProcessStartInfo("mono", "\"" + Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, exe) + "\" " + args)
