@@ -9,7 +9,7 @@ namespace Tests
     {
         public static string Folder()
         {
-            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string dir = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             return dir;
         }
@@ -43,6 +43,18 @@ namespace Tests
         {
             string file = Path.Combine(System.Environment.CurrentDirectory, "printers", name, "received.bin");
             return File.Exists(file) ? File.ReadAllBytes(file) : new byte[0];
+        }
+
+        // Waits, at most ms, until done holds.
+        public static void WaitFor(System.Func<bool> done, int ms = 10000)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!done() && clock.ElapsedMilliseconds < ms) System.Threading.Thread.Sleep(100);
+        }
+
+        public static void WaitForPort(int port)
+        {
+            WaitFor(() => { try { new System.Net.Sockets.TcpClient("127.0.0.1", port).Close(); return true; } catch { return false; } });
         }
 
         public static int Run(string exe, string args, string workDir, int timeoutMs = 60000)

@@ -242,7 +242,7 @@ namespace PrinterStatusService
 			string[] array_str;
 			int		iniday = 0;
 
-			dirname = global.InstallDir + printer + @"\journal";
+			dirname = Path.Combine(global.InstallDir + printer, "journal");
 
 			// Type 1 keeps 7 days, 2 keeps one month, 3 keeps one year. Any other value deletes
 			// nothing and returns true.
@@ -265,7 +265,7 @@ namespace PrinterStatusService
 			string[] directories = Directory.GetDirectories(dirname, "*", SearchOption.AllDirectories);
 			for (int i = 0; i < directories.Length; i++)
 			{
-				array_str = directories[i].Split('\\');
+				array_str = directories[i].Split('\\', '/');
 				try{
 					iniday = Int32.Parse(array_str[array_str.Length-1]);
 				}

@@ -486,13 +486,13 @@ namespace PrinterStatusService
         /// Needs exactly 8 bytes. Byte 3 holds one error code, so only one of the first four checks
         /// can match. The cutter-jam check on byte 4 is independent in multi-status mode only.
         /// </summary>
-        public static async Task<(bool result, uint type)> GetStatus_AL58(string name)
+        public static async Task<(bool result, uint type)> GetStatus_AL58(int proc_no, string name)
         {
             byte[] info = new byte[8];
             uint type = 0;
             int real_size = info.Length;
 
-            (bool ok, int sz) = await SelectData.ReadRawData(0, name, info);
+            (bool ok, int sz) = await SelectData.ReadRawData(proc_no, name, info);
             bool ret = ok;
             real_size = sz;
 
@@ -555,13 +555,13 @@ namespace PrinterStatusService
         /// Decodes a single status byte. Bits 0x0c take priority over paper end (0x01), which takes
         /// priority over 0x02 when only one status is reported.
         /// </summary>
-        public static async Task<(bool result, uint type)> GetStatus_uTP(string name)
+        public static async Task<(bool result, uint type)> GetStatus_uTP(int proc_no, string name)
         {
             byte[] info = new byte[1];
             uint type = 0;
             int real_size = info.Length;
 
-            (bool ok, int sz) = await SelectData.ReadRawData(0, name, info);
+            (bool ok, int sz) = await SelectData.ReadRawData(proc_no, name, info);
             bool ret = ok;
             real_size = sz;
 

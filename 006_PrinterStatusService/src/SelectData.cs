@@ -15,7 +15,7 @@ namespace PrinterStatusService
 {
     public static class SelectData
     {
-        public static byte[,] background_info = new byte[4, 4];
+        public static byte[,] background_info = new byte[8, 4];
         public static bool _bSending = false;
         public static bool _bOnline = false;
 

@@ -1117,14 +1117,14 @@ namespace PrinterStatusService
                                 else if (global.type_list[proc_no].Equals(TableData.printer_type[1]))
                                 {
                                     // AL58B
-                                    var (sts, status_current) = await PrinterData.GetStatus_AL58(global.printer_list[proc_no]);
+                                    var (sts, status_current) = await PrinterData.GetStatus_AL58(proc_no, global.printer_list[proc_no]);
                                     ret = sts;
                                     save_status = status_current;
                                 }
                                 else if (global.type_list[proc_no].Equals(TableData.printer_type[2]))
                                 {
                                     // uTP
-                                    var (sts, status_current) = await PrinterData.GetStatus_uTP(global.printer_list[proc_no]);
+                                    var (sts, status_current) = await PrinterData.GetStatus_uTP(proc_no, global.printer_list[proc_no]);
                                     ret = sts;
                                     save_status = status_current;
                                 }
@@ -1159,6 +1159,8 @@ namespace PrinterStatusService
                                 }
                             }
 
+                            // The stored status before this pass's write, for the change test below.
+                            PrinterData.GetStatusPrinter(global.printer_list[proc_no], ref old_type);
                             // 状態が変わってたら更新
                             if (chg_status)
                             {
@@ -1177,7 +1179,6 @@ namespace PrinterStatusService
                             }
 
                             // 紙無し状態から用紙が設置されたら、紙排出してメール等出力
-                            PrinterData.GetStatusPrinter(global.printer_list[proc_no], ref old_type);
                             if ((ret == true) && (save_status != old_type))
                             {
                                 bool tray_wait = false;

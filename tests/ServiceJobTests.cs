@@ -1,0 +1,261 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Xunit;
+using Pss = PrinterStatusService;
+
+namespace Tests
+{
+    /// <summary>A real SMTP server on 127.0.0.1:25: Python's smtpd, printing what it receives.</summary>
+    public sealed class SmtpServer : IDisposable
+    {
+        private readonly Process process;
+        private readonly StringBuilder output = new StringBuilder();
+
+        public SmtpServer()
+        {
+            var info = new ProcessStartInfo("python3", "-u -W ignore -m smtpd -n -c DebuggingServer 127.0.0.1:25")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+            };
+            process = Process.Start(info);
+            process.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+            process.BeginOutputReadLine();
+            Mono.WaitForPort(25);
+        }
+
+        public string Received { get { lock (output) return output.ToString(); } }
+
+        public void Dispose()
+        {
+            process.Kill();
+        }
+    }
+
+    public class ServiceJobTests : IClassFixture<SmtpServer>
+    {
+        private readonly SmtpServer smtp;
+
+        public ServiceJobTests(SmtpServer smtp)
+        {
+            this.smtp = smtp;
+        }
+
+        private static void Slot(int i, string printer, string port)
+        {
+            Pss.global.InstallDir = @"C:\VelnerixDriver\";
+            Pss.global.Initialize();
+            Pss.global.printer_list[i] = printer;
+            Pss.global.type_list[i] = Pss.TableData.printer_type[0];
+            Pss.global.port_list[i] = port;
+            Pss.global.WORK_FILE_NAME[i] = Pss.global.InstallDir + printer + @"\work_file.bin";
+        }
+
+        private static byte[] Ask(NetworkStream ns, params byte[] packet)
+        {
+            ns.Write(packet, 0, packet.Length);
+            byte[] buff = new byte[256];
+            Thread.Sleep(300);
+            int n = ns.Read(buff, 0, buff.Length);
+            Array.Resize(ref buff, n);
+            return buff;
+        }
+
+        private static byte[] Text(params string[] items)
+        {
+            var ms = new MemoryStream();
+            foreach (string s in items)
+            {
+                byte[] b = Encoding.Unicode.GetBytes(s);
+                ms.WriteByte((byte)b.Length);
+                ms.Write(b, 0, b.Length);
+            }
+            return ms.ToArray();
+        }
+
+        [Fact]
+        public void CommandServerAnswersTheMenuAndTakesFirmware()
+        {
+            Mono.MenuFolder("P1");
+            Mono.Printer("P1", "USB001", "1D4941 5F56312E303200");
+            Slot(0, "P1", "USB001");
+            Slot(1, "P2", "USB002");
+            Pss.global.regist_num = 2;
+            Pss.global.current_status[0] = null;
+            Pss.global.current_status[1] = Pss.global.STATUS_STR_PAPER_END;
+            Pss.global.online_list[0] = true;
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            UtilityMenu.global.RemoteInit = new UtilityMenu.global.RemoteInitData { Command = port, Timeout = 1000 };
+            UtilityMenu.ConfigData.remote_ini_file_save(UtilityMenu.global.REMOTE_INIFILE_NAME);
+            Pss.ConfigData.remote_ini_file_load(UtilityMenu.global.REMOTE_INIFILE_NAME);
+            new Pss.ServerData().Start(0, Pss.global.RemoteInit.Command);
+            Pss.global.process_flg = true;
+
+            // The menu switches monitoring off while it is open and on again at close.
+            var menu = (UtilityMenu.Form1)FormatterServices.GetUninitializedObject(typeof(UtilityMenu.Form1));
+            Mono.WaitForPort(port);
+            UtilityMenu.global.debug_code = 0;
+            menu.PssDisable();
+            Mono.WaitFor(() => !Pss.global.process_flg);
+            Assert.False(Pss.global.process_flg);
+            menu.PssEnable();
+            Mono.WaitFor(() => Pss.global.process_flg);
+            Assert.True(Pss.global.process_flg);
+            Assert.Equal(0, UtilityMenu.global.debug_code);
+            // Enable also reads each printer's ROM version again.
+            Mono.WaitFor(() => Pss.global.current_version_str[0] == "V1.02");
+            Thread.Sleep(500);
+            Pss.global.current_fw_type[0] = 2;
+            Pss.global.current_fw_update_cmd[0] = 0;
+
+            using (var client = new TcpClient("127.0.0.1", port))
+            {
+                NetworkStream ns = client.GetStream();
+                Assert.Equal(new byte[] { 0x4F, 0x4B, 0 }, Ask(ns, 4, 8, 0xFF, 0));
+                Assert.False(Pss.global.process_flg);
+                Assert.Equal(Text("P1", "P2").Concat0(), Ask(ns, 3, 1, 0));
+                Assert.Equal(Text("No paper"), Ask(ns, 3, 2, 1));
+                Assert.Equal(Text("Normal"), Ask(ns, 3, 2, 0));
+                Assert.Equal(Text("V1.02"), Ask(ns, 3, 4, 0));
+                Assert.Equal(Text("TRUE"), Ask(ns, 3, 5, 0));
+                Assert.Equal(Text("FALSE"), Ask(ns, 3, 5, 1));
+
+                byte[] firmware = { 0x01, 0xAB, 0x7F };
+                Assert.Equal(new byte[] { 0x4F, 0x4B, 0 }, Ask(ns, 8, 3, 0, 0, 0, 0, 0, 3, 0x01, 0xAB, 0x7F));
+                Assert.Equal(firmware, File.ReadAllBytes("C:/VelnerixDriver/P1/work_file.bin"));
+                Assert.Equal(new byte[] { 0x4F, 0x4B, 0 }, Ask(ns, 3, 0, 0));
+            }
+            byte[] expect = new byte[0].Concat(Pss.TableData.FW_WRITE_ERASE, Pss.TableData.FW_WRITE_TRANS, Encoding.ASCII.GetBytes("01AB7Fi"), Pss.TableData.FW_WRITE_START);
+            Assert.Contains(BitConverter.ToString(expect), BitConverter.ToString(Mono.Received("P1")));
+        }
+
+        [Fact]
+        public void FirmwareFilesBecomeTheHexTextTheUpdateSends()
+        {
+            Mono.MenuFolder("P1");
+            var sb = new StringBuilder();
+            File.WriteAllText("fw.mot", "S00600004844521B\nS30900001000AABBCCDD00\nS30700001008EEFF00\nS70500000000FA\n");
+            Assert.True(Pss.FileData.MotAnalize("fw.mot", sb, out string comment));
+            Assert.Equal("AABBCCDDFFFFFFFFEEFFi", sb.ToString());
+            Assert.EndsWith("HDR", comment);
+
+            File.WriteAllText("fw.hex", ":0400000001020304F2\n:020000040000FA\n:02000400A0B0AA\n:00000001FF\n");
+            Assert.True(Pss.FileData.HexAnalize("fw.hex", sb));
+            Assert.Equal("01020304A0B0i", sb.ToString());
+
+            File.WriteAllBytes("fw.bin", new byte[] { 0x00, 0x0A, 0xFF });
+            Assert.True(Pss.FileData.BinAnalize("fw.bin", sb));
+            Assert.Equal("000AFFi", sb.ToString());
+
+            // Files that end early, or hold something else, give the failure result.
+            File.WriteAllText("bad.mot", "S30900001000AABBCCDD00\n");
+            Assert.False(Pss.FileData.MotAnalize("bad.mot", sb, out comment));
+            File.WriteAllText("bad.hex", ":04000000010203\n");
+            Assert.False(Pss.FileData.HexAnalize("bad.hex", sb));
+            Assert.False(Pss.PrinterData.FwUpdate(0, "P1", 1, 0, "bad.hex"));
+        }
+
+        [Fact]
+        public void LogsAreWrittenPerDayAndPrunedByTheRemoveSetting()
+        {
+            // Mono maps the backslashes of file names, not of folder listings: the install folder
+            // is given as a Linux path here, and the Log folder made beforehand.
+            string dir = Mono.MenuFolder("P1");
+            Slot(0, "P1", "USB001");
+            Pss.global.InstallDir = dir + "/";
+            string log = Path.Combine(dir, "Log") + "/P1_";
+            string journal = Path.Combine(dir, "P1", "journal") + "/";
+            Directory.CreateDirectory(Path.Combine(dir, "Log"));
+            string old = DateTime.Now.AddDays(-10).ToString("yyyyMMdd");
+            string recent = DateTime.Now.AddDays(-2).ToString("yyyyMMdd");
+            string today = DateTime.Now.ToString("yyyyMMdd");
+
+            Assert.True(Pss.FileData.LogOut("P1", "No paper"));
+            Assert.EndsWith(" : No paper", File.ReadAllText(log + today + ".log", Encoding.GetEncoding("Shift_JIS")).TrimEnd());
+            File.WriteAllText(log + old + ".log", "");
+            File.WriteAllText(log + recent + ".log", "");
+            Directory.CreateDirectory(journal + old);
+            Directory.CreateDirectory(journal + recent);
+
+            Assert.True(Pss.FileData.LogRemove(0));
+            Assert.True(Pss.FileData.JournalRemove("P1", 0));
+            Assert.True(File.Exists(log + old + ".log"));
+            Assert.True(Directory.Exists(journal + old));
+            Assert.True(Pss.FileData.LogRemove(1));
+            Assert.True(Pss.FileData.JournalRemove("P1", 1));
+
+            Assert.False(File.Exists(log + old + ".log"));
+            Assert.True(File.Exists(log + recent + ".log"));
+            Assert.True(File.Exists(log + today + ".log"));
+            Assert.False(Directory.Exists(journal + old));
+            Assert.True(Directory.Exists(journal + recent));
+        }
+
+        [Fact]
+        public void NetworkStatusIsKeptForEverySlot()
+        {
+            byte[] frame = { 0x10, 0x00, 0x01, 0x00 }, got = new byte[4];
+            Assert.True(Pss.SelectData.set_background_info(7, frame));
+            Assert.True(Pss.SelectData.get_background_info(7, ref got));
+            Assert.Equal(frame, got);
+        }
+
+        [Fact]
+        public void MailIsDeliveredToTheSmtpServer()
+        {
+            Pss.MailData.mail_send("pss@example.test", "admin@example.test", "P9", "Open cover", "127.0.0.1", 25, "", "");
+            Assert.Contains("Subject: P9", smtp.Received);
+            Assert.Contains("Open cover", smtp.Received);
+        }
+
+        [Fact]
+        public async Task StatusPollSetsQueueStatusTextAndMailsTheChange()
+        {
+            string dir = Mono.MenuFolder("P3");
+            // The printer answers the ROM query, and auto-response (GS a) with a status frame:
+            // paper end.
+            Mono.Printer("P3", "USB003", "1D4941 5F56312E303200", "1D610E 10000100");
+            for (int i = 0; i < 8; i++) Pss.global.printer_list[i] = null;
+            Slot(0, "P3", "USB003");
+            Pss.global.MailInit[0] = new Pss.global.MailInitData("127.0.0.1", 25, "pss@example.test", "admin@example.test", "", "", 0x01);
+            Pss.global.online_list[0] = false;
+            Pss.global.process_flg = true;
+            Pss.global.thread_state[0] = true;
+
+            var service = new Pss.Service();
+            var worker = (Task)typeof(Pss.Service).GetMethod("background_working_process", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, new object[] { 0 });
+            Mono.WaitFor(() => smtp.Received.Contains("Subject: P3"), 30000);
+            Pss.global.thread_state[0] = false;
+            await worker;
+
+            Assert.Equal("No paper", Pss.global.current_status[0]);
+            Assert.Equal(0x10u, Convert.ToUInt32(File.ReadAllText(Path.Combine(dir, "printers/P3/status")).Trim(), 16));
+            Assert.Contains("No paper", smtp.Received);
+            Assert.Equal("V1.02", Pss.global.current_version_str[0]);
+        }
+    }
+
+    static class Bytes
+    {
+        public static byte[] Concat0(this byte[] a) => a.Concat(new byte[] { 0 });
+
+        public static byte[] Concat(this byte[] a, params byte[][] more)
+        {
+            var ms = new MemoryStream();
+            ms.Write(a, 0, a.Length);
+            foreach (byte[] b in more) ms.Write(b, 0, b.Length);
+            return ms.ToArray();
+        }
+    }
+}
