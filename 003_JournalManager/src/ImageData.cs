@@ -422,35 +422,36 @@ namespace JournalManager
     }
  
 
-    // A logo slot file: width and height (16 bits, little endian), output type, conversion
-    // pattern, then the rows packed eight dots a byte, 1 = dot printed.
+    // A logo slot file: the width in bytes of eight dots and the height in dots (16 bits, little
+    // endian), the rows (1 = dot printed), then the output type and the conversion pattern.
     static public bool ReadImageInfo(string file, ref int width, ref int height, ref int out_type, ref int conv_pattern)
     {
       if(!System.IO.File.Exists(file)) return false;
-      byte [] head = new byte[6];
-      using(System.IO.FileStream fs = System.IO.File.OpenRead(file)){
-        if(fs.Read(head, 0, 6) != 6) return false;
-      }
-      width = head[0] | (head[1] << 8);
-      height = head[2] | (head[3] << 8);
-      out_type = head[4];
-      conv_pattern = head[5];
+      byte [] data = System.IO.File.ReadAllBytes(file);
+      if(data.Length < 4) return false;
+      width = data[0] | (data[1] << 8);
+      height = data[2] | (data[3] << 8);
+      int tail = 4 + width * height;
+      if(data.Length < tail + 2) return false;
+      out_type = data[tail];
+      conv_pattern = data[tail + 1];
       return true;
     }
 
     static public void WriteImageToFile(string file, Bitmap mono, bool reverse, int out_type, int conv_pattern)
     {
       int line_size = (mono.Width + 7) / 8;
-      byte [] data = new byte[6 + line_size * mono.Height];
-      byte [] rows = new byte[line_size * mono.Height];
+      int size = line_size * mono.Height;
+      byte [] data = new byte[4 + size + 2];
+      byte [] rows = new byte[size];
       // GetBitmap sets the bit of every dot that is not black.
       GetBitmap(mono, line_size, ref rows);
-      for(int i=0;i<rows.Length;i++){
-        data[6 + i] = reverse ? (byte)~rows[i] : rows[i];
+      for(int i=0;i<size;i++){
+        data[4 + i] = reverse ? (byte)~rows[i] : rows[i];
       }
-      data[0] = (byte)mono.Width; data[1] = (byte)(mono.Width >> 8);
+      data[0] = (byte)line_size; data[1] = (byte)(line_size >> 8);
       data[2] = (byte)mono.Height; data[3] = (byte)(mono.Height >> 8);
-      data[4] = (byte)out_type; data[5] = (byte)conv_pattern;
+      data[4 + size] = (byte)out_type; data[5 + size] = (byte)conv_pattern;
       System.IO.File.WriteAllBytes(file, data);
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Microsoft.Win32;
 
 namespace UtilityMenu
@@ -139,6 +140,14 @@ namespace UtilityMenu
         }
 
         public static string INIFILE_NAME;
+        // The keys of current_setting.ini as ConfigData writes them, in the SDK's field order
+        // (UpdDriverFormat, then the four macros), ended by null.
+        public static string[] ini_cmd =
+        {
+            "initialize=", "paper=", "width=", "reverse=", "density=", "compress=", "watermark=", "journal=", "autores=",
+            "first=", "reduction=", "drawer=", "saving=", "log=", "remove=", "type=", "initfile=", "timeout=", "mode=",
+            "half=", "thresh=", "docstartmacro=", "docendmacro=", "jobstartmacro=", "jobendmacro=", null
+        };
         public static string REMOTE_INIFILE_NAME;
         public static string MAIL_INIFILE_NAME;
         public static string EXCHANGE_INIFILE_NAME;
@@ -200,6 +209,17 @@ namespace UtilityMenu
         /// </summary>
         public static void Initialize()
         {
+            SetPaths(Form1.prn_name);
+            SetTexts();
+        }
+
+        /// <summary>
+        /// The install folder (registry INSTALL_DIR, else C:\VelnerixDriver\) and the printer's
+        /// files in its folder there, as the service reads them. Paths take the system's folder
+        /// separator, so that they resolve under Mono too.
+        /// </summary>
+        public static void SetPaths(string printer)
+        {
             RegistryKey rk = Registry.LocalMachine.OpenSubKey(Environment.Is64BitOperatingSystem
                 ? "software\\WOW6432Node\\VelnerixElec\\VelnerixUtilityPrinterDriver"
                 : "software\\VelnerixElec\\VelnerixUtilityPrinterDriver");
@@ -212,21 +232,24 @@ namespace UtilityMenu
             {
                 InstallDir = @"C:\VelnerixDriver\";
             }
-            string dir = InstallDir + Form1.prn_name + @"\";
+            char sep = Path.DirectorySeparatorChar;
+            InstallDir = InstallDir.Replace('\\', sep);
+            string dir = InstallDir + printer + sep;
+            string image = dir + "image" + sep;
             INIFILE_NAME = dir + "current_setting.ini";
             REMOTE_INIFILE_NAME = dir + "remote_setting.ini";
             MAIL_INIFILE_NAME = dir + "mail_setting.ini";
             EXCHANGE_INIFILE_NAME = dir + "exchange_setting.ini";
             INITIALIZE_INIFILE_NAME = dir + "initialize_setting.ini";
             PRINT_TEMP_NAME = dir + "print_temp.bin";
-            IMAGE_01_NAME = dir + "image01.bin"; THUMBNAIL_01_NAME = dir + "thumbnail01.bmp";
-            IMAGE_02_NAME = dir + "image02.bin"; THUMBNAIL_02_NAME = dir + "thumbnail02.bmp";
-            IMAGE_03_NAME = dir + "image03.bin"; THUMBNAIL_03_NAME = dir + "thumbnail03.bmp";
-            IMAGE_04_NAME = dir + "image04.bin"; THUMBNAIL_04_NAME = dir + "thumbnail04.bmp";
-            IMAGE_05_NAME = dir + "image05.bin"; THUMBNAIL_05_NAME = dir + "thumbnail05.bmp";
-            IMAGE_06_NAME = dir + "image06.bin"; THUMBNAIL_06_NAME = dir + "thumbnail06.bmp";
-            IMAGE_07_NAME = dir + "image07.bin"; THUMBNAIL_07_NAME = dir + "thumbnail07.bmp";
-            IMAGE_08_NAME = dir + "image08.bin"; THUMBNAIL_08_NAME = dir + "thumbnail08.bmp";
+            IMAGE_01_NAME = image + "image01.img"; THUMBNAIL_01_NAME = image + "thumbnail01.bmp";
+            IMAGE_02_NAME = image + "image02.img"; THUMBNAIL_02_NAME = image + "thumbnail02.bmp";
+            IMAGE_03_NAME = image + "image03.img"; THUMBNAIL_03_NAME = image + "thumbnail03.bmp";
+            IMAGE_04_NAME = image + "image04.img"; THUMBNAIL_04_NAME = image + "thumbnail04.bmp";
+            IMAGE_05_NAME = image + "image05.img"; THUMBNAIL_05_NAME = image + "thumbnail05.bmp";
+            IMAGE_06_NAME = image + "image06.img"; THUMBNAIL_06_NAME = image + "thumbnail06.bmp";
+            IMAGE_07_NAME = image + "image07.img"; THUMBNAIL_07_NAME = image + "thumbnail07.bmp";
+            IMAGE_08_NAME = image + "image08.img"; THUMBNAIL_08_NAME = image + "thumbnail08.bmp";
 
             PSS_RESTART_PATH = InstallDir + "PssRestart.exe";
             MEMORY_SW_SETTING_PATH = InstallDir + "MemorySwSetting.exe";
@@ -240,7 +263,10 @@ namespace UtilityMenu
             PS_MENU_PATH = InstallDir + "PrinterStatusMenu.exe";
             WIFI_SETTING_PATH = InstallDir + "WlanSetting.exe";
             ETHER_SETTING_PATH = InstallDir + "LanSetting.exe";
+        }
 
+        private static void SetTexts()
+        {
             if (SelectLang == "ja-JP")
             {
                 MESSAGE_TYPE_ERROR_STRING = "エラー";
