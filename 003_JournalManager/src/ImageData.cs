@@ -422,6 +422,19 @@ namespace JournalManager
     }
  
 
+    // The preview for a printer prn_width dots wide: the decoder above with lines of
+    // prn_width / 8 bytes. prn_height is not needed: the decoder's canvas holds 3200 dots. Data
+    // that prints nothing, or ends inside a command, gives null.
+    static public Bitmap JournalImage(int prn_width, int prn_height, byte [] print_data, int print_size)
+    {
+      JournalManager.prn_width = prn_width / 8;
+      try{
+        return JournalImage(print_data, System.Math.Min(print_size, print_data.Length));
+      }catch(System.Exception){
+        return null;
+      }
+    }
+
     // A logo slot file: the width in bytes of eight dots and the height in dots (16 bits, little
     // endian), the rows (1 = dot printed), then the output type and the conversion pattern.
     static public bool ReadImageInfo(string file, ref int width, ref int height, ref int out_type, ref int conv_pattern)
