@@ -9,7 +9,7 @@ dotnet build PrinterUtility.slnx -nologo -v q
 [ "${1:-}" = test ] || exit 0
 out=$(mktemp)
 set +e
-MONO_IOMAP=all mono --debug "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" bin/Tests/Tests.dll -noshadow -parallel none | tee "$out"
+MONO_IOMAP=all xvfb-run -a -s "-screen 0 1024x768x24" mono --debug "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" bin/Tests/Tests.dll -noshadow -parallel none | tee "$out"
 rc=${PIPESTATUS[0]}
 set -e
 # One plain closing line: "N passed, N failed".

@@ -1039,7 +1039,7 @@ namespace UtilityMenu
             if (len > 0)
             {
                 Encoding enc = Encoding.GetEncoding("Shift_JIS");
-                BoardSerial = enc.GetString(cmdByte);
+                BoardSerial = enc.GetString(cmdByte, 0, len);
 
                 signal = true;
             }

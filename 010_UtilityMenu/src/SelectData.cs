@@ -977,7 +977,7 @@ namespace UtilityMenu
             if (length > 0)
             {
                 Encoding enc = Encoding.GetEncoding("Shift_JIS");            //シフトJIS
-                board = enc.GetString(get_data);
+                board = enc.GetString(get_data, 0, length);
 
                 ret = true;
             }

@@ -233,7 +233,7 @@ namespace UtilityMenu
                 InstallDir = @"C:\VelnerixDriver\";
             }
             char sep = Path.DirectorySeparatorChar;
-            InstallDir = InstallDir.Replace('\\', sep);
+            InstallDir = Path.GetFullPath(InstallDir.Replace('\\', sep));
             string dir = InstallDir + printer + sep;
             string image = dir + "image" + sep;
             INIFILE_NAME = dir + "current_setting.ini";
