@@ -215,6 +215,27 @@ namespace Tests
         }
 
         [Fact]
+        public void InputBoxesTakeOnlyTheirCharacters()
+        {
+            bool Refused(string handler, string box, char c) => m.Ui(() =>
+            {
+                var e = new KeyPressEventArgs(c);
+                typeof(Form1).GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(m.Form, new object[] { m.Get<TextBox>(box), e });
+                return e.Handled;
+            });
+            Assert.False(Refused("textBox_KeyPress", "textBox_n1", '7'));
+            Assert.False(Refused("textBox_KeyPress", "textBox_n1", '\b'));
+            Assert.True(Refused("textBox_KeyPress", "textBox_n1", 'A'));
+            m.Select(5);
+            m.Ui(() => m.Get<ListBox>("MacroRight").SelectedIndex = 2);
+            Assert.True(Refused("textBox_KeyPress", "textBox_macro_param", 'F'));
+            m.Ui(() => m.Get<ListBox>("MacroRight").SelectedIndex = 12);
+            Assert.False(Refused("textBox_KeyPress", "textBox_macro_param", 'F'));
+            Assert.False(Refused("textBox_KeyPress_alphanum", "textBox_unique_name", 'Z'));
+            Assert.True(Refused("textBox_KeyPress_alphanum", "textBox_unique_name", '-'));
+        }
+
+        [Fact]
         public void ToolsTabPrintsSendsSavesNamesAndStartsPrograms()
         {
             m.Select(9);
