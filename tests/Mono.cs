@@ -52,6 +52,16 @@ namespace Tests
             while (!done() && clock.ElapsedMilliseconds < ms) System.Threading.Thread.Sleep(100);
         }
 
+        // A TCP port on 127.0.0.1 that no program holds now.
+        public static int FreePort()
+        {
+            var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            return port;
+        }
+
         public static void WaitForPort(int port)
         {
             WaitFor(() => { try { new System.Net.Sockets.TcpClient("127.0.0.1", port).Close(); return true; } catch { return false; } });

@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using PrinterSdk;
 using Xunit;
@@ -39,6 +37,7 @@ namespace Tests
 
             Assert.Equal(new byte[] { 0x41, 0x0A }, Mono.Received("S1"));
             Assert.Equal("USB010", PrinterApi.GetPrinterPort("S1"));
+            Assert.Null(PrinterApi.GetPrinterPort("Nowhere"));
             Assert.Single(File.ReadAllLines(log), l => l.EndsWith("API : GetApiVersion"));
             Assert.False(PrinterApi.WriteRawData("Nowhere", new byte[] { 0x41 }, 1));
         }
@@ -47,15 +46,13 @@ namespace Tests
         public void ServiceMonitoringAndPrinterStatus()
         {
             string dir = Printer();
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int port = Mono.FreePort();
             File.WriteAllText("C:/VelnerixDriver/S1/remote_setting.ini", "command=" + port + "\ntimeout=1000\n");
             for (int i = 0; i < 8; i++) Pss.global.printer_list[i] = null;
             new Pss.ServerData().Start(0, port);
             Mono.WaitForPort(port);
 
+            Pss.global.process_flg = true;
             Assert.True(PrinterApi.DisableLM("S1"));
             Assert.False(Pss.global.process_flg);
             Assert.True(PrinterApi.EnableLM("S1"));
@@ -70,6 +67,7 @@ namespace Tests
             Assert.True(PrinterApi.GetPrinterStatus("S1", ref status));
             Assert.Equal(0x8000, status);
             Assert.False(PrinterApi.CheckOnline("S1"));
+            Assert.False(PrinterApi.CheckOnline("Nowhere"));
             Assert.False(PrinterApi.GetPrinterStatus("Nowhere", ref status));
             Assert.False(PrinterApi.EnableLM("Nowhere"));
         }
@@ -90,6 +88,7 @@ namespace Tests
             Assert.EndsWith("1269" + Hex("SHOP01") + "0000000000000000", BitConverter.ToString(Mono.Received("S1")).Replace("-", ""));
             Assert.True(PrinterApi.GetUniqueRegisteredName("S1", out string name));
             Assert.Equal("SHOP01", name);
+            Assert.False(PrinterApi.SetUniqueRegisteredName("Nowhere", "SHOP01"));
         }
 
         [Fact]

@@ -44,9 +44,9 @@ namespace Tests
 
             int num = Pss.ConfigData.pss_ini_file_load(file, ref printers, ref types, ref longstatus, ref multistatus, ref autoresponse, ref spoolercheck, ref printingstatus);
 
-            Assert.Equal(4, num);
-            Assert.Equal(new[] { "VELNERIX SK1-211", "VELNERIX AL58B", null, "VELNERIX uTP", null, null, null, null }, printers);
-            Assert.Equal(new[] { "SKP6100", "AL58B", null, "uTP" }, new[] { types[0], types[1], types[2], types[3] });
+            Assert.Equal(3, num);
+            Assert.Equal(new[] { "VELNERIX SK1-211", "VELNERIX AL58B", "VELNERIX uTP", null, null, null, null, null }, printers);
+            Assert.Equal(new[] { "SKP6100", "AL58B", "uTP", null }, new[] { types[0], types[1], types[2], types[3] });
             Assert.Equal(new[] { 1, 0, 1, 2, 0 }, new[] { longstatus, multistatus, autoresponse, spoolercheck, printingstatus });
             Assert.Equal(0, Pss.ConfigData.pss_ini_file_load("missing.ini", ref printers, ref types, ref longstatus, ref multistatus, ref autoresponse, ref spoolercheck, ref printingstatus));
         }

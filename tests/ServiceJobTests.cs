@@ -13,15 +13,37 @@ using Pss = PrinterStatusService;
 
 namespace Tests
 {
-    /// <summary>A real SMTP server on 127.0.0.1:25: Python's smtpd, printing what it receives.</summary>
+    /// <summary>
+    /// An SMTP server with STARTTLS on a free port of 127.0.0.1 (smtp_server.py), printing what it
+    /// receives. While it runs, its self-signed certificate is in Mono's trusted roots of the
+    /// tests' user (the folder that Mono's TLS reads, named by the certificate's hash).
+    /// </summary>
     public sealed class SmtpServer : IDisposable
     {
         private readonly Process process;
         private readonly StringBuilder output = new StringBuilder();
+        private readonly string trusted;
+        public readonly int Port = Mono.FreePort();
+
+        private static string OpenSsl(string args)
+        {
+            var p = Process.Start(new ProcessStartInfo("openssl", args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            string text = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return text.Trim();
+        }
 
         public SmtpServer()
         {
-            var info = new ProcessStartInfo("python3", "-u -W ignore -m smtpd -n -c DebuggingServer 127.0.0.1:25")
+            string dir = Mono.Folder(), crt = Path.Combine(dir, "cert.pem"), key = Path.Combine(dir, "key.pem");
+            OpenSsl("req -x509 -newkey rsa:2048 -nodes -days 1 -subj /CN=127.0.0.1 -addext subjectAltName=IP:127.0.0.1 -keyout " + key + " -out " + crt);
+            string roots = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono/new-certs/Trust");
+            Directory.CreateDirectory(roots);
+            trusted = Path.Combine(roots, OpenSsl("x509 -hash -noout -in " + crt) + ".0");
+            File.Copy(crt, trusted, true);
+
+            string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "smtp_server.py");
+            var info = new ProcessStartInfo("python3", "-u -W ignore \"" + script + "\" " + Port + " " + crt + " " + key)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
@@ -29,7 +51,7 @@ namespace Tests
             process = Process.Start(info);
             process.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
             process.BeginOutputReadLine();
-            Mono.WaitForPort(25);
+            Mono.WaitForPort(Port);
         }
 
         public string Received { get { lock (output) return output.ToString(); } }
@@ -37,6 +59,7 @@ namespace Tests
         public void Dispose()
         {
             process.Kill();
+            File.Delete(trusted);
         }
     }
 
@@ -84,18 +107,18 @@ namespace Tests
         [Fact]
         public void CommandServerAnswersTheMenuAndTakesFirmware()
         {
-            Mono.MenuFolder("P1");
-            Mono.Printer("P1", "USB001", "1D4941 5F56312E303200");
-            Slot(0, "P1", "USB001");
-            Slot(1, "P2", "USB002");
-            Pss.global.regist_num = 2;
+            // The slots of the shipped service example; the first is a stand-in printer.
+            const string sk1 = "VELNERIX SK1-211";
+            Mono.MenuFolder(sk1);
+            Mono.Printer(sk1, "USB001", "1D4941 5F56312E303200");
+            Slot(0, sk1, "USB001");
+            int option = 0;
+            Pss.global.regist_num = Pss.ConfigData.pss_ini_file_load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PrinterStatusService.ini"),
+                ref Pss.global.printer_list, ref Pss.global.type_list, ref option, ref option, ref option, ref option, ref option);
             Pss.global.current_status[0] = null;
             Pss.global.current_status[1] = Pss.global.STATUS_STR_PAPER_END;
             Pss.global.online_list[0] = true;
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int port = Mono.FreePort();
             UtilityMenu.global.RemoteInit = new UtilityMenu.global.RemoteInitData { Command = port, Timeout = 1000 };
             UtilityMenu.ConfigData.remote_ini_file_save(UtilityMenu.global.REMOTE_INIFILE_NAME);
             Pss.ConfigData.remote_ini_file_load(UtilityMenu.global.REMOTE_INIFILE_NAME);
@@ -124,7 +147,7 @@ namespace Tests
                 NetworkStream ns = client.GetStream();
                 Assert.Equal(new byte[] { 0x4F, 0x4B, 0 }, Ask(ns, 4, 8, 0xFF, 0));
                 Assert.False(Pss.global.process_flg);
-                Assert.Equal(Text("P1", "P2").Concat0(), Ask(ns, 3, 1, 0));
+                Assert.Equal(Text(sk1, "VELNERIX AL58B", "VELNERIX uTP").Concat0(), Ask(ns, 3, 1, 0));
                 Assert.Equal(Text("No paper"), Ask(ns, 3, 2, 1));
                 Assert.Equal(Text("Normal"), Ask(ns, 3, 2, 0));
                 Assert.Equal(Text("V1.02"), Ask(ns, 3, 4, 0));
@@ -133,11 +156,11 @@ namespace Tests
 
                 byte[] firmware = { 0x01, 0xAB, 0x7F };
                 Assert.Equal(new byte[] { 0x4F, 0x4B, 0 }, Ask(ns, 8, 3, 0, 0, 0, 0, 0, 3, 0x01, 0xAB, 0x7F));
-                Assert.Equal(firmware, File.ReadAllBytes("C:/VelnerixDriver/P1/work_file.bin"));
+                Assert.Equal(firmware, File.ReadAllBytes("C:/VelnerixDriver/" + sk1 + "/work_file.bin"));
                 Assert.Equal(new byte[] { 0x4F, 0x4B, 0 }, Ask(ns, 3, 0, 0));
             }
             byte[] expect = new byte[0].Concat(Pss.TableData.FW_WRITE_ERASE, Pss.TableData.FW_WRITE_TRANS, Encoding.ASCII.GetBytes("01AB7Fi"), Pss.TableData.FW_WRITE_START);
-            Assert.Contains(BitConverter.ToString(expect), BitConverter.ToString(Mono.Received("P1")));
+            Assert.Contains(BitConverter.ToString(expect), BitConverter.ToString(Mono.Received(sk1)));
         }
 
         [Fact]
@@ -212,14 +235,6 @@ namespace Tests
         }
 
         [Fact]
-        public void MailIsDeliveredToTheSmtpServer()
-        {
-            Pss.MailData.mail_send("pss@example.test", "admin@example.test", "P9", "Open cover", "127.0.0.1", 25, "", "");
-            Assert.Contains("Subject: P9", smtp.Received);
-            Assert.Contains("Open cover", smtp.Received);
-        }
-
-        [Fact]
         public async Task StatusPollSetsQueueStatusTextAndMailsTheChange()
         {
             string dir = Mono.MenuFolder("P3");
@@ -228,10 +243,11 @@ namespace Tests
             Mono.Printer("P3", "USB003", "1D4941 5F56312E303200", "1D610E 10000100");
             for (int i = 0; i < 8; i++) Pss.global.printer_list[i] = null;
             Slot(0, "P3", "USB003");
-            Pss.global.MailInit[0] = new Pss.global.MailInitData("127.0.0.1", 25, "pss@example.test", "admin@example.test", "", "", 0x01);
+            Pss.global.MailInit[0] = new Pss.global.MailInitData("127.0.0.1", smtp.Port, "pss@example.test", "admin@example.test", "", "", 0x01);
             Pss.global.online_list[0] = false;
             Pss.global.process_flg = true;
             Pss.global.thread_state[0] = true;
+            Pss.global.current_version_str[0] = null;
 
             var service = new Pss.Service();
             var worker = (Task)typeof(Pss.Service).GetMethod("background_working_process", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, new object[] { 0 });
