@@ -36,11 +36,13 @@ namespace Tests
         public SmtpServer()
         {
             string dir = Mono.Folder(), crt = Path.Combine(dir, "cert.pem"), key = Path.Combine(dir, "key.pem");
-            OpenSsl("req -x509 -newkey rsa:2048 -nodes -days 1 -subj /CN=127.0.0.1 -addext subjectAltName=IP:127.0.0.1 -keyout " + key + " -out " + crt);
+            // A subject of its own gives the certificate a hash, and so a file name, that no other trusted
+            // certificate has.
+            OpenSsl("req -x509 -newkey rsa:2048 -nodes -days 1 -subj /O=" + Path.GetFileName(dir) + "/CN=127.0.0.1 -addext subjectAltName=IP:127.0.0.1 -keyout " + key + " -out " + crt);
             string roots = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono/new-certs/Trust");
             Directory.CreateDirectory(roots);
             trusted = Path.Combine(roots, OpenSsl("x509 -hash -noout -in " + crt) + ".0");
-            File.Copy(crt, trusted, true);
+            File.Copy(crt, trusted);
 
             string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "smtp_server.py");
             var info = new ProcessStartInfo("python3", "-u -W ignore \"" + script + "\" " + Port + " " + crt + " " + key)
