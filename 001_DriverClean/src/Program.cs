@@ -148,9 +148,14 @@ namespace DriverClean
             }
             try
             {
-                // If the driver folder cannot be removed, the service folder is not attempted
-                // here.
                 Directory.Delete("C:\\VelnerixDriver\\", true);
+            }
+            catch
+            {
+            }
+            try
+            {
+                // Tried also when the driver folder is absent or cannot be removed.
                 Directory.Delete("C:\\VelnerixService\\", true);
             }
             catch

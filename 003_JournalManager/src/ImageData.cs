@@ -52,6 +52,7 @@ namespace JournalManager
             gra.DrawImage(sourceImage, dstRect, 0, 0, width, height,
                 GraphicsUnit.Pixel, imgAttributes);
         }
+        imgAttributes.Dispose();
         return bm;
     }
 
@@ -118,6 +119,7 @@ namespace JournalManager
          idx = new SolidBrush(Color.White);;
         }
         graph.FillRectangle(idx, r1);
+        idx.Dispose();
       }  
     }
  
@@ -165,6 +167,7 @@ namespace JournalManager
          idx = new SolidBrush(Color.White);;
         }
         graph.FillRectangle(idx, r1);
+        idx.Dispose();
       } 
       }
     }
@@ -175,8 +178,8 @@ namespace JournalManager
       int line = 0;
       byte dat;
 
-      Bitmap bmp = new Bitmap( 832, 3200);
-      Graphics graph = Graphics.FromImage(bmp);
+      using Bitmap bmp = new Bitmap( 832, 3200);
+      using Graphics graph = Graphics.FromImage(bmp);
 
       graph.Clear(Color.White);
 	  ToneBufferClear(graph, line );
@@ -412,7 +415,8 @@ namespace JournalManager
       }
 
     
-       Bitmap bmp2 = new Bitmap( 416, line/2);
+       // Data that advances less than two rows still gives a preview, one row high.
+       Bitmap bmp2 = new Bitmap( 416, System.Math.Max(1, line/2));
        Graphics graph2 = Graphics.FromImage(bmp2);
        graph2.DrawImage( bmp, new Rectangle( 0, 0, 416, (int)(3200/2) ), 0, 0, 832, 3200, GraphicsUnit.Pixel);
 
@@ -424,7 +428,7 @@ namespace JournalManager
 
     // The preview for a printer prn_width dots wide: the decoder above with lines of
     // prn_width / 8 bytes. prn_height is not needed: the decoder's canvas holds 3200 dots. Data
-    // that prints nothing, or ends inside a command, gives null.
+    // that ends inside a command gives null.
     static public Bitmap JournalImage(int prn_width, int prn_height, byte [] print_data, int print_size)
     {
       JournalManager.prn_width = prn_width / 8;

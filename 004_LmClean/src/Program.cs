@@ -35,7 +35,13 @@ namespace LmClean
             // Deletion waits until the spooler is stopped, so the spooler has released these
             // libraries.
             foreach (string f in Directory.GetFiles( @"C:\Windows\System32", @"sanei_lm*.dll")) {
-                File.Delete(f);
+                // A file that cannot be deleted does not stop the others; the tool then ends with
+                // exit code 1.
+                try {
+                  File.Delete(f);
+                } catch {
+                  System.Environment.ExitCode = 1;
+                }
               }
                 } catch {
                 }

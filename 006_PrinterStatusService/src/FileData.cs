@@ -32,10 +32,10 @@ namespace PrinterStatusService
 			Int32	size = 0;
 			Int32	size_bak = 0;
 			bool	ret = false;
-			StreamReader	rd;
 
 
-			rd = new StreamReader( FileName, Encoding.GetEncoding("shift_jis") );
+			// Closed on every path, also when a bad record throws.
+			using StreamReader rd = new StreamReader( FileName, Encoding.GetEncoding("shift_jis") );
 
 			data1 = data2 = "";
 			comment = "";
@@ -81,11 +81,12 @@ namespace PrinterStatusService
 				else if( buffer[1] == '0' ){		//コメント情報の読込み
 					byte[]	comment_data;
 					string	str;
+					// The count covers the 2 address bytes, the text and the checksum byte.
 					size = Int32.Parse( buffer.Substring( 2, 2 ), NumberStyles.HexNumber, CultureInfo.CurrentCulture.NumberFormat );
-					size--;
+					size -= 3;
 					comment_data = new byte[size];
 					for( int i=0; i<size; i++ ){
-						str = buffer.Substring( 4+i*2, 2 );
+						str = buffer.Substring( 8+i*2, 2 );
 						add = Int32.Parse( str, NumberStyles.HexNumber, CultureInfo.CurrentCulture.NumberFormat );	//10進に変換
 						comment_data[i] = (byte)add;			//10進からbyteにキャストする。
 					}
@@ -316,12 +317,12 @@ namespace PrinterStatusService
 			string[] directories = Directory.GetFiles(dirname, "*.log", SearchOption.AllDirectories);
 			for (int i = 0; i < directories.Length; i++)
 			{
-				// The whole path is split on '_' and '.', so only paths made of exactly three
-				// pieces, as in name_yyyyMMdd.log, are considered; the middle piece is the date.
-				array_str = directories[i].Split(new Char[] {'_', '.'});
-				if( array_str.Length == 3 ){
+				// The file name is split on '_' and '.': in name_yyyyMMdd.log the piece before
+				// the extension is the date, whatever the printer's name holds.
+				array_str = Path.GetFileName(directories[i]).Split(new Char[] {'_', '.'});
+				if( array_str.Length >= 3 ){
 					try{
-						iniday = Int32.Parse(array_str[1]);
+						iniday = Int32.Parse(array_str[array_str.Length-2]);
 					}
 					catch {
 						iniday = 99999999;

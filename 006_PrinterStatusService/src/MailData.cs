@@ -32,7 +32,7 @@ namespace PrinterStatusService
                 	new RemoteCertificateValidationCallback(
                     	OnRemoteCertificateValidationCallback);
 				// smtpサーバの設定
-				SmtpClient sc = new SmtpClient();
+				using SmtpClient sc = new SmtpClient();
 
 				sc.Host = host;
 				sc.Port = port;

@@ -55,9 +55,11 @@ namespace PrinterStatusService
                         if (this.cts != null) return;
 
                         cts = new CancellationTokenSource();
+                        // The token is taken now: Stop may clear cts before the task starts.
+                        CancellationToken token = cts.Token;
 
                         // Task.Run に非同期メソッドをそのまま渡す
-                        this.workerTask = Task.Run(() => worker_cmd_async(cts.Token));
+                        this.workerTask = Task.Run(() => worker_cmd_async(token));
                     }
                 }
             }
@@ -249,9 +251,19 @@ namespace PrinterStatusService
                 // data.
                 var listener = new TcpListener(new IPEndPoint(IPAddress.Parse("127.0.0.1"), port));
                 listener.Start(0);
+                TcpClient client = null;
+                // Stop ends the wait for a sender and the read of its data, and frees the port.
+                CancellationTokenRegistration stop = token.Register(() => { listener.Stop(); client?.Close(); });
 
                 // ソケットを受け取る
-                TcpClient client = listener.AcceptTcpClient();
+                try
+                {
+                    client = listener.AcceptTcpClient();
+                }
+                catch when (token.IsCancellationRequested)
+                {
+                    break;
+                }
 
                 if (client.Connected)
                 {
@@ -267,7 +279,8 @@ namespace PrinterStatusService
                         try
                         {
 
-                            // Cancellation is checked only before each read.
+                            // Cancellation is checked before each read; Stop also closes the
+                            // connection, which ends a read in progress.
                             while (!token.IsCancellationRequested)
                             {
                                 try
@@ -304,7 +317,8 @@ namespace PrinterStatusService
                     read = null;
                 }
                 client = null;
-            } while (true);
+                stop.Dispose();
+            } while (!token.IsCancellationRequested);
 
         }
         public void SendResponse(byte[] responseData)
@@ -421,8 +435,9 @@ namespace PrinterStatusService
             try
             {
                 // A single read returns whatever one receive delivers, at most tmp.Length bytes.
-                // -1 marks an exception.
-                int n = await ns.ReadAsync(tmp, 0, tmp.Length);
+                // -1 marks an exception, and a read longer than ReadTimeout, which only the
+                // synchronous read keeps.
+                int n = ns.Read(tmp, 0, tmp.Length);
                 return n > 0 ? n : 0;  // 接続中にデータがなければ 0
             }
             catch

@@ -675,6 +675,7 @@ namespace PrinterStatusService
 
                 if (!result)
                 {
+                    Marshal.FreeHGlobal(ptrJob);
                     DllWrapper.ClosePrinter(handle);
                     FileData.DebugOut("GetPrinterJobs ---- 3");
                     return -1;
@@ -757,7 +758,7 @@ namespace PrinterStatusService
 
             try
             {
-                using (FileStream fs = new FileStream(szFileName, FileMode.Open))
+                using (FileStream fs = new FileStream(szFileName, FileMode.Open, FileAccess.Read))
                 using (BinaryReader br = new BinaryReader(fs))
                 {
                     Byte[] bytes = new Byte[fs.Length];
@@ -900,7 +901,7 @@ namespace PrinterStatusService
                             res = true;
                             tmp_fw_type = 1;
                         }
-                        if (printer[8] == '5')  // SK513/321/411
+                        else if (printer[8] == '5')  // SK513/321/411
                         {
                             tmp_fw_update_cmd = 1;
                             // Ether units in this branch return early without touching the memory
@@ -1455,7 +1456,8 @@ namespace PrinterStatusService
                 rom_real_size = 0;
             }
 
-            if (rom_real_size == 5)
+            // Only the accepted reply holds the switch; a last read of 5 other bytes does not.
+            if (loop_flg == false)
             {
                 mem = temp[2];
                 ret = true;

@@ -61,10 +61,16 @@ namespace PrinterStatusService
                 else
                 {
                     hpc = Marshal.AllocHGlobal(read_length);
-                    result = DllWrapper.ReadRawData(szPrinterName,hpc,ref read_length);
-                    get_cnt = read_length;
-                    Marshal.Copy(hpc, read_data, 0, read_length);
-                    Marshal.FreeHGlobal(hpc);
+                    try
+                    {
+                        result = DllWrapper.ReadRawData(szPrinterName,hpc,ref read_length);
+                        get_cnt = read_length;
+                        Marshal.Copy(hpc, read_data, 0, read_length);
+                    }
+                    finally
+                    {
+                        Marshal.FreeHGlobal(hpc);
+                    }
                 }
             }
             catch
@@ -79,7 +85,7 @@ namespace PrinterStatusService
         {
             bool ret = false;
             string port = @global.port_list[rec_no];
-            if (port[0] < '0' || port[0] > '9')
+            if (string.IsNullOrEmpty(port) || port[0] < '0' || port[0] > '9')
             {
                 ret = DllWrapper.ReadCancel(prtname);
             }
@@ -114,7 +120,7 @@ namespace PrinterStatusService
             bool onlineFlag = false;
 
             string port = @global.port_list[rec_no];
-            if (port[0] >= '0' && port[0] <= '9' )
+            if (!string.IsNullOrEmpty(port) && port[0] >= '0' && port[0] <= '9' )
             {
                  onlineFlag = true;
             }
@@ -202,6 +208,10 @@ namespace PrinterStatusService
 
             int portNo = SelectData.GetPortNumber(port);
             FileData.DebugOut("PortBlockEnable ---- portno = " + portNo.ToString());
+            if (portNo == -1)
+            {
+                return;
+            }
             PortBlockEnable(rec_no, port, portNo);
             FileData.DebugOut("PortBlockEnable ---- LAST2");
         }
@@ -293,6 +303,10 @@ namespace PrinterStatusService
                 FileData.DebugOut("SpoolerControl ---- 5 ex = " + ex.Message);
                 return;
             }
+            finally
+            {
+                ctrl.Dispose();
+            }
         }
 
         public static bool get_background_info(int rec_no, ref byte[] data)
@@ -344,6 +358,7 @@ namespace PrinterStatusService
         private const int BUFFER_SIZE = 128;
         private const int MAX_QUEUE_LENG = 10; //接続要求の最大数
         private System.Threading.Thread thread; //スレッド
+        private TcpListener cmd_listener; //待ち受け
         private static int server_port; //サーバーのポート番号
 
         public class SocketBuffer
@@ -386,6 +401,8 @@ namespace PrinterStatusService
         {
             try
             {
+                // Stopping the listener ends worker_cmd's wait for a client and frees the port.
+                cmd_listener.Stop();
                 if (thread.IsAlive)
                     thread.Abort();
             }
@@ -406,14 +423,26 @@ namespace PrinterStatusService
    
         private async void worker_cmd()
         {
-            TcpListener listener = new TcpListener(IPAddress.Any, server_port);
+            // The commands carry no authentication: only programs on this computer (the menu and
+            // the SDK) may connect.
+            TcpListener listener = new TcpListener(IPAddress.Loopback, server_port);
+            cmd_listener = listener;
             listener.Start();
             FileData.DebugOut("Server started. Waiting for client...");
 
             while (true)
             {
                 FileData.DebugOut("Client connected.");
-                var client = await listener.AcceptTcpClientAsync();
+                TcpClient client;
+                try
+                {
+                    client = await listener.AcceptTcpClientAsync();
+                }
+                catch
+                {
+                    // Stop closed the listener.
+                    return;
+                }
 
                 _ = Task.Run(() => HandleClient(client));
                 FileData.DebugOut("Client disconnected. Waiting for next client...");
@@ -447,7 +476,15 @@ namespace PrinterStatusService
 
                         length = buffer[0] - 1;
 
-                        bytesRead = await stream.ReadAsync(packet, 0, length);
+                        // A packet can arrive in more than one segment: read until it is whole or
+                        // the client closes.
+                        bytesRead = 0;
+                        int got;
+                        do
+                        {
+                            got = await stream.ReadAsync(packet, bytesRead, length - bytesRead);
+                            bytesRead += got;
+                        } while (got > 0 && bytesRead < length);
                         if (bytesRead == length)
                         {
                             FileData.DebugOut("packet[0] = " + packet[0].ToString());
@@ -530,10 +567,12 @@ namespace PrinterStatusService
                                 }
                                 else
                                 {
-                                    System.IO.FileStream fs = new System.IO.FileStream(@global.WORK_FILE_NAME[proc_no], System.IO.FileMode.Create, System.IO.FileAccess.Write);
+                                    using System.IO.FileStream fs = new System.IO.FileStream(@global.WORK_FILE_NAME[proc_no], System.IO.FileMode.Create, System.IO.FileAccess.Write);
                                     do
                                     {
-                                        bytesRead = await stream.ReadAsync(buffer, 0, buffer.Length);
+                                        // Only the announced size is file data; the bytes after it
+                                        // are the next command.
+                                        bytesRead = await stream.ReadAsync(buffer, 0, Math.Min(buffer.Length, sz));
                                         if (bytesRead == 0)
                                         {
                                             break;
@@ -600,17 +639,17 @@ namespace PrinterStatusService
 
                                 if (proc_no > -1)
                                 {
-                                    await stream.WriteAsync(RES_OK, 0, RES_OK.Length);
                                     string cmdFilePath = @"C:\VelnerixDriver\PssRestart";
                                     string arguments = "";
 
                                     try
                                     {
                                         System.Diagnostics.Process.Start(cmdFilePath, arguments);
+                                        await stream.WriteAsync(RES_OK, 0, RES_OK.Length);
                                     }
                                     catch (Exception ex)
                                     {
-
+                                        await stream.WriteAsync(RES_NG, 0, RES_NG.Length);
                                     }
                                 }
                             }

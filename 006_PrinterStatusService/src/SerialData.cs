@@ -66,9 +66,8 @@ namespace PrinterStatusService
                 {
                     int readlen = global.serial_port[rec_no].Read(buffer, 0, length);
                     length = readlen;
+                    ret = true;
                 }
-
-                ret = true;
             }
             catch (Exception e)
             {
@@ -87,9 +86,8 @@ namespace PrinterStatusService
                 if (global.serial_port[rec_no].IsOpen == true)
                 {
                     global.serial_port[rec_no].Write(buffer, 0, length);
+                    ret = true;
                 }
-
-                ret = true;
             }
             catch (Exception e)
             {

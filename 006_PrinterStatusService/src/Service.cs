@@ -195,7 +195,7 @@ namespace PrinterStatusService
                 {
                     // The check below is against null only, so an empty name still goes through
                     // configuration here. The first character of the port name decides whether a
-                    // network reader starts, so the port name must not be empty.
+                    // network reader starts; an empty name or an unknown printer has no port name.
                     global.port_list[i] = PrinterData.GetPortName(global.printer_list[i]);
 
                     // プリンタ名が登録されていれば起動する
@@ -212,7 +212,7 @@ namespace PrinterStatusService
                         global.current_fw_update_cmd[i] = current_fw_update_cmd;
 
                         // ネットワークプロセス起動
-                        if (char.IsDigit(global.port_list[i][0]))
+                        if (!string.IsNullOrEmpty(global.port_list[i]) && char.IsDigit(global.port_list[i][0]))
                         {
                             start_background_network(i);
                         }
@@ -299,15 +299,17 @@ namespace PrinterStatusService
             int i;
 
             // thread_state[0] is true only when slot 0 was started with a non-null name; otherwise
-            // nothing is stopped. stop_background is not awaited, so each slot runs its 5-second
-            // wait on its own while OnStop returns.
+            // nothing is stopped. The slots stop together, each waiting up to 5 seconds, and the
+            // common part ends only after them.
             if (global.thread_state[0] == true)
             {
+                Task[] stops = new Task[8];
                 // 各処理を終了する
                 for (i = 0; i < 8; i++)
                 {
-                    stop_background(i);
+                    stops[i] = stop_background(i);
                 }
+                Task.WaitAll(stops);
 
                 // 共通部分の終了
                 stop_background_common();
@@ -437,11 +439,13 @@ namespace PrinterStatusService
 
             // Checks the local "spooler" service. Any state other than Running, including start
             // pending, counts as not running.
-            ServiceController sc = new ServiceController("spooler", ".");
-            if (sc.Status == ServiceControllerStatus.Running)
+            using (ServiceController sc = new ServiceController("spooler", "."))
             {
-                /// スプーラー起動中
-                flag = true;
+                if (sc.Status == ServiceControllerStatus.Running)
+                {
+                    /// スプーラー起動中
+                    flag = true;
+                }
             }
             return flag;
         }

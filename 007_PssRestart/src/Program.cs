@@ -59,6 +59,8 @@ namespace PssRestart
                 }
                 catch
                 {
+                    // A failed stop or start ends the tool with exit code 1.
+                    System.Environment.ExitCode = 1;
                 }
             }
             if (0 == restarttype || 1 == restarttype)
@@ -85,6 +87,7 @@ namespace PssRestart
                 }
                 catch
                 {
+                    System.Environment.ExitCode = 1;
                 }
             }
         }

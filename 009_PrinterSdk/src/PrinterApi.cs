@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Drawing;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text;
 
@@ -19,8 +20,8 @@ namespace PrinterSdk
         private static string DebugLogFileName = "";
 
         /// <summary>
-        /// Static buffers shared by the read-modify-write in SetDriverFormat and SetMacroData, so
-        /// concurrent calls on different printers can mix up their data.
+        /// Static buffers shared by the read-modify-write in SetDriverFormat and SetMacroData; the
+        /// two run one at a time, so concurrent calls cannot mix up their data.
         /// </summary>
         private static UpdDriverFormat upd_api_df;
         /// <summary>
@@ -281,7 +282,7 @@ namespace PrinterSdk
 
             try
             {                
-                TcpClient2 tcpSocket = new TcpClient2(host_name, port);
+                using TcpClient2 tcpSocket = new TcpClient2(host_name, port);
                 tcpSocket.ReceiveTimeout = timeout;
                 tcpSocket.SendTimeout = timeout;
 
@@ -325,8 +326,7 @@ namespace PrinterSdk
                 {
                     not_remote_flag = false;
                 }
-                // The stream and client are closed only on the success path; if an exception is
-                // thrown they are left open.
+                // The client, and with it the stream, is also closed when an exception is thrown.
                 networkStream.Close();
                 tcpSocket.Close();
             }
@@ -388,7 +388,7 @@ namespace PrinterSdk
 
             try
             {
-                TcpClient2 tcpSocket = new TcpClient2(host_name, port);
+                using TcpClient2 tcpSocket = new TcpClient2(host_name, port);
                 tcpSocket.ReceiveTimeout = timeout;
                 tcpSocket.SendTimeout = timeout;
 
@@ -886,9 +886,8 @@ namespace PrinterSdk
             ret = true;
             try
             {
-                // The reader is closed only on success; if a parse throws, the file handle stays
-                // open until the reader is finalized.
-                StreamReader inifile = new StreamReader(file, Encoding.Default);
+                // The reader is closed also when a parse throws.
+                using StreamReader inifile = new StreamReader(file, Encoding.Default);
 
                 n = 0;
                 while (!inifile.EndOfStream)
@@ -1148,7 +1147,7 @@ namespace PrinterSdk
             ret = true;
             try
             {
-                StreamReader inifile = new StreamReader(file, Encoding.Default);
+                using StreamReader inifile = new StreamReader(file, Encoding.Default);
 
                 n = 0;
                 while (!inifile.EndOfStream)
@@ -1531,6 +1530,7 @@ namespace PrinterSdk
         //----------------------------------------------------------------
         // ドライバフォーマットデータ設定
         //----------------------------------------------------------------
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static bool SetDriverFormat(string printer, ref UpdDriverFormat df)
         {
             if (DebugLogFileName != "")
@@ -1599,6 +1599,7 @@ namespace PrinterSdk
         //----------------------------------------------------------------
         // マクロデータ設定
         //----------------------------------------------------------------
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static bool SetMacroData(string printer, int func, int num, int[] data)
         {
             int i;

@@ -329,10 +329,9 @@ namespace UtilityMenu
         {
             int n1;
 
-            n1 = int.Parse(this.textBox_n1.Text);
             // The first field accepts 1 to 450 in displayed units. The other three fields accept
-            // at most 20.
-            if ((n1 > 450) || (n1 < 1))
+            // 0 to 20. An empty field or other text is out of range too.
+            if (!int.TryParse(this.textBox_n1.Text, out n1) || (n1 > 450) || (n1 < 1))
             {
                 MessageBox.Show(@global.MESSAGE_LABELERR_STRING, @global.MESSAGE_TYPE_ERROR_STRING);
                 return false;
@@ -344,8 +343,7 @@ namespace UtilityMenu
                 @global.Label_n1 = (n1 / 2);
             }
 
-            n1 = int.Parse(this.textBox_n2.Text);
-            if (n1 > 20)
+            if (!int.TryParse(this.textBox_n2.Text, out n1) || (n1 > 20) || (n1 < 0))
             {
                 MessageBox.Show(@global.MESSAGE_GAPERR_STRING, @global.MESSAGE_TYPE_ERROR_STRING);
                 return false;
@@ -355,8 +353,7 @@ namespace UtilityMenu
                 @global.Label_n2 = (n1);
             }
 
-            n1 = int.Parse(this.textBox_n3.Text);
-            if (n1 > 20)
+            if (!int.TryParse(this.textBox_n3.Text, out n1) || (n1 > 20) || (n1 < 0))
             {
                 MessageBox.Show(@global.MESSAGE_FEEDERR_STRING, @global.MESSAGE_TYPE_ERROR_STRING);
                 return false;
@@ -366,8 +363,7 @@ namespace UtilityMenu
                 @global.Label_n3 = (n1);
             }
 
-            n1 = int.Parse(this.textBox_n4.Text);
-            if (n1 > 20)
+            if (!int.TryParse(this.textBox_n4.Text, out n1) || (n1 > 20) || (n1 < 0))
             {
                 MessageBox.Show(@global.MESSAGE_BACKFEEDERR_STRING, @global.MESSAGE_TYPE_ERROR_STRING);
                 return false;
@@ -719,17 +715,14 @@ namespace UtilityMenu
             }
             else if (tabControl1.SelectedIndex == 3)
             {
-                @global.Init.InitFile = textBox_setting2_file.Text;
-
-                // Unlike the other fields, the timeout is not caught on parse failure. A value
-                // outside 0 to 61 returns before the ini save, although InitFile has already been
-                // updated in memory.
-                i = int.Parse(textBox_timeout.Text);
-                if ((i > 61) || (i < 0))
+                // A timeout that cannot be parsed or lies outside 0 to 61 returns before anything
+                // is changed or saved.
+                if (!int.TryParse(textBox_timeout.Text, out i) || (i > 61) || (i < 0))
                 {
                     MessageBox.Show(@global.MESSAGE_LIMIT_STRING, @global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     return;
                 }
+                @global.Init.InitFile = textBox_setting2_file.Text;
                 @global.Init.PresenterTimeout = i;
 
                 @global.Init.PresenterMode = comboBox_mode.SelectedIndex;
@@ -964,17 +957,17 @@ namespace UtilityMenu
                     return;
                 }
                 // An empty parameter box means 0. For command 12 the text is read as hexadecimal
-                // and for the others as decimal. Text that cannot be parsed throws, and nothing
-                // here catches it.
+                // and for the others as decimal. Text that cannot be parsed counts as -1, out of
+                // range.
                 if (textBox_macro_param.Text != "")
                 {
                     if (cmd_type != 12) // Other Process
                     {
-                        param = int.Parse(textBox_macro_param.Text);
+                        param = int.TryParse(textBox_macro_param.Text, out int value) ? value : -1;
                     }
                     else // Search Keyword
                     {
-                        param = System.Convert.ToInt32(textBox_macro_param.Text, 16);
+                        param = int.TryParse(textBox_macro_param.Text, System.Globalization.NumberStyles.HexNumber, null, out int value) ? value : -1;
                     }
 
                     // The range of 0 to 255 is enforced only for commands that take a parameter.
@@ -1005,11 +998,11 @@ namespace UtilityMenu
                 {
                     if (cmd_type != 12) // Other Process
                     {
-                        param = int.Parse(textBox_macro_param.Text);
+                        param = int.TryParse(textBox_macro_param.Text, out int value) ? value : -1;
                     }
                     else // Search Keyword
                     {
-                        param = System.Convert.ToInt32(textBox_macro_param.Text, 16);
+                        param = int.TryParse(textBox_macro_param.Text, System.Globalization.NumberStyles.HexNumber, null, out int value) ? value : -1;
                     }
                     if (@global.CmdList[cmd_type].num > 0)
                     {
@@ -1037,11 +1030,11 @@ namespace UtilityMenu
                 {
                     if (cmd_type != 12) // Other Process
                     {
-                        param = int.Parse(textBox_macro_param.Text);
+                        param = int.TryParse(textBox_macro_param.Text, out int value) ? value : -1;
                     }
                     else // Search Keyword
                     {
-                        param = System.Convert.ToInt32(textBox_macro_param.Text, 16);
+                        param = int.TryParse(textBox_macro_param.Text, System.Globalization.NumberStyles.HexNumber, null, out int value) ? value : -1;
                     }
                     if (@global.CmdList[cmd_type].num > 0)
                     {
@@ -1069,11 +1062,11 @@ namespace UtilityMenu
                 {
                     if (cmd_type != 12) // Other Process
                     {
-                        param = int.Parse(textBox_macro_param.Text);
+                        param = int.TryParse(textBox_macro_param.Text, out int value) ? value : -1;
                     }
                     else // Search Keyword
                     {
-                        param = System.Convert.ToInt32(textBox_macro_param.Text, 16);
+                        param = int.TryParse(textBox_macro_param.Text, System.Globalization.NumberStyles.HexNumber, null, out int value) ? value : -1;
                     }
 
                     if (@global.CmdList[cmd_type].num > 0)

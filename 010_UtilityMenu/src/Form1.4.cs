@@ -23,8 +23,9 @@ namespace UtilityMenu
             {
                 int num = this.MacroLeft.SelectedIndex;
 
-                // A command without a parameter leaves the box empty.
-                int param = (this.textBox_macro_param.Text != "") ? int.Parse(this.textBox_macro_param.Text) : 0;
+                // A command without a parameter leaves the box empty. Text that cannot be parsed
+                // counts as -1, out of range.
+                int param = (this.textBox_macro_param.Text != "") ? (int.TryParse(this.textBox_macro_param.Text, out int value) ? value : -1) : 0;
 
                 if (this.radioButton_DocStart.Checked == true)
                 {
@@ -706,16 +707,18 @@ namespace UtilityMenu
                 if ((output_type == 1) && (img.Height > 200))
                 {
                     // Graphics.FromImage cannot draw onto an indexed pixel format such as 1bpp, so
-                    // one-bit images are cut by the ImageData helper instead of by drawing.
+                    // one-bit images are cut by the ImageData helper instead of by drawing, and
+                    // 16 or 256 colour images are drawn onto a 32-bit copy.
                     if(img.PixelFormat == System.Drawing.Imaging.PixelFormat.Format1bppIndexed)
                     {
                         org_img = ImageData.Create1bppImage(new Bitmap(img), 200);
                     }
                     else
                     {
-                        // The source is copied into a new bitmap of the same pixel format, so all
-                        // later steps work on org_img rather than on the image read from the file.
-                        org_img = new Bitmap(img.Width, 200, img.PixelFormat);
+                        // The source is copied into a new bitmap of the same pixel format (32-bit for
+                        // an indexed one), so all later steps work on org_img rather than on the
+                        // image read from the file.
+                        org_img = new Bitmap(img.Width, 200, (img.PixelFormat & System.Drawing.Imaging.PixelFormat.Indexed) != 0 ? System.Drawing.Imaging.PixelFormat.Format32bppArgb : img.PixelFormat);
                         Graphics g = Graphics.FromImage(org_img);
                         Rectangle rect = new Rectangle(0, 0, img.Width, 200);
                         g.DrawImage(img, rect, rect, GraphicsUnit.Pixel);
@@ -730,7 +733,7 @@ namespace UtilityMenu
                     }
                     else
                     {
-                        org_img = new Bitmap(img.Width, img.Height, img.PixelFormat);
+                        org_img = new Bitmap(img.Width, img.Height, (img.PixelFormat & System.Drawing.Imaging.PixelFormat.Indexed) != 0 ? System.Drawing.Imaging.PixelFormat.Format32bppArgb : img.PixelFormat);
                         Graphics g = Graphics.FromImage(org_img);
                         Rectangle rect = new Rectangle(0, 0, img.Width, img.Height );
                         g.DrawImage(img, rect, rect, GraphicsUnit.Pixel);
@@ -879,9 +882,14 @@ namespace UtilityMenu
         private void RemoteSettingSave()
         {
             // The values go into the shared MyDef.RemoteInit first, and the file is then written
-            // from those values.
-            MyDef.RemoteInit.Command = int.Parse(textBox_remote_command.Text);
-            MyDef.RemoteInit.Timeout = int.Parse(textBox_remote_timeout.Text);
+            // from those values. Text that is no number is out of range, and nothing is saved.
+            if (!int.TryParse(textBox_remote_command.Text, out int command) || !int.TryParse(textBox_remote_timeout.Text, out int timeout))
+            {
+                MessageBox.Show(MyDef.MESSAGE_LIMIT_STRING, MyDef.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            MyDef.RemoteInit.Command = command;
+            MyDef.RemoteInit.Timeout = timeout;
 
             ConfigData.remote_ini_file_save(ConfigData.GetRemoteInifile());
         }
@@ -906,8 +914,14 @@ namespace UtilityMenu
         /// </summary>
         private void MailSettingSave()
         {
+            // A port that is no number is out of range, and nothing is saved.
+            if (!int.TryParse(textBox_mail_port.Text, out int port))
+            {
+                MessageBox.Show(MyDef.MESSAGE_LIMIT_STRING, MyDef.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             MyDef.MailInit.Smtp = textBox_mail_smtp.Text;
-            MyDef.MailInit.Port = int.Parse(textBox_mail_port.Text);
+            MyDef.MailInit.Port = port;
             MyDef.MailInit.From = textBox_mail_from.Text;
             MyDef.MailInit.To = textBox_mail_to.Text;
             MyDef.MailInit.Id = textBox_mail_id.Text;

@@ -638,7 +638,7 @@ namespace UtilityMenu
             // The command is always sent as exactly 16 bytes: the ID_NUMBER_SET prefix, the ASCII
             // name, one 0x00 terminator, then zero padding. The prefix length plus the name length
             // plus 1 must not exceed 16. With an n-byte prefix, the name can hold at most 15 - n
-            // characters, and a longer name throws IndexOutOfRangeException.
+            // characters; a longer name is out of range and is not sent.
             byte[] buffer = new byte[16];
             int i, j;
 
@@ -646,6 +646,11 @@ namespace UtilityMenu
             {
                 // Encoding.ASCII turns each non-ASCII character into '?', one byte each.
                 byte[] swk_bytes = Encoding.ASCII.GetBytes(textBox_unique_name.Text);
+                if (@global.ID_NUMBER_SET.Length + swk_bytes.Length + 1 > buffer.Length)
+                {
+                    MessageBox.Show(@global.MESSAGE_LIMIT_STRING, @global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                    return;
+                }
 
                 for (i = j = 0; i < @global.ID_NUMBER_SET.Length; i++) buffer[j++] = @global.ID_NUMBER_SET[i];
                 for (i = 0; i < swk_bytes.Length; i++) buffer[j++] = swk_bytes[i];

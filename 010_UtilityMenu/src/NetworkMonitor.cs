@@ -16,11 +16,19 @@ public class NetworkMonitor
         _host = host;
         _port = port;
         _timer = new System.Timers.Timer(intervalMs);
-        // Elapsed runs on a thread-pool thread. IsConnected stays false until the first tick, one
-        // interval after construction.
+        // Elapsed runs on a thread-pool thread. The first check runs here, so IsConnected holds
+        // its result as soon as the monitor is made.
         _timer.Elapsed += async (s, e) => await CheckConnectionAsync();
         _timer.AutoReset = true;
+        CheckConnectionAsync();
         _timer.Start();
+    }
+
+    // Ends the checks and releases the timer.
+    public void Stop()
+    {
+        _timer.Stop();
+        _timer.Dispose();
     }
 
     private Task CheckConnectionAsync()

@@ -138,7 +138,7 @@ namespace UtilityMenu
         //ファイルデータをプリンターに送る
         public static bool SendFileToPrinter(string szPrinterName, string szFileName)
         {
-            FileStream fs = new FileStream(szFileName, FileMode.Open);
+            FileStream fs = new FileStream(szFileName, FileMode.Open, FileAccess.Read);
             // バイナリリーダーでファイルを開く
             BinaryReader br = new BinaryReader(fs);
             Byte[] bytes = new Byte[fs.Length];
@@ -228,14 +228,11 @@ namespace UtilityMenu
                 obj[dw++] = 0x52;
                 obj[dw++] = 0x02;
             }
-            // The return value reflects only this online check; the result of the send is not
-            // used.
             if (SelectData.CheckPrinterOnline(szPrinterName) == false)
             {
                 return false;
             }
-            SelectData.SendBytesToPrinter(szPrinterName, obj, dw);
-            return true;
+            return SelectData.SendBytesToPrinter(szPrinterName, obj, dw);
         }
 
         // キュー状況確認
@@ -304,8 +301,9 @@ namespace UtilityMenu
             str = GetPortName(printer);
             // A port name starting with a digit is treated as a network address and handled by the
             // Ether_ method. If no port number can be taken from it, false is returned without
-            // trying the spooler path.
-            if (str[0] >= '0' && str[0] <= '9')
+            // trying the spooler path. A printer without a port name (unknown, or no rights) takes
+            // the spooler path, whose online check fails.
+            if (!string.IsNullOrEmpty(str) && str[0] >= '0' && str[0] <= '9')
             {
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
@@ -389,7 +387,7 @@ namespace UtilityMenu
             string str;
 
             str = GetPortName(printer);
-            if (str[0] >= '0' && str[0] <= '9')
+            if (!string.IsNullOrEmpty(str) && str[0] >= '0' && str[0] <= '9')
             {
                 {
                     int port = SelectData.GetPortNumber(str);
@@ -492,7 +490,7 @@ namespace UtilityMenu
             string str;
 
             str = GetPortName(printer);
-            if (str[0] >= '0' && str[0] <= '9')
+            if (!string.IsNullOrEmpty(str) && str[0] >= '0' && str[0] <= '9')
             {
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
@@ -575,7 +573,7 @@ namespace UtilityMenu
             string str;
 
             str = GetPortName(printer);
-            if (str[0] >= '0' && str[0] <= '9')
+            if (!string.IsNullOrEmpty(str) && str[0] >= '0' && str[0] <= '9')
             {
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
@@ -667,7 +665,7 @@ namespace UtilityMenu
             string str;
 
             str = GetPortName(printer);
-            if (str[0] >= '0' && str[0] <= '9')
+            if (!string.IsNullOrEmpty(str) && str[0] >= '0' && str[0] <= '9')
             {
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
@@ -754,7 +752,7 @@ namespace UtilityMenu
                     data[i] = 0;
 
                     Encoding enc = Encoding.GetEncoding("Shift_JIS");
-                    serial = enc.GetString(data);
+                    serial = enc.GetString(data, 0, tmp);
                 }
                 signal = true;
             }
@@ -778,7 +776,7 @@ namespace UtilityMenu
             string str;
 
             str = GetPortName(printer);
-            if (str[0] >= '0' && str[0] <= '9')
+            if (!string.IsNullOrEmpty(str) && str[0] >= '0' && str[0] <= '9')
             {
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
@@ -885,7 +883,7 @@ namespace UtilityMenu
 
             string str;
             str = GetPortName(printer);
-            if (str[0] >= '0' && str[0] <= '9')
+            if (!string.IsNullOrEmpty(str) && str[0] >= '0' && str[0] <= '9')
             {
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
@@ -971,7 +969,7 @@ namespace UtilityMenu
 
             string str;
             str = GetPortName(printer);
-            if (str[0] >= '0' && str[0] <= '9')
+            if (!string.IsNullOrEmpty(str) && str[0] >= '0' && str[0] <= '9')
             {
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
@@ -1063,7 +1061,7 @@ namespace UtilityMenu
             string str;
 
             str = GetPortName(printer);
-            if (str[0] >= '0' && str[0] <= '9')
+            if (!string.IsNullOrEmpty(str) && str[0] >= '0' && str[0] <= '9')
             {
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
@@ -1211,7 +1209,7 @@ namespace UtilityMenu
             string str;
 
             str = GetPortName(printer);
-            if (str[0] >= '0' && str[0] <= '9')
+            if (!string.IsNullOrEmpty(str) && str[0] >= '0' && str[0] <= '9')
             {
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
@@ -1304,7 +1302,7 @@ namespace UtilityMenu
             string str;
 
             str = GetPortName(printer);
-            if (str[0] >= '0' && str[0] <= '9')
+            if (!string.IsNullOrEmpty(str) && str[0] >= '0' && str[0] <= '9')
             {
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
@@ -1444,7 +1442,7 @@ namespace UtilityMenu
             string str;
 
             str = GetPortName(printer);
-            if (str[0] >= '0' && str[0] <= '9')
+            if (!string.IsNullOrEmpty(str) && str[0] >= '0' && str[0] <= '9')
             {
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
@@ -1579,7 +1577,7 @@ namespace UtilityMenu
             string str;
 
             str = GetPortName(printer);
-            if (str[0] >= '0' && str[0] <= '9')
+            if (!string.IsNullOrEmpty(str) && str[0] >= '0' && str[0] <= '9')
             {
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
@@ -1879,7 +1877,7 @@ namespace UtilityMenu
             string str;
 
             str = GetPortName(printer);
-            if (str[0] >= '0' && str[0] <= '9')
+            if (!string.IsNullOrEmpty(str) && str[0] >= '0' && str[0] <= '9')
             {
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)

@@ -48,8 +48,8 @@ namespace UtilityMenu
 
             string port = PrintData.GetPortName(szPrinterName);
             // A port name that starts with a digit is taken as the IP address of a network
-            // printer.
-            if (port[0] >= '0' && port[0] <= '9')
+            // printer. Without a port name the native helper is asked, and fails.
+            if (!string.IsNullOrEmpty(port) && port[0] >= '0' && port[0] <= '9')
             {
                 //IPアドレス
                 int target_port = GetPortNumber(port);
@@ -91,7 +91,6 @@ namespace UtilityMenu
                 length = data_length;
                 Marshal.Copy(data, read_data, 0, data_length);
                 Marshal.FreeHGlobal(data);
-                ret = true;
 
                 return (ret, length);
             }
@@ -106,7 +105,7 @@ namespace UtilityMenu
             string port = PrintData.GetPortName(prtname);
 
             // Cancelling applies only to locally connected printers; network ports return false.
-            if (port[0] >= '0' && port[0] <= '9') { return ret; }
+            if (!string.IsNullOrEmpty(port) && port[0] >= '0' && port[0] <= '9') { return ret; }
 
             ret = DllWrapper.ReadCancel(prtname);
 
@@ -247,12 +246,15 @@ namespace UtilityMenu
                 // Backslashes and single quotes are escaped so the name stays a single WQL string
                 // literal. A null name searches for an empty name.
                 string escaped = (ipaddress ?? "").Replace("\\", "\\\\").Replace("'", "\\'");
-                var searcher = new ManagementObjectSearcher($"SELECT * FROM Win32_TCPIPPrinterPort WHERE Name = '{escaped}'");
-                // Only the first matching port is used.
-                foreach (var obj in searcher.Get())
+                using (var searcher = new ManagementObjectSearcher($"SELECT * FROM Win32_TCPIPPrinterPort WHERE Name = '{escaped}'"))
+                using (ManagementObjectCollection ports = searcher.Get())
                 {
-                    target_port = int.Parse(obj["PortNumber"].ToString());
-                    break;
+                    // Only the first matching port is used.
+                    foreach (var obj in ports)
+                    {
+                        target_port = int.Parse(obj["PortNumber"].ToString());
+                        break;
+                    }
                 }
             }
             catch
@@ -274,8 +276,10 @@ namespace UtilityMenu
             int target_port = GetPortNumber(target_ip);
 
             NetworkMonitor net_monitor = new NetworkMonitor(target_ip, target_port, 5000);
+            bool connected = net_monitor.IsConnected;
+            net_monitor.Stop();
 
-            return net_monitor.IsConnected;
+            return connected;
         }
 
         /// <summary>
@@ -560,9 +564,9 @@ namespace UtilityMenu
                 for (i = 0; (i < 10) && loop_flg == true; i++)
                 {
                     await ns.WriteAsync(global.PRINTERID_READ, 0, global.PRINTERID_READ.Length);
-                    // ReadAsync is called directly, so a read failure goes to the catch and ends
-                    // the call with -1 instead of a retry.
-                    length = await ns.ReadAsync(get_data, 0, get_data.Length);
+                    // Read is called directly, so a read failure or timeout goes to the catch and
+                    // ends the call with -1 instead of a retry.
+                    length = ns.Read(get_data, 0, get_data.Length);
 
                     if (length > 0)
                     {
@@ -702,9 +706,7 @@ namespace UtilityMenu
                     read_data[i] = 0;
 
                     Encoding enc = Encoding.GetEncoding("Shift_JIS");            //シフトJIS
-                    // The whole array is decoded, so the zero bytes after the serial end up as NUL
-                    // characters in the string.
-                    serial_data = enc.GetString(read_data);
+                    serial_data = enc.GetString(read_data, 0, serlength);
                 }
 
                 // Success does not depend on the serial. An oversized serial length leaves
@@ -763,9 +765,9 @@ namespace UtilityMenu
                 for (i = 0; (i < 10) && loop_flg == true; i++)
                 {
                     await ns.WriteAsync(global.NEW_MAINTENANCE_DATA_GET, 0, global.NEW_MAINTENANCE_DATA_GET.Length);
-                    // ReadAsync is called directly here, so a read failure goes to the catch and
-                    // fails the whole call instead of being retried.
-                    length = await ns.ReadAsync(get_data, 0, get_data.Length);
+                    // Read is called directly here, so a read failure or timeout goes to the catch
+                    // and fails the whole call instead of being retried.
+                    length = ns.Read(get_data, 0, get_data.Length);
 
                     if ((length > 0) && (length > 25) && (get_data[0] == 0x10) && (get_data[1] == 0x02))
                     {
@@ -1593,8 +1595,9 @@ namespace UtilityMenu
             try
             {
                 // Returns the byte count of a single read, 0 when the peer has closed the
-                // connection, and -1 on any exception. One read can hold less than a full reply.
-                int recv = await ns.ReadAsync(tmp, 0, tmp.Length);
+                // connection, and -1 on any exception or a read longer than ReadTimeout, which
+                // only the synchronous read keeps. One read can hold less than a full reply.
+                int recv = ns.Read(tmp, 0, tmp.Length);
                 if (recv > 0) { return recv; }
                 else { return 0; }
             }
