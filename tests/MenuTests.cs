@@ -62,6 +62,9 @@ namespace Tests
             Assert.EndsWith("PssRestart \n", m.Started());
 
             m.Select(3);
+            m.Ui(() => m.Get<TextBox>("textBox_timeout").Text = "");
+            m.Post("button_setting_apply_Click");
+            Assert.Equal("Error: " + global.MESSAGE_LIMIT_STRING, m.Message());
             m.Ui(() => { m.Get<TextBox>("textBox_timeout").Text = "30"; m.Get<ComboBox>("comboBox_mode").SelectedIndex = 1; });
             m.Click("button_setting_apply_Click");
             Assert.Contains("timeout=30\n", m.Setting("current_setting.ini"));
@@ -111,6 +114,9 @@ namespace Tests
             m.Ui(() => m.Get<TextBox>("textBox_macro_param").Text = "FF");
             m.Click("button_macro_add_Click");
             Assert.Equal(new[] { "FEED,3", "CUT", "SEARCH(FF)" }, m.Ui(() => left.Items.Cast<string>().ToArray()));
+            m.Ui(() => { right.SelectedIndex = 2; m.Get<TextBox>("textBox_macro_param").Text = "99999999999"; });
+            m.Post("button_macro_add_Click");
+            Assert.Equal("Error: " + global.MESSAGE_LIMIT_STRING, m.Message());
 
             // Change a parameter; a command without one is left as it is.
             m.Ui(() => { left.SelectedIndex = 0; m.Get<TextBox>("textBox_macro_param").Text = "4"; });
@@ -149,11 +155,14 @@ namespace Tests
             m.Click("button_label_apply_Click");
             Assert.Equal("124C" + "3C020100" + "1B40", m.Since(mark));
 
-            // A gap over its limit gives its message and sends nothing.
+            // A gap over its limit, or an empty length, gives its message and sends nothing.
             m.Ui(() => m.Get<TextBox>("textBox_n2").Text = "30");
             mark = m.Mark();
             m.Post("button_label_apply_Click");
             Assert.Equal("Error: " + global.MESSAGE_GAPERR_STRING, m.Message());
+            m.Ui(() => m.Get<TextBox>("textBox_n1").Text = "");
+            m.Post("button_label_apply_Click");
+            Assert.Equal("Error: " + global.MESSAGE_LABELERR_STRING, m.Message());
             Assert.Equal("", m.Since(mark));
         }
 
@@ -188,6 +197,19 @@ namespace Tests
             m.Click("button_image_del_Click");
             Assert.False(File.Exists(global.IMAGE_02_NAME));
             Assert.False(File.Exists(global.THUMBNAIL_02_NAME));
+
+            // A palette image of a few colours is halftoned into the slot.
+            string gif = Path.Combine(m.Dir, "logo.gif");
+            using (var logo = new Bitmap(16, 4))
+            {
+                using (Graphics g = Graphics.FromImage(logo)) { g.Clear(Color.White); g.FillRectangle(Brushes.Red, 0, 0, 8, 4); g.FillRectangle(Brushes.Black, 8, 0, 4, 4); }
+                logo.Save(gif, System.Drawing.Imaging.ImageFormat.Gif);
+            }
+            m.Click("pictureBox_image3_Click");
+            m.Ui(() => m.Get<TextBox>("textBox_image_name").Text = gif);
+            m.Click("button_image_update_Click");
+            Assert.True(File.Exists(global.IMAGE_03_NAME));
+            m.Click("button_image_del_Click");
         }
 
         [Fact]
@@ -264,6 +286,10 @@ namespace Tests
             Assert.StartsWith("1269" + "4E45573031" + "000000000000000000", sent);
             Assert.Contains("1274" + "0130" + "02" + "3132333400" + "03" + "424C453200", sent);
             Assert.Equal("SHOP01", m.Text("textBox_unique"));
+            // A name longer than the command holds is out of range.
+            m.Ui(() => m.Get<TextBox>("textBox_unique_name").Text = "ABCDEFGHIJKLMN");
+            m.Post("button2_Click");
+            Assert.Equal("Error: " + global.MESSAGE_LIMIT_STRING, m.Message());
 
             foreach (string button in new[] { "button_memory_sw_Click", "button_journal_Click", "button_fonteditor_Click", "button_service_Click", "button_wifi_Click", "button_ether_Click" })
             {

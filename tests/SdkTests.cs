@@ -83,6 +83,11 @@ namespace Tests
 
             Assert.True(PrinterApi.GetMaintenanceData("S1", out string feed, out string cut, out string temp, out string volt));
             Assert.Equal(("1000", "20", "37", "24.5"), (feed, cut, temp, volt));
+            Assert.Equal("ABCDE", UtilityMenu.PrintData.MaintenanceDataLoad("S1").Result.Item6);
+            // A printer the spooler does not know gives the failure result.
+            Assert.False(PrinterApi.GetLabelParameter("Nowhere", out n1, out n2, out n3, out n4));
+            Assert.False(PrinterApi.GetMaintenanceData("Nowhere", out feed, out cut, out temp, out volt));
+            Assert.Equal((false, 0), UtilityMenu.SelectData.ReadRawData("Nowhere", new byte[4]).Result);
 
             Assert.True(PrinterApi.SetUniqueRegisteredName("S1", "SHOP01"));
             Assert.EndsWith("1269" + Hex("SHOP01") + "0000000000000000", BitConverter.ToString(Mono.Received("S1")).Replace("-", ""));
@@ -128,7 +133,9 @@ namespace Tests
             Assert.Equal(new Size(416, 8), preview.Size);
             Assert.True(preview.GetPixel(1, 1).GetBrightness() < 0.5);
             Assert.True(preview.GetPixel(100, 1).GetBrightness() > 0.5);
-            Assert.Null(PrinterApi.GetPreviewImage(832, 3200, new byte[0], 0));
+            // One raster row gives a preview one row high; data that ends inside a command, none.
+            Assert.Equal(new Size(416, 1), PrinterApi.GetPreviewImage(832, 3200, new byte[] { 0x1B, 0x62, 0x01, 0x01, 0x00, 0xFF }, 6).Size);
+            Assert.Null(PrinterApi.GetPreviewImage(832, 3200, new byte[] { 0x1B }, 1));
         }
 
         [Fact]

@@ -144,6 +144,8 @@ namespace Tests
             Pss.global.current_fw_type[0] = 2;
             Pss.global.current_fw_update_cmd[0] = 0;
 
+            // The commands are taken from this computer only.
+            Assert.Throws<SocketException>(() => new TcpClient("127.0.0.2", port));
             using (var client = new TcpClient("127.0.0.1", port))
             {
                 NetworkStream ns = client.GetStream();
@@ -173,7 +175,7 @@ namespace Tests
             File.WriteAllText("fw.mot", "S00600004844521B\nS30900001000AABBCCDD00\nS30700001008EEFF00\nS70500000000FA\n");
             Assert.True(Pss.FileData.MotAnalize("fw.mot", sb, out string comment));
             Assert.Equal("AABBCCDDFFFFFFFFEEFFi", sb.ToString());
-            Assert.EndsWith("HDR", comment);
+            Assert.Equal("HDR", comment);
 
             File.WriteAllText("fw.hex", ":0400000001020304F2\n:020000040000FA\n:02000400A0B0AA\n:00000001FF\n");
             Assert.True(Pss.FileData.HexAnalize("fw.hex", sb));
@@ -234,6 +236,67 @@ namespace Tests
             Assert.True(Pss.SelectData.set_background_info(7, frame));
             Assert.True(Pss.SelectData.get_background_info(7, ref got));
             Assert.Equal(frame, got);
+
+            // A printer that takes the connection and sends nothing holds a read for its
+            // timeout only, in the service and in the menu.
+            var silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            int port = ((IPEndPoint)silent.LocalEndpoint).Port;
+            // The menu's online check of a network printer answers at once.
+            var monitor = new NetworkMonitor("127.0.0.1", port, 5000);
+            Assert.True(monitor.IsConnected);
+            monitor.Stop();
+            Task<(bool ok, int length)> read = new Pss.NetworkData().NetworkReadRawData(0, "127.0.0.1", port, got);
+            Assert.True(read.Wait(5000));
+            Assert.Equal((true, 0), read.Result);
+            using (var client = new TcpClient("127.0.0.1", port))
+            {
+                NetworkStream ns = client.GetStream();
+                ns.ReadTimeout = 50;
+                Task<int> menu = UtilityMenu.SelectData.ReadStreamAsync(ns, got);
+                Assert.True(menu.Wait(5000));
+                Assert.Equal(-1, menu.Result);
+            }
+            silent.Stop();
+        }
+
+        [Fact]
+        public void SerialForwarderStopsAndAClosedPortReadsNothing()
+        {
+            int port = Mono.FreePort();
+            Pss.global.port_list[7] = "127.0.0.1";
+            Pss.global.tcp_port_list[7] = port;
+            var forwarder = new Pss.NetworkData();
+            forwarder.Start(7);
+            Mono.WaitForPort(port);
+            // Stop frees the port at once, also while the forwarder waits for the next sender,
+            // and the forwarder starts again on it.
+            Thread.Sleep(500);
+            forwarder.Stop();
+            var other = new TcpListener(IPAddress.Loopback, port);
+            other.Start();
+            other.Stop();
+            forwarder.Start(7);
+            Mono.WaitForPort(port);
+            forwarder.Stop();
+
+            Pss.global.serial_port[7] = new System.IO.Ports.SerialPort();
+            int length = 4;
+            Assert.False(Pss.SerialData.serial_port_read(7, new byte[4], ref length));
+            Pss.global.serial_port[7] = null;
+            Pss.global.port_list[7] = null;
+        }
+
+        [Fact]
+        public async Task MemorySwitchIsTakenFromItsReplyOnly()
+        {
+            Mono.MenuFolder("P6");
+            string dir = Mono.Printer("P6", "USB006", "126D 1002410000");
+            Slot(0, "P6", "USB006");
+            Assert.Equal((true, (byte)0x41), await Pss.PrinterData.MemorySwLoad(0, "P6"));
+            // A long reply of other data whose last read holds five bytes is no switch value.
+            File.WriteAllText(Path.Combine(dir, "replies"), "126D " + new string('0', 9 * 32 * 2) + "0102030405");
+            Assert.False((await Pss.PrinterData.MemorySwLoad(0, "P6")).result);
         }
 
         [Fact]
