@@ -234,6 +234,12 @@ namespace Tests
             m.Select(8);
             m.Click("button_exchange_write_Click");
             Assert.Equal(saved, m.Setting("exchange_setting.ini"));
+
+            // An empty distance is out of range and is not saved.
+            m.Ui(() => m.Get<TextBox>("textBox_exchange_distance").Text = "");
+            m.Post("button_exchange_write_Click");
+            Assert.Equal("Error: " + global.MESSAGE_LIMIT_STRING, m.Message());
+            Assert.Equal(saved, m.Setting("exchange_setting.ini"));
         }
 
         [Fact]

@@ -99,13 +99,15 @@ namespace PrinterStatusService
             try
             {
                 string portName = (ipaddress ?? "").Replace("\\", "\\\\").Replace("'", "\\'");
-                ManagementObjectSearcher searcher =
-                    new ManagementObjectSearcher("SELECT * FROM Win32_TCPIPPrinterPort WHERE Name = '" + portName + "'");
-
-                foreach (ManagementObject printer in searcher.Get())
+                using (ManagementObjectSearcher searcher =
+                    new ManagementObjectSearcher("SELECT * FROM Win32_TCPIPPrinterPort WHERE Name = '" + portName + "'"))
+                using (ManagementObjectCollection ports = searcher.Get())
                 {
-                    ret = int.Parse(printer["PortNumber"].ToString());
-                    break;
+                    foreach (ManagementObject printer in ports)
+                    {
+                        ret = int.Parse(printer["PortNumber"].ToString());
+                        break;
+                    }
                 }
             }
             catch

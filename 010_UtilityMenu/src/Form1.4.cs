@@ -1082,10 +1082,16 @@ namespace UtilityMenu
         private void ExchangeSettingSave()
         {
             // The combo box index is stored as the value, so the order of the combo items defines
-            // what gets saved.
+            // what gets saved. A distance or count that is no number is out of range, and nothing
+            // is saved.
+            if (!int.TryParse(textBox_exchange_distance.Text, out int distance) || !int.TryParse(textBox_exchange_count.Text, out int count))
+            {
+                MessageBox.Show(MyDef.MESSAGE_LIMIT_STRING, MyDef.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             MyDef.ExchangeInit.Enable = comboBox_exchange_enable.SelectedIndex;
-            MyDef.ExchangeInit.Distance = int.Parse(textBox_exchange_distance.Text);
-            MyDef.ExchangeInit.Count = int.Parse(textBox_exchange_count.Text);
+            MyDef.ExchangeInit.Distance = distance;
+            MyDef.ExchangeInit.Count = count;
             MyDef.ExchangeInit.Message = textBox_exchange_message.Text;
             MyDef.ExchangeInit.URL = textBox_exchange_url.Text;
             MyDef.ExchangeInit.Cut = comboBox_exchange_cut.SelectedIndex;
