@@ -700,6 +700,9 @@ namespace UtilityMenu
                 Image img = Image.FromFile(this.textBox_image_name.Text);
                 Image org_img = null;
                 int color_count = img.Palette.Entries.Length;
+                // Copies keep the image's pixel format, but an indexed one, which Graphics cannot
+                // draw on, is copied as 32-bit.
+                System.Drawing.Imaging.PixelFormat copy_format = (img.PixelFormat & System.Drawing.Imaging.PixelFormat.Indexed) != 0 ? System.Drawing.Imaging.PixelFormat.Format32bppArgb : img.PixelFormat;
                 bool rev_flag = false;
                 bool bit32_flg = false;
 
@@ -715,10 +718,9 @@ namespace UtilityMenu
                     }
                     else
                     {
-                        // The source is copied into a new bitmap of the same pixel format (32-bit for
-                        // an indexed one), so all later steps work on org_img rather than on the
-                        // image read from the file.
-                        org_img = new Bitmap(img.Width, 200, (img.PixelFormat & System.Drawing.Imaging.PixelFormat.Indexed) != 0 ? System.Drawing.Imaging.PixelFormat.Format32bppArgb : img.PixelFormat);
+                        // The source is copied into a new bitmap of the copy format, so all later
+                        // steps work on org_img rather than on the image read from the file.
+                        org_img = new Bitmap(img.Width, 200, copy_format);
                         Graphics g = Graphics.FromImage(org_img);
                         Rectangle rect = new Rectangle(0, 0, img.Width, 200);
                         g.DrawImage(img, rect, rect, GraphicsUnit.Pixel);
@@ -733,7 +735,7 @@ namespace UtilityMenu
                     }
                     else
                     {
-                        org_img = new Bitmap(img.Width, img.Height, (img.PixelFormat & System.Drawing.Imaging.PixelFormat.Indexed) != 0 ? System.Drawing.Imaging.PixelFormat.Format32bppArgb : img.PixelFormat);
+                        org_img = new Bitmap(img.Width, img.Height, copy_format);
                         Graphics g = Graphics.FromImage(org_img);
                         Rectangle rect = new Rectangle(0, 0, img.Width, img.Height );
                         g.DrawImage(img, rect, rect, GraphicsUnit.Pixel);
