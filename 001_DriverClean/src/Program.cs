@@ -32,7 +32,7 @@ namespace DriverClean
                         {
                             break;
                         }
-                        Thread.Sleep(0x3e8);
+                        Thread.Sleep(1000);
                     }
                 }
                 catch
@@ -57,9 +57,9 @@ namespace DriverClean
             }
             try
             {
-                foreach (Process process2 in Process.GetProcessesByName("PrinterStatusMenu"))
+                foreach (Process process in Process.GetProcessesByName("PrinterStatusMenu"))
                 {
-                    process2.Kill();
+                    process.Kill();
                 }
             }
             catch
@@ -67,9 +67,9 @@ namespace DriverClean
             }
             try
             {
-                foreach (Process process3 in Process.GetProcessesByName("UtilityMenu"))
+                foreach (Process process in Process.GetProcessesByName("UtilityMenu"))
                 {
-                    process3.Kill();
+                    process.Kill();
                 }
             }
             catch
@@ -77,9 +77,9 @@ namespace DriverClean
             }
             try
             {
-                foreach (Process process4 in Process.GetProcessesByName("MemorySwSetting"))
+                foreach (Process process in Process.GetProcessesByName("MemorySwSetting"))
                 {
-                    process4.Kill();
+                    process.Kill();
                 }
             }
             catch
@@ -87,9 +87,9 @@ namespace DriverClean
             }
             try
             {
-                foreach (Process process5 in Process.GetProcessesByName("MemorySwSettingSD3"))
+                foreach (Process process in Process.GetProcessesByName("MemorySwSettingSD3"))
                 {
-                    process5.Kill();
+                    process.Kill();
                 }
             }
             catch
@@ -97,9 +97,9 @@ namespace DriverClean
             }
             try
             {
-                foreach (Process process6 in Process.GetProcessesByName("MemorySwSettingSK4"))
+                foreach (Process process in Process.GetProcessesByName("MemorySwSettingSK4"))
                 {
-                    process6.Kill();
+                    process.Kill();
                 }
             }
             catch
@@ -107,23 +107,20 @@ namespace DriverClean
             }
             try
             {
-                foreach (Process process7 in Process.GetProcessesByName("JournalManager"))
+                foreach (Process process in Process.GetProcessesByName("JournalManager"))
                 {
-                    process7.Kill();
+                    process.Kill();
                 }
             }
             catch
             {
             }
-            string fileName = "C:\\VelnerixService\\PrinterStatusService.exe";
-            string arguments = "/u";
-            Process process8;
             try
             {
-                process8 = Process.Start(fileName, arguments);
+                Process process = Process.Start("C:\\VelnerixService\\PrinterStatusService.exe", "/u");
                 // The uninstaller must finish before its folder is deleted below. If it cannot be
                 // started, removal goes on regardless.
-                process8.WaitForExit();
+                process.WaitForExit();
             }
             catch
             {
@@ -132,15 +129,15 @@ namespace DriverClean
             {
                 // Any throw in this block ends it, and later folders in both listings are left.
                 // The next block removes both root folders recursively anyway.
-                string[] directories = Directory.GetDirectories("C:\\VelnerixDriver", "VELNERIX *", System.IO.SearchOption.AllDirectories);
-                for (int i = 0; i < directories.Length; i++)
+                string[] driverDirectories = Directory.GetDirectories("C:\\VelnerixDriver", "VELNERIX *", SearchOption.AllDirectories);
+                for (int i = 0; i < driverDirectories.Length; i++)
                 {
-                    Directory.Delete(directories[i], true);
+                    Directory.Delete(driverDirectories[i], true);
                 }
-                string[] source = Directory.GetDirectories("C:\\VelnerixService", "*", System.IO.SearchOption.AllDirectories);
-                for (int i = 0; i < source.Length; i++)
+                string[] serviceDirectories = Directory.GetDirectories("C:\\VelnerixService", "*", SearchOption.AllDirectories);
+                for (int i = 0; i < serviceDirectories.Length; i++)
                 {
-                    Directory.Delete(source[i], true);
+                    Directory.Delete(serviceDirectories[i], true);
                 }
             }
             catch
@@ -167,10 +164,10 @@ namespace DriverClean
             {
                 try
                 {
-                    string[] strArray2 = Directory.GetDirectories("C:\\Program Files (x86)\\Velnerix Elec Inc", "*.*", System.IO.SearchOption.AllDirectories);
-                    for (int i = 0; i < strArray2.Length; i++)
+                    string[] programDirectories = Directory.GetDirectories("C:\\Program Files (x86)\\Velnerix Elec Inc", "*.*", SearchOption.AllDirectories);
+                    for (int i = 0; i < programDirectories.Length; i++)
                     {
-                        Directory.Delete(strArray2[i], true);
+                        Directory.Delete(programDirectories[i], true);
                     }
                 }
                 catch
@@ -190,10 +187,10 @@ namespace DriverClean
             {
                 try
                 {
-                    string[] strArray3 = Directory.GetDirectories("C:\\Program Files\\Velnerix Elec Inc", "*.*", System.IO.SearchOption.AllDirectories);
-                    for (int i = 0; i < strArray3.Length; i++)
+                    string[] programDirectories = Directory.GetDirectories("C:\\Program Files\\Velnerix Elec Inc", "*.*", SearchOption.AllDirectories);
+                    for (int i = 0; i < programDirectories.Length; i++)
                     {
-                        Directory.Delete(strArray3[i], true);
+                        Directory.Delete(programDirectories[i], true);
                     }
                 }
                 catch
