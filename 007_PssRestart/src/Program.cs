@@ -68,16 +68,16 @@ namespace PssRestart
                 //start
                 try
                 {
-                    System.ServiceProcess.ServiceController sc2 = new System.ServiceProcess.ServiceController("PrinterStatusService");
+                    System.ServiceProcess.ServiceController sc = new System.ServiceProcess.ServiceController("PrinterStatusService");
                     // Start is only issued from Stopped, so with no argument a stop that timed out
                     // leaves the service as it is.
-                    if (System.ServiceProcess.ServiceControllerStatus.Stopped == sc2.Status)
+                    if (System.ServiceProcess.ServiceControllerStatus.Stopped == sc.Status)
                     {
-                        sc2.Start();
+                        sc.Start();
                         for (int i = 0; i < 600; i++)
                         {
-                            sc2.Refresh();
-                            if (System.ServiceProcess.ServiceControllerStatus.Running == sc2.Status)
+                            sc.Refresh();
+                            if (System.ServiceProcess.ServiceControllerStatus.Running == sc.Status)
                             {
                                 break;
                             }
