@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Text;
 
 namespace JournalManager
 {
@@ -49,7 +48,7 @@ namespace JournalManager
 	      try{
 	        iStream = new FileStream( file, FileMode.Open, FileAccess.Read );
 	        file_size = (Int32)(iStream.Length);
-	        buff = new byte[(int)file_size];
+	        buff = new byte[file_size];
 	           
 	       }catch(Exception){
 	          return -1;
@@ -59,7 +58,6 @@ namespace JournalManager
 	       {
 	        return -1;
 	       } 
-	       int file_data_size = file_size;    
 	       iStream.Dispose();
 	       string []lines = System.Text.Encoding.GetEncoding("shift_jis").GetString(buff).Split('\n');
 	      
@@ -131,7 +129,7 @@ namespace JournalManager
 	       }
 
 
-	      return file_data_size;
+	      return file_size;
 	   }
 
 	  public static string getJournalFileName(string full)

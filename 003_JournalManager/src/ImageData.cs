@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Linq.Expressions;
 using System.Drawing.Imaging;
 
 namespace JournalManager
@@ -80,46 +79,46 @@ namespace JournalManager
     {
       for(int sx=0;sx<832;sx++)
       {
-        SolidBrush idx = null;
+        SolidBrush brush = null;
         Rectangle r1 = new Rectangle(0,0,1,1);
         int color = proc_color[sx];
         r1.X = sx;
         r1.Y = py;
         if(color>=250){
-          idx = new SolidBrush(Color.Black);;
+          brush = new SolidBrush(Color.Black);
         }else if(color>=200){
-          idx = new SolidBrush(Color.FromArgb(255, 16, 16, 16));;
+          brush = new SolidBrush(Color.FromArgb(255, 16, 16, 16));
         }else if(color>=170){
-          idx = new SolidBrush(Color.FromArgb(255, 32, 32, 32));;
+          brush = new SolidBrush(Color.FromArgb(255, 32, 32, 32));
         }else if(color>=150){
-          idx = new SolidBrush(Color.FromArgb(255, 48, 48, 48));;
+          brush = new SolidBrush(Color.FromArgb(255, 48, 48, 48));
         }else if(color>=130){
-          idx = new SolidBrush(Color.FromArgb(255, 64, 64, 64));;
+          brush = new SolidBrush(Color.FromArgb(255, 64, 64, 64));
         }else if(color>=116){
-          idx = new SolidBrush(Color.FromArgb(255, 80, 80, 80));;
+          brush = new SolidBrush(Color.FromArgb(255, 80, 80, 80));
         }else if(color>=103){
-         idx = new SolidBrush(Color.FromArgb(255, 96, 96, 96));;
+         brush = new SolidBrush(Color.FromArgb(255, 96, 96, 96));
         }else if(color>=91){
-         idx = new SolidBrush(Color.FromArgb(255, 112, 112, 112));;
+         brush = new SolidBrush(Color.FromArgb(255, 112, 112, 112));
         }else if(color>=82){
-         idx = new SolidBrush(Color.FromArgb(255, 128, 128, 128));;
+         brush = new SolidBrush(Color.FromArgb(255, 128, 128, 128));
         }else if(color>=74){
-         idx = new SolidBrush(Color.FromArgb(255, 144, 144, 144));;
+         brush = new SolidBrush(Color.FromArgb(255, 144, 144, 144));
         }else if(color>=66){
-          idx = new SolidBrush(Color.FromArgb(255, 160, 160, 160));;
+          brush = new SolidBrush(Color.FromArgb(255, 160, 160, 160));
         }else if(color>=58){
-         idx = new SolidBrush(Color.FromArgb(255, 176, 176, 176));;
+         brush = new SolidBrush(Color.FromArgb(255, 176, 176, 176));
         }else if(color>=51){
-          idx = new SolidBrush(Color.FromArgb(255, 192, 192, 192));;
+          brush = new SolidBrush(Color.FromArgb(255, 192, 192, 192));
         }else if(color>=44){
-         idx = new SolidBrush(Color.FromArgb(255, 208, 208, 208));;
+         brush = new SolidBrush(Color.FromArgb(255, 208, 208, 208));
         }else if(color>=40){
-         idx = new SolidBrush(Color.FromArgb(255, 224, 224, 224));;
+         brush = new SolidBrush(Color.FromArgb(255, 224, 224, 224));
         }else{
-         idx = new SolidBrush(Color.White);;
+         brush = new SolidBrush(Color.White);
         }
-        graph.FillRectangle(idx, r1);
-        idx.Dispose();
+        graph.FillRectangle(brush, r1);
+        brush.Dispose();
       }  
     }
  
@@ -128,46 +127,46 @@ namespace JournalManager
       for(int snum=0;snum<tone_step_8;snum++){
       for(int sx=0;sx<832;sx++)
       {
-        SolidBrush idx = null;
+        SolidBrush brush = null;
         Rectangle r1 = new Rectangle(0,0,1,1);
         int color = proc_color_8[832*snum+sx];
         r1.X = sx;
         r1.Y = py+snum;
         if(color>=250){
-          idx = new SolidBrush(Color.Black);;
+          brush = new SolidBrush(Color.Black);
         }else if(color>=200){
-          idx = new SolidBrush(Color.FromArgb(255, 16, 16, 16));;
+          brush = new SolidBrush(Color.FromArgb(255, 16, 16, 16));
         }else if(color>=170){
-          idx = new SolidBrush(Color.FromArgb(255, 32, 32, 32));;
+          brush = new SolidBrush(Color.FromArgb(255, 32, 32, 32));
         }else if(color>=150){
-          idx = new SolidBrush(Color.FromArgb(255, 48, 48, 48));;
+          brush = new SolidBrush(Color.FromArgb(255, 48, 48, 48));
         }else if(color>=130){
-          idx = new SolidBrush(Color.FromArgb(255, 64, 64, 64));;
+          brush = new SolidBrush(Color.FromArgb(255, 64, 64, 64));
         }else if(color>=116){
-          idx = new SolidBrush(Color.FromArgb(255, 80, 80, 80));;
+          brush = new SolidBrush(Color.FromArgb(255, 80, 80, 80));
         }else if(color>=103){
-         idx = new SolidBrush(Color.FromArgb(255, 96, 96, 96));;
+         brush = new SolidBrush(Color.FromArgb(255, 96, 96, 96));
         }else if(color>=91){
-         idx = new SolidBrush(Color.FromArgb(255, 112, 112, 112));;
+         brush = new SolidBrush(Color.FromArgb(255, 112, 112, 112));
         }else if(color>=82){
-         idx = new SolidBrush(Color.FromArgb(255, 128, 128, 128));;
+         brush = new SolidBrush(Color.FromArgb(255, 128, 128, 128));
         }else if(color>=74){
-         idx = new SolidBrush(Color.FromArgb(255, 144, 144, 144));;
+         brush = new SolidBrush(Color.FromArgb(255, 144, 144, 144));
         }else if(color>=66){
-          idx = new SolidBrush(Color.FromArgb(255, 160, 160, 160));;
+          brush = new SolidBrush(Color.FromArgb(255, 160, 160, 160));
         }else if(color>=58){
-         idx = new SolidBrush(Color.FromArgb(255, 176, 176, 176));;
+         brush = new SolidBrush(Color.FromArgb(255, 176, 176, 176));
         }else if(color>=51){
-          idx = new SolidBrush(Color.FromArgb(255, 192, 192, 192));;
+          brush = new SolidBrush(Color.FromArgb(255, 192, 192, 192));
         }else if(color>=44){
-         idx = new SolidBrush(Color.FromArgb(255, 208, 208, 208));;
+         brush = new SolidBrush(Color.FromArgb(255, 208, 208, 208));
         }else if(color>=40){
-         idx = new SolidBrush(Color.FromArgb(255, 224, 224, 224));;
+         brush = new SolidBrush(Color.FromArgb(255, 224, 224, 224));
         }else{
-         idx = new SolidBrush(Color.White);;
+         brush = new SolidBrush(Color.White);
         }
-        graph.FillRectangle(idx, r1);
-        idx.Dispose();
+        graph.FillRectangle(brush, r1);
+        brush.Dispose();
       } 
       }
     }
@@ -418,7 +417,7 @@ namespace JournalManager
        // Data that advances less than two rows still gives a preview, one row high.
        Bitmap bmp2 = new Bitmap( 416, System.Math.Max(1, line/2));
        Graphics graph2 = Graphics.FromImage(bmp2);
-       graph2.DrawImage( bmp, new Rectangle( 0, 0, 416, (int)(3200/2) ), 0, 0, 832, 3200, GraphicsUnit.Pixel);
+       graph2.DrawImage( bmp, new Rectangle( 0, 0, 416, 3200/2 ), 0, 0, 832, 3200, GraphicsUnit.Pixel);
 
        graph.Dispose();
        graph2.Dispose();
