@@ -1,9 +1,7 @@
 using System;
-using System.Net;
 using System.Net.Mail;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
-using System.Windows.Forms;
 
 
 namespace PrinterStatusService

@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Text;
 using System.Threading.Tasks;
 
-using System.Windows.Forms;
 using System.ServiceProcess;
 using System.Configuration.Install;
 

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO.Ports;
 using System.Management;
 using System.Net;
@@ -8,7 +7,6 @@ using System.Runtime.InteropServices;
 using System.ServiceProcess;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Windows.Forms;
 using Microsoft.Win32.SafeHandles;
 
 namespace PrinterStatusService
@@ -493,7 +491,7 @@ namespace PrinterStatusService
                             FileData.DebugOut("bytesRead = " + bytesRead.ToString());
                             int proc_no = -1;
                             // プリンターのアップデートコマンド
-                            if (packet[0] == (int)(Common.Proc.Update))
+                            if (packet[0] == (int)Common.Proc.Update)
                             {
                                 FileData.DebugOut("PSS FW UPDATE");
                                 proc_no = packet[1];
@@ -516,7 +514,7 @@ namespace PrinterStatusService
                                 }
                             }
                             // プリンター一覧取得コマンド
-                            else if (packet[0] == (int)(Common.Proc.PrnList))
+                            else if (packet[0] == (int)Common.Proc.PrnList)
                             {
                                 FileData.DebugOut("PSS PRN LIST GET");
                                 //  登録されているプリンター配列に回す
@@ -534,7 +532,7 @@ namespace PrinterStatusService
                                 await stream.WriteAsync(buffer, 0, 1);
                             }
                             // 状態取得コマンド
-                            else if (packet[0] == (int)(Common.Proc.Sts))
+                            else if (packet[0] == (int)Common.Proc.Sts)
                             {
                                 FileData.DebugOut("PSS STATUS GET");
                                 proc_no = packet[1];
@@ -555,7 +553,7 @@ namespace PrinterStatusService
                                 }
                             }
                             // ファイル転送要求コマンド
-                            else if (packet[0] == (int)(Common.Proc.FileSnd))
+                            else if (packet[0] == (int)Common.Proc.FileSnd)
                             {
                                 FileData.DebugOut("PSS FILE UPLOAD");
                                 int sz = 0;
@@ -587,7 +585,7 @@ namespace PrinterStatusService
                                 }
                             }
                             // 対象のプリンターのバージョンを取得するコマンド
-                            else if (packet[0] == (int)(Common.Proc.VersionGet))
+                            else if (packet[0] == (int)Common.Proc.VersionGet)
                             {
                                 FileData.DebugOut("PSS COMMAND VERSION GET");
                                 proc_no = packet[1];

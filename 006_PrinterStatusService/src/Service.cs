@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -9,7 +8,6 @@ using System.IO;
 using System.Diagnostics;
 using System.Management;
 using System.Net.Sockets;
-using System.Text;
 using System.Windows.Forms;
 
 namespace PrinterStatusService
@@ -32,10 +30,10 @@ namespace PrinterStatusService
         private System.ComponentModel.BackgroundWorker backgroundWorker8;
         private System.ComponentModel.BackgroundWorker backgroundWorkerEther0;
         private System.ComponentModel.BackgroundWorker backgroundWorkerEther1;
+        private System.ComponentModel.BackgroundWorker backgroundWorkerEther2;
         private System.ComponentModel.BackgroundWorker backgroundWorkerEther3;
         private System.ComponentModel.BackgroundWorker backgroundWorkerEther4;
         private System.ComponentModel.BackgroundWorker backgroundWorkerEther5;
-        private System.ComponentModel.BackgroundWorker backgroundWorkerEther2;
         private System.ComponentModel.BackgroundWorker backgroundWorkerEther6;
         private System.ComponentModel.BackgroundWorker backgroundWorkerEther7;
 
@@ -367,7 +365,7 @@ namespace PrinterStatusService
             string iniFileName;
             int longstatus;
             int multistatus;
-            int autoreesponseoutput;
+            int autoresponseoutput;
             int printingstatus;
             int spoolercheck;
 
@@ -377,12 +375,12 @@ namespace PrinterStatusService
             /// サービス設定ファイル読み込み
             longstatus = 0;
             multistatus = 0;
-            autoreesponseoutput = 0;
+            autoresponseoutput = 0;
             printingstatus = 0;
             spoolercheck = 0;
             // The loader fills printer_list and type_list and returns the number of registered
             // slots. Each option starts at 0, so an option the loader leaves untouched stays off.
-            global.regist_num = ConfigData.pss_ini_file_load(iniFileName, ref global.printer_list, ref global.type_list, ref longstatus, ref multistatus, ref autoreesponseoutput, ref spoolercheck, ref printingstatus);
+            global.regist_num = ConfigData.pss_ini_file_load(iniFileName, ref global.printer_list, ref global.type_list, ref longstatus, ref multistatus, ref autoresponseoutput, ref spoolercheck, ref printingstatus);
 
             /// ステータスをロングで出力するかどうか
             if (longstatus == 1)
@@ -406,7 +404,7 @@ namespace PrinterStatusService
             }
 
             /// 自動応答出力をおこなうかどうか
-            if (autoreesponseoutput == 1)
+            if (autoresponseoutput == 1)
             {
                 global.proc_AutoResponseOutputFlag = true;
             }
@@ -435,7 +433,7 @@ namespace PrinterStatusService
         /// <returns></returns>
         private bool check_spooler()
         {
-            bool flag = false;
+            bool running = false;
 
             // Checks the local "spooler" service. Any state other than Running, including start
             // pending, counts as not running.
@@ -444,10 +442,10 @@ namespace PrinterStatusService
                 if (sc.Status == ServiceControllerStatus.Running)
                 {
                     /// スプーラー起動中
-                    flag = true;
+                    running = true;
                 }
             }
-            return flag;
+            return running;
         }
 
         /// <summary>
@@ -572,12 +570,6 @@ namespace PrinterStatusService
             FileData.DebugOut2("start_background_network ---- start");
             FileData.DebugOut2("start_background_network proc_no = " + proc_no.ToString());
 
-            // Worker field digits do not follow proc_no for slots 2 to 5: slot 2 starts
-            // backgroundWorkerEther3, slot 3 starts Ether4, slot 4 starts Ether5 and slot 5 starts
-            // Ether2. InitializeComponent binds each of those workers to the DoWork handler of the
-            // matching slot (Ether3 runs Ether2_DoWork, Ether2 runs Ether5_DoWork, and so on), so
-            // every slot still reads its own printer. A change here must change that wiring in
-            // step.
             if (proc_no == 0)
             {
                 backgroundWorkerEther0.RunWorkerAsync();
@@ -588,19 +580,19 @@ namespace PrinterStatusService
             }
             else if (proc_no == 2)
             {
-                backgroundWorkerEther3.RunWorkerAsync();
+                backgroundWorkerEther2.RunWorkerAsync();
             }
             else if (proc_no == 3)
             {
-                backgroundWorkerEther4.RunWorkerAsync();
+                backgroundWorkerEther3.RunWorkerAsync();
             }
             else if (proc_no == 4)
             {
-                backgroundWorkerEther5.RunWorkerAsync();
+                backgroundWorkerEther4.RunWorkerAsync();
             }
             else if (proc_no == 5)
             {
-                backgroundWorkerEther2.RunWorkerAsync();
+                backgroundWorkerEther5.RunWorkerAsync();
             }
             else if (proc_no == 6)
             {
@@ -1022,7 +1014,7 @@ namespace PrinterStatusService
                                                             save_status |= 0x20000;
                                                         }
 
-                                                        PrinterData.SetStatusPrinter(global.printer_list[proc_no], (int)(save_status));
+                                                        PrinterData.SetStatusPrinter(global.printer_list[proc_no], (int)save_status);
                                                         chg_status = false;
 
                                                         // Adding 7, plus the loop's ++, skips the rest of
@@ -1088,7 +1080,7 @@ namespace PrinterStatusService
                                                             save_status |= 0x0010;
                                                         }
 
-                                                        PrinterData.SetStatusPrinter(global.printer_list[proc_no], (int)(save_status));
+                                                        PrinterData.SetStatusPrinter(global.printer_list[proc_no], (int)save_status);
                                                         chg_status = false;
                                                     }
                                                 }
@@ -1451,7 +1443,7 @@ namespace PrinterStatusService
                 {
                     // While process_flg is off, the stored status is forced to 0 every 250 ms.
                     FileData.DebugOut("PSS Stop");
-                    PrinterData.SetStatusPrinter(global.printer_list[proc_no], (int)(0x00000000));
+                    PrinterData.SetStatusPrinter(global.printer_list[proc_no], 0x00000000);
                     await Task.Delay(250);
                 }
             }
@@ -2001,6 +1993,32 @@ namespace PrinterStatusService
         /// <summary>
         /// プロセス終了（ブリッジ）
         /// </summary>
+        private void backgroundWorkerEther5_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        {
+            if (e.Error != null)
+            {
+                FileData.DebugOut("backgroundWorkerEther5 例外終了");
+
+                // 再起動処理
+                if (!backgroundWorkerEther5.IsBusy)
+                {
+                    FileData.DebugOut("backgroundWorkerEther5 エラーで再起動");
+                    backgroundWorkerEther5.RunWorkerAsync();
+                }
+            }
+            else if (e.Cancelled)
+            {
+                FileData.DebugOut("backgroundWorkerEther5 キャンセル終了");
+            }
+            else
+            {
+                FileData.DebugOut("backgroundWorkerEther5 終了");
+            }
+        }
+
+        /// <summary>
+        /// プロセス終了（ブリッジ）
+        /// </summary>
         private void backgroundWorkerEther2_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             if (e.Error != null)
@@ -2073,32 +2091,6 @@ namespace PrinterStatusService
             else
             {
                 FileData.DebugOut("backgroundWorkerEther4 終了");
-            }
-        }
-
-        /// <summary>
-        /// プロセス終了（ブリッジ）
-        /// </summary>
-        private void backgroundWorkerEther5_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
-        {
-            if (e.Error != null)
-            {
-                FileData.DebugOut("backgroundWorkerEther5 例外終了");
-
-                // 再起動処理
-                if (!backgroundWorkerEther5.IsBusy)
-                {
-                    FileData.DebugOut("backgroundWorkerEther5 エラーで再起動");
-                    backgroundWorkerEther5.RunWorkerAsync();
-                }
-            }
-            else if (e.Cancelled)
-            {
-                FileData.DebugOut("backgroundWorkerEther5 キャンセル終了");
-            }
-            else
-            {
-                FileData.DebugOut("backgroundWorkerEther5 終了");
             }
         }
 
@@ -2183,10 +2175,10 @@ namespace PrinterStatusService
             this.backgroundWorker8 = new System.ComponentModel.BackgroundWorker();
             this.backgroundWorkerEther0 = new System.ComponentModel.BackgroundWorker();
             this.backgroundWorkerEther1 = new System.ComponentModel.BackgroundWorker();
+            this.backgroundWorkerEther2 = new System.ComponentModel.BackgroundWorker();
             this.backgroundWorkerEther3 = new System.ComponentModel.BackgroundWorker();
             this.backgroundWorkerEther4 = new System.ComponentModel.BackgroundWorker();
             this.backgroundWorkerEther5 = new System.ComponentModel.BackgroundWorker();
-            this.backgroundWorkerEther2 = new System.ComponentModel.BackgroundWorker();
             this.backgroundWorkerEther6 = new System.ComponentModel.BackgroundWorker();
             this.backgroundWorkerEther7 = new System.ComponentModel.BackgroundWorker();
             // 
@@ -2240,25 +2232,25 @@ namespace PrinterStatusService
             this.backgroundWorkerEther1.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerEther1_DoWork);
             this.backgroundWorkerEther1.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.backgroundWorkerEther1_RunWorkerCompleted);
             // 
+            // backgroundWorkerEther2
+            // 
+            this.backgroundWorkerEther2.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerEther2_DoWork);
+            this.backgroundWorkerEther2.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.backgroundWorkerEther2_RunWorkerCompleted);
+            // 
             // backgroundWorkerEther3
             // 
-            this.backgroundWorkerEther3.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerEther2_DoWork);
+            this.backgroundWorkerEther3.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerEther3_DoWork);
             this.backgroundWorkerEther3.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.backgroundWorkerEther3_RunWorkerCompleted);
             // 
             // backgroundWorkerEther4
             // 
-            this.backgroundWorkerEther4.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerEther3_DoWork);
+            this.backgroundWorkerEther4.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerEther4_DoWork);
             this.backgroundWorkerEther4.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.backgroundWorkerEther4_RunWorkerCompleted);
             // 
             // backgroundWorkerEther5
             // 
-            this.backgroundWorkerEther5.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerEther4_DoWork);
+            this.backgroundWorkerEther5.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerEther5_DoWork);
             this.backgroundWorkerEther5.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.backgroundWorkerEther5_RunWorkerCompleted);
-            // 
-            // backgroundWorkerEther2
-            // 
-            this.backgroundWorkerEther2.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerEther5_DoWork);
-            this.backgroundWorkerEther2.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.backgroundWorkerEther2_RunWorkerCompleted);
             // 
             // backgroundWorkerEther6
             // 
