@@ -44,9 +44,9 @@ namespace PrinterStatusService
             try
             {
                 // Only loopback entries with a TCP port other than -1 start a listener.
-                if (@global.port_list[rec_no] == "127.0.0.1")
+                if (global.port_list[rec_no] == "127.0.0.1")
                 {
-                    if (@global.tcp_port_list[rec_no] != -1)
+                    if (global.tcp_port_list[rec_no] != -1)
                     {
                         // A non-null token source means a listener is already running, so a second
                         // Start is ignored. Stop clears it so Start can run again.
@@ -113,7 +113,7 @@ namespace PrinterStatusService
                 dt2 = DateTime.Now;
                 ticks2 = dt2.Ticks;
 
-            } while ((ticks2 - ticks1) / 10000 <= @global.RemoteInit.Timeout);
+            } while ((ticks2 - ticks1) / 10000 <= global.RemoteInit.Timeout);
             // 送付データが入って来なければ抜ける
             return ret;
 
@@ -186,7 +186,7 @@ namespace PrinterStatusService
 
             dt = DateTime.Now;
 
-            port = @global.tcp_port_list[rec_no];
+            port = global.tcp_port_list[rec_no];
 
             do
             {
@@ -241,7 +241,7 @@ namespace PrinterStatusService
 
             dt = DateTime.Now;
 
-            port = @global.tcp_port_list[rec_no];
+            port = global.tcp_port_list[rec_no];
 
             do
             {
@@ -365,7 +365,7 @@ namespace PrinterStatusService
             {
                 // Multi-port entries on a non-loopback address read status from the next port up,
                 // for example 5000 becomes 5001.
-                if (@global.ether_multi_list[rec_no] && printer_port != "127.0.0.1")
+                if (global.ether_multi_list[rec_no] && printer_port != "127.0.0.1")
                 {
                     port_number = port + 1;
                 }

@@ -43,7 +43,7 @@ namespace PrinterStatusService
 
             try
             {
-                string port = @global.port_list[rec_no];
+                string port = global.port_list[rec_no];
                 if (port[0] >= '0' && port[0] <= '9')
                 {
                     int port_no = GetPortNumber(port);
@@ -82,7 +82,7 @@ namespace PrinterStatusService
         public static bool ReadCancel(int rec_no, string prtname)
         {
             bool ret = false;
-            string port = @global.port_list[rec_no];
+            string port = global.port_list[rec_no];
             if (string.IsNullOrEmpty(port) || port[0] < '0' || port[0] > '9')
             {
                 ret = DllWrapper.ReadCancel(prtname);
@@ -119,7 +119,7 @@ namespace PrinterStatusService
         {
             bool onlineFlag = false;
 
-            string port = @global.port_list[rec_no];
+            string port = global.port_list[rec_no];
             if (!string.IsNullOrEmpty(port) && port[0] >= '0' && port[0] <= '9' )
             {
                  onlineFlag = true;
@@ -190,10 +190,10 @@ namespace PrinterStatusService
 
         public static void PortBlockEnable( int rec_no, string printer)
         {
-            @global.RuleName[rec_no] = "";
+            global.RuleName[rec_no] = "";
 
             // プリンタのプロパティを確認して、ネットワークのポートの場合のみ実行する。
-            string port = @global.port_list[rec_no];
+            string port = global.port_list[rec_no];
             if ( port == null  || port == "")
             {
                 FileData.DebugOut("PortBlockEnable ---- NG2");
@@ -227,7 +227,7 @@ namespace PrinterStatusService
 
             FileData.DebugOut("PortBlockEnable2 ---- 2");
             string ruleName = "PssRule" + rec_no.ToString();
-            @global.RuleName[rec_no] = ruleName;
+            global.RuleName[rec_no] = ruleName;
             NetFwTypeLib.INetFwRule ruleOut = (NetFwTypeLib.INetFwRule)Activator.CreateInstance(Type.GetTypeFromProgID("HNetCfg.FWRule"));
             FileData.DebugOut("PortBlockEnable2 ---- 3");
             ruleOut.Name = ruleName;
@@ -498,10 +498,10 @@ namespace PrinterStatusService
 
                                 if (proc_no > -1)
                                 {
-                                    if (PrinterData.FwUpdate(proc_no, @global.printer_list[proc_no], @global.current_fw_type[proc_no], @global.current_fw_update_cmd[proc_no], @global.WORK_FILE_NAME[proc_no]))
+                                    if (PrinterData.FwUpdate(proc_no, global.printer_list[proc_no], global.current_fw_type[proc_no], global.current_fw_update_cmd[proc_no], global.WORK_FILE_NAME[proc_no]))
                                     {
                                         await stream.WriteAsync(RES_OK, 0, RES_OK.Length);
-                                        System.IO.File.Delete(@global.WORK_FILE_NAME[proc_no]); // ファイルを削除
+                                        System.IO.File.Delete(global.WORK_FILE_NAME[proc_no]); // ファイルを削除
                                     }
                                     else
                                     {
@@ -518,10 +518,10 @@ namespace PrinterStatusService
                             {
                                 FileData.DebugOut("PSS PRN LIST GET");
                                 //  登録されているプリンター配列に回す
-                                for (int i = 0; i < @global.regist_num; i++)
+                                for (int i = 0; i < global.regist_num; i++)
                                 {
                                     byte[] printerBytes;
-                                        printerBytes = System.Text.Encoding.Unicode.GetBytes(@global.printer_list[i]);
+                                        printerBytes = System.Text.Encoding.Unicode.GetBytes(global.printer_list[i]);
                                     
                                     buffer[0] = (byte)printerBytes.Length;
                                     await stream.WriteAsync(buffer, 0, 1);
@@ -539,10 +539,10 @@ namespace PrinterStatusService
                                 if (proc_no > -1)
                                 {
                                     // プリンターからステータスを取得するコマンド
-                                    string status_str = @global.current_status[proc_no];
+                                    string status_str = global.current_status[proc_no];
                                     if (status_str == "" || status_str == null)
                                     {
-                                        status_str = @global.STATUS_STR_NORMAL;
+                                        status_str = global.STATUS_STR_NORMAL;
                                     }
                                     byte[] printerBytes;
                                     printerBytes = System.Text.Encoding.Unicode.GetBytes(status_str);
@@ -567,7 +567,7 @@ namespace PrinterStatusService
                                 }
                                 else
                                 {
-                                    using System.IO.FileStream fs = new System.IO.FileStream(@global.WORK_FILE_NAME[proc_no], System.IO.FileMode.Create, System.IO.FileAccess.Write);
+                                    using System.IO.FileStream fs = new System.IO.FileStream(global.WORK_FILE_NAME[proc_no], System.IO.FileMode.Create, System.IO.FileAccess.Write);
                                     do
                                     {
                                         // Only the announced size is file data; the bytes after it
@@ -593,7 +593,7 @@ namespace PrinterStatusService
 
                                 if ( proc_no > -1)
                                 {
-                                    string version_str = @global.current_version_str[proc_no];
+                                    string version_str = global.current_version_str[proc_no];
                                     FileData.DebugOut("version_str = " + version_str);
 
                                     byte[] printerBytes;
@@ -615,7 +615,7 @@ namespace PrinterStatusService
                                 {
 
                                     string online_data_str;
-                                    if ( @global.online_list[proc_no] == true)
+                                    if ( global.online_list[proc_no] == true)
                                     {
                                         online_data_str = "TRUE";
                                     }
@@ -658,11 +658,11 @@ namespace PrinterStatusService
                                 FileData.DebugOut("PSS COMMAND ENABLE");
                                 await stream.WriteAsync(RES_OK, 0, RES_OK.Length);
                                 FileData.DebugOut("process_flg = true-1");
-                                @global.process_flg = true;
+                                global.process_flg = true;
                                 for (int i = 0; i < 8; i++)
                                 {
                                     //プリンターのリセット
-                                    await PrinterData.ResetLM(i, @global.printer_list[i], @global.type_list[i]);
+                                    await PrinterData.ResetLM(i, global.printer_list[i], global.type_list[i]);
                                     //少し待つ
                                     await Task.Delay(100);
                                 }
@@ -675,7 +675,7 @@ namespace PrinterStatusService
                                 FileData.DebugOut("PSS COMMAND DISABLE");
                                 await stream.WriteAsync(RES_OK, 0, RES_OK.Length);
                                 FileData.DebugOut("process_flg = false-2");
-                                @global.process_flg = false;
+                                global.process_flg = false;
                             }
                             else
                             {
