@@ -787,7 +787,7 @@ namespace PrinterSdk
             PrintData.GetDriverFolder(printer);
             // Only no values 0 to 9 give the two-digit name image00 to image09; no 12 gives
             // "image012".
-            file_name = Path.Combine(@global.InstallDir + printer, "image", "image0" + no.ToString() + ".img");
+            file_name = Path.Combine(global.InstallDir + printer, "image", "image0" + no.ToString() + ".img");
 
             if (DebugLogFileName != "")
             {
