@@ -838,7 +838,7 @@ namespace UtilityMenu
                 }
                 if (vals[0].CompareTo("smtp") == 0)
                 {
-                    global.MailInit.Smtp = (string)vals[1];
+                    global.MailInit.Smtp = vals[1];
                 }
                 if (vals[0].CompareTo("port") == 0)
                 {
@@ -854,19 +854,19 @@ namespace UtilityMenu
                 }
                 if (vals[0].CompareTo("from") == 0)
                 {
-                    global.MailInit.From = (string)vals[1];
+                    global.MailInit.From = vals[1];
                 }
                 if (vals[0].CompareTo("to") == 0)
                 {
-                    global.MailInit.To = (string)vals[1];
+                    global.MailInit.To = vals[1];
                 }
                 if (vals[0].CompareTo("id") == 0)
                 {
-                    global.MailInit.Id = (string)vals[1];
+                    global.MailInit.Id = vals[1];
                 }
                 if (vals[0].CompareTo("pass") == 0)
                 {
-                    global.MailInit.Pass = (string)vals[1];
+                    global.MailInit.Pass = vals[1];
                 }
                 if (vals[0].CompareTo("flag") == 0)
                 {
@@ -1047,7 +1047,7 @@ namespace UtilityMenu
                 }
                 if (vals[0].CompareTo("url") == 0)
                 {
-                    global.ExchangeInit.URL = (string)vals[1];
+                    global.ExchangeInit.URL = vals[1];
                 }
                 if (vals[0].CompareTo("cut") == 0)
                 {

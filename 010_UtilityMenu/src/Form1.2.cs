@@ -1,11 +1,9 @@
-using System.Drawing.Printing;
 using System.Net.Sockets;
 using System.Net.Mail;
 using Microsoft.Win32;
 using System.Management;
 using System.ServiceProcess;
 using System.Windows.Forms;
-using System.Drawing.Drawing2D;
 
 
 namespace UtilityMenu

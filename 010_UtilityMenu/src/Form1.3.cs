@@ -1,8 +1,6 @@
 using System;
-using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using System.Diagnostics;
 
 
 namespace UtilityMenu
@@ -99,33 +97,33 @@ namespace UtilityMenu
                 // least one entry.
                 if (radioButton_DocStart.Checked)
                 {
-                    for (i = 0; i < @global.CmdList.Length; i++)
+                    for (i = 0; i < global.CmdList.Length; i++)
                     {
-                        MacroRight.Items.Add(@global.CmdList[i].title);
+                        MacroRight.Items.Add(global.CmdList[i].title);
                     }
                     MacroRight.SelectedIndex = 0;
                 }
                 if (radioButton_DocEnd.Checked)
                 {
-                    for (i = 0; i < @global.CmdList.Length; i++)
+                    for (i = 0; i < global.CmdList.Length; i++)
                     {
-                        MacroRight.Items.Add(@global.CmdList[i].title);
+                        MacroRight.Items.Add(global.CmdList[i].title);
                     }
                     MacroRight.SelectedIndex = 0;
                 }
                 if (radioButton_JobStart.Checked)
                 {
-                    for (i = 0; i < @global.CmdList.Length; i++)
+                    for (i = 0; i < global.CmdList.Length; i++)
                     {
-                        MacroRight.Items.Add(@global.CmdList[i].title);
+                        MacroRight.Items.Add(global.CmdList[i].title);
                     }
                     MacroRight.SelectedIndex = 0;
                 }
                 if (radioButton_JobEnd.Checked)
                 {
-                    for (i = 0; i < @global.CmdList.Length; i++)
+                    for (i = 0; i < global.CmdList.Length; i++)
                     {
-                        MacroRight.Items.Add(@global.CmdList[i].title);
+                        MacroRight.Items.Add(global.CmdList[i].title);
                     }
                     MacroRight.SelectedIndex = 0;
                 }
@@ -143,31 +141,31 @@ namespace UtilityMenu
 
                 // Label values are read from the printer only for these type and mode
                 // combinations. In every other case the fields show 0.
-                if (((@global.PrinterType == 0) || (@global.PrinterType == 1) || (@global.PrinterType == 2)) && (@global.Sk1Type == 2))
+                if (((global.PrinterType == 0) || (global.PrinterType == 1) || (global.PrinterType == 2)) && (global.Sk1Type == 2))
                 {
                     print_type_flg = true;
                 }
-                else if ((@global.Sk1Type == 1) && (@global.mente_mode == true))
+                else if ((global.Sk1Type == 1) && (global.mente_mode == true))
                 {
                     print_type_flg = true;
                 }
-                else if ((@global.PrinterType == 2) && (@global.mente_mode == true))
+                else if ((global.PrinterType == 2) && (global.mente_mode == true))
                 {
                     print_type_flg = true;
                 }
-                else if ((@global.PrinterType == 0) && (@global.sk124_mode == true) && (@global.mente_mode == true))
+                else if ((global.PrinterType == 0) && (global.sk124_mode == true) && (global.mente_mode == true))
                 {
                     print_type_flg = true;
                 }
-                else if ((@global.PrinterType == 5) || (@global.PrinterType == 6) || (@global.PrinterType == 7))
+                else if ((global.PrinterType == 5) || (global.PrinterType == 6) || (global.PrinterType == 7))
                 {
                     print_type_flg = true;
                 }
-                else if ((@global.PrinterType == 10) || (@global.PrinterType == 11) || (@global.PrinterType == 12))
+                else if ((global.PrinterType == 10) || (global.PrinterType == 11) || (global.PrinterType == 12))
                 {
                     print_type_flg = true;
                 }
-                else if ((@global.PrinterType == 8) || (@global.PrinterType == 9))
+                else if ((global.PrinterType == 8) || (global.PrinterType == 9))
                 {
                     print_type_flg = true;
                 }
@@ -226,92 +224,92 @@ namespace UtilityMenu
                 // The thumbnail file decides whether the slot is used, but the output type and
                 // conversion pattern are read from the matching IMAGE file. Width and height go
                 // into shared locals and are not used further.
-                if (File.Exists(@global.THUMBNAIL_01_NAME))
+                if (File.Exists(global.THUMBNAIL_01_NAME))
                 {
-                    pictureBox_image1.ImageLocation = @global.THUMBNAIL_01_NAME;
-                    ImageData.ReadImageInfo(@global.IMAGE_01_NAME, ref image_width, ref image_height, ref @global.image_out_type[0], ref @global.image_conv_pattern[0]);
+                    pictureBox_image1.ImageLocation = global.THUMBNAIL_01_NAME;
+                    ImageData.ReadImageInfo(global.IMAGE_01_NAME, ref image_width, ref image_height, ref global.image_out_type[0], ref global.image_conv_pattern[0]);
                 }
                 else
                 {
                     // A slot without a thumbnail gets output type 0 and conversion pattern 2.
-                    @global.image_out_type[0] = out_def1;
-                    @global.image_conv_pattern[0] = out_def2;
+                    global.image_out_type[0] = out_def1;
+                    global.image_conv_pattern[0] = out_def2;
                 }
-                if (File.Exists(@global.THUMBNAIL_02_NAME))
+                if (File.Exists(global.THUMBNAIL_02_NAME))
                 {
-                    pictureBox_image2.ImageLocation = @global.THUMBNAIL_02_NAME;
-                    ImageData.ReadImageInfo(@global.IMAGE_02_NAME, ref image_width, ref image_height, ref @global.image_out_type[1], ref @global.image_conv_pattern[1]);
-                }
-                else
-                {
-                    @global.image_out_type[1] = out_def1;
-                    @global.image_conv_pattern[1] = out_def2;
-                }
-                if (File.Exists(@global.THUMBNAIL_03_NAME))
-                {
-                    pictureBox_image3.ImageLocation = @global.THUMBNAIL_03_NAME;
-                    ImageData.ReadImageInfo(@global.IMAGE_03_NAME, ref image_width, ref image_height, ref @global.image_out_type[2], ref @global.image_conv_pattern[2]);
+                    pictureBox_image2.ImageLocation = global.THUMBNAIL_02_NAME;
+                    ImageData.ReadImageInfo(global.IMAGE_02_NAME, ref image_width, ref image_height, ref global.image_out_type[1], ref global.image_conv_pattern[1]);
                 }
                 else
                 {
-                    @global.image_out_type[2] = out_def1;
-                    @global.image_conv_pattern[2] = out_def2;
+                    global.image_out_type[1] = out_def1;
+                    global.image_conv_pattern[1] = out_def2;
                 }
-                if (File.Exists(@global.THUMBNAIL_04_NAME))
+                if (File.Exists(global.THUMBNAIL_03_NAME))
                 {
-                    pictureBox_image4.ImageLocation = @global.THUMBNAIL_04_NAME;
-                    ImageData.ReadImageInfo(@global.IMAGE_04_NAME, ref image_width, ref image_height, ref @global.image_out_type[3], ref @global.image_conv_pattern[3]);
-                }
-                else
-                {
-                    @global.image_out_type[3] = out_def1;
-                    @global.image_conv_pattern[3] = out_def2;
-                }
-                if (File.Exists(@global.THUMBNAIL_05_NAME))
-                {
-                    pictureBox_image5.ImageLocation = @global.THUMBNAIL_05_NAME;
-                    ImageData.ReadImageInfo(@global.IMAGE_05_NAME, ref image_width, ref image_height, ref @global.image_out_type[4], ref @global.image_conv_pattern[4]);
+                    pictureBox_image3.ImageLocation = global.THUMBNAIL_03_NAME;
+                    ImageData.ReadImageInfo(global.IMAGE_03_NAME, ref image_width, ref image_height, ref global.image_out_type[2], ref global.image_conv_pattern[2]);
                 }
                 else
                 {
-                    @global.image_out_type[4] = out_def1;
-                    @global.image_conv_pattern[4] = out_def2;
+                    global.image_out_type[2] = out_def1;
+                    global.image_conv_pattern[2] = out_def2;
                 }
-                if (File.Exists(@global.THUMBNAIL_06_NAME))
+                if (File.Exists(global.THUMBNAIL_04_NAME))
                 {
-                    pictureBox_image6.ImageLocation = @global.THUMBNAIL_06_NAME;
-                    ImageData.ReadImageInfo(@global.IMAGE_06_NAME, ref image_width, ref image_height, ref @global.image_out_type[5], ref @global.image_conv_pattern[5]);
-                }
-                else
-                {
-                    @global.image_out_type[5] = out_def1;
-                    @global.image_conv_pattern[5] = out_def2;
-                }
-                if (File.Exists(@global.THUMBNAIL_07_NAME))
-                {
-                    pictureBox_image7.ImageLocation = @global.THUMBNAIL_07_NAME;
-                    ImageData.ReadImageInfo(@global.IMAGE_07_NAME, ref image_width, ref image_height, ref @global.image_out_type[6], ref @global.image_conv_pattern[6]);
+                    pictureBox_image4.ImageLocation = global.THUMBNAIL_04_NAME;
+                    ImageData.ReadImageInfo(global.IMAGE_04_NAME, ref image_width, ref image_height, ref global.image_out_type[3], ref global.image_conv_pattern[3]);
                 }
                 else
                 {
-                    @global.image_out_type[6] = out_def1;
-                    @global.image_conv_pattern[6] = out_def2;
+                    global.image_out_type[3] = out_def1;
+                    global.image_conv_pattern[3] = out_def2;
                 }
-                if (File.Exists(@global.THUMBNAIL_08_NAME))
+                if (File.Exists(global.THUMBNAIL_05_NAME))
                 {
-                    pictureBox_image8.ImageLocation = @global.THUMBNAIL_08_NAME;
-                    ImageData.ReadImageInfo(@global.IMAGE_08_NAME, ref image_width, ref image_height, ref @global.image_out_type[7], ref @global.image_conv_pattern[7]);
+                    pictureBox_image5.ImageLocation = global.THUMBNAIL_05_NAME;
+                    ImageData.ReadImageInfo(global.IMAGE_05_NAME, ref image_width, ref image_height, ref global.image_out_type[4], ref global.image_conv_pattern[4]);
                 }
                 else
                 {
-                    @global.image_out_type[7] = out_def1;
-                    @global.image_conv_pattern[7] = out_def2;
+                    global.image_out_type[4] = out_def1;
+                    global.image_conv_pattern[4] = out_def2;
+                }
+                if (File.Exists(global.THUMBNAIL_06_NAME))
+                {
+                    pictureBox_image6.ImageLocation = global.THUMBNAIL_06_NAME;
+                    ImageData.ReadImageInfo(global.IMAGE_06_NAME, ref image_width, ref image_height, ref global.image_out_type[5], ref global.image_conv_pattern[5]);
+                }
+                else
+                {
+                    global.image_out_type[5] = out_def1;
+                    global.image_conv_pattern[5] = out_def2;
+                }
+                if (File.Exists(global.THUMBNAIL_07_NAME))
+                {
+                    pictureBox_image7.ImageLocation = global.THUMBNAIL_07_NAME;
+                    ImageData.ReadImageInfo(global.IMAGE_07_NAME, ref image_width, ref image_height, ref global.image_out_type[6], ref global.image_conv_pattern[6]);
+                }
+                else
+                {
+                    global.image_out_type[6] = out_def1;
+                    global.image_conv_pattern[6] = out_def2;
+                }
+                if (File.Exists(global.THUMBNAIL_08_NAME))
+                {
+                    pictureBox_image8.ImageLocation = global.THUMBNAIL_08_NAME;
+                    ImageData.ReadImageInfo(global.IMAGE_08_NAME, ref image_width, ref image_height, ref global.image_out_type[7], ref global.image_conv_pattern[7]);
+                }
+                else
+                {
+                    global.image_out_type[7] = out_def1;
+                    global.image_conv_pattern[7] = out_def2;
                 }
 
                 // The combo boxes show slot 0. A conversion pattern of 2 needs at least three
                 // items in comboBox_convert_pattern.
-                comboBox_convert_pattern.SelectedIndex = @global.image_conv_pattern[0];
-                comboBox_output_type.SelectedIndex = @global.image_out_type[0];
+                comboBox_convert_pattern.SelectedIndex = global.image_conv_pattern[0];
+                comboBox_output_type.SelectedIndex = global.image_out_type[0];
             }
             else if (tabControl1.SelectedIndex == 8)
             {
@@ -333,44 +331,44 @@ namespace UtilityMenu
             // 0 to 20. An empty field or other text is out of range too.
             if (!int.TryParse(this.textBox_n1.Text, out n1) || (n1 > 450) || (n1 < 1))
             {
-                MessageBox.Show(@global.MESSAGE_LABELERR_STRING, @global.MESSAGE_TYPE_ERROR_STRING);
+                MessageBox.Show(global.MESSAGE_LABELERR_STRING, global.MESSAGE_TYPE_ERROR_STRING);
                 return false;
             }
             else
             {
                 // The displayed value is halved for storage, so 450 becomes 225. Integer division
                 // drops the remainder.
-                @global.Label_n1 = (n1 / 2);
+                global.Label_n1 = (n1 / 2);
             }
 
             if (!int.TryParse(this.textBox_n2.Text, out n1) || (n1 > 20) || (n1 < 0))
             {
-                MessageBox.Show(@global.MESSAGE_GAPERR_STRING, @global.MESSAGE_TYPE_ERROR_STRING);
+                MessageBox.Show(global.MESSAGE_GAPERR_STRING, global.MESSAGE_TYPE_ERROR_STRING);
                 return false;
             }
             else
             {
-                @global.Label_n2 = (n1);
+                global.Label_n2 = (n1);
             }
 
             if (!int.TryParse(this.textBox_n3.Text, out n1) || (n1 > 20) || (n1 < 0))
             {
-                MessageBox.Show(@global.MESSAGE_FEEDERR_STRING, @global.MESSAGE_TYPE_ERROR_STRING);
+                MessageBox.Show(global.MESSAGE_FEEDERR_STRING, global.MESSAGE_TYPE_ERROR_STRING);
                 return false;
             }
             else
             {
-                @global.Label_n3 = (n1);
+                global.Label_n3 = (n1);
             }
 
             if (!int.TryParse(this.textBox_n4.Text, out n1) || (n1 > 20) || (n1 < 0))
             {
-                MessageBox.Show(@global.MESSAGE_BACKFEEDERR_STRING, @global.MESSAGE_TYPE_ERROR_STRING);
+                MessageBox.Show(global.MESSAGE_BACKFEEDERR_STRING, global.MESSAGE_TYPE_ERROR_STRING);
                 return false;
             }
             else
             {
-                @global.Label_n4 = (n1);
+                global.Label_n4 = (n1);
             }
 
             return true;
@@ -384,10 +382,10 @@ namespace UtilityMenu
         {
             int n1;
 
-            n1 = @global.Label_n1 * 2; //step換算
+            n1 = global.Label_n1 * 2; //step換算
             if ((n1 > 450) || (n1 < 1))
             {
-                MessageBox.Show(@global.MESSAGE_LABELERR_STRING, @global.MESSAGE_TYPE_ERROR_STRING);
+                MessageBox.Show(global.MESSAGE_LABELERR_STRING, global.MESSAGE_TYPE_ERROR_STRING);
                 return;
             }
             else
@@ -395,10 +393,10 @@ namespace UtilityMenu
                 this.textBox_n1.Text = n1.ToString();
             }
 
-            n1 = @global.Label_n2;
+            n1 = global.Label_n2;
             if (n1 > 20)
             {
-                MessageBox.Show(@global.MESSAGE_GAPERR_STRING, @global.MESSAGE_TYPE_ERROR_STRING);
+                MessageBox.Show(global.MESSAGE_GAPERR_STRING, global.MESSAGE_TYPE_ERROR_STRING);
                 return;
             }
             else
@@ -406,10 +404,10 @@ namespace UtilityMenu
                 this.textBox_n2.Text = n1.ToString();
             }
 
-            n1 = @global.Label_n3;
+            n1 = global.Label_n3;
             if (n1 > 20)
             {
-                MessageBox.Show(@global.MESSAGE_FEEDERR_STRING, @global.MESSAGE_TYPE_ERROR_STRING);
+                MessageBox.Show(global.MESSAGE_FEEDERR_STRING, global.MESSAGE_TYPE_ERROR_STRING);
                 return;
             }
             else
@@ -417,10 +415,10 @@ namespace UtilityMenu
                 this.textBox_n3.Text = n1.ToString();
             }
 
-            n1 = @global.Label_n4;
+            n1 = global.Label_n4;
             if (n1 > 20)
             {
-                MessageBox.Show(@global.MESSAGE_BACKFEEDERR_STRING, @global.MESSAGE_TYPE_ERROR_STRING);
+                MessageBox.Show(global.MESSAGE_BACKFEEDERR_STRING, global.MESSAGE_TYPE_ERROR_STRING);
                 return;
             }
             else
@@ -440,24 +438,24 @@ namespace UtilityMenu
             byte[] label_buf = new byte[4];
 
             //ラベルサイズ
-            byte[] temp_buf = new byte[@global.LABEL_SET.Length + label_buf.Length + @global.PRINTER_INIT.Length];
+            byte[] temp_buf = new byte[global.LABEL_SET.Length + label_buf.Length + global.PRINTER_INIT.Length];
 
             result = LabelSettingGet();
             if (result == true)
             {
                 // After LabelSettingGet succeeds, n1 is at most 225 and the other three values are
                 // at most 20.
-                label_buf[0] = (byte)@global.Label_n1;
-                label_buf[1] = (byte)@global.Label_n2;
-                label_buf[2] = (byte)@global.Label_n3;
-                label_buf[3] = (byte)@global.Label_n4;
+                label_buf[0] = (byte)global.Label_n1;
+                label_buf[1] = (byte)global.Label_n2;
+                label_buf[2] = (byte)global.Label_n3;
+                label_buf[3] = (byte)global.Label_n4;
 
                 int src, dst;
                 src = dst = 0;
 
-                for (src = 0; src < @global.LABEL_SET.Length; src++)
+                for (src = 0; src < global.LABEL_SET.Length; src++)
                 {
-                    temp_buf[dst++] = @global.LABEL_SET[src];
+                    temp_buf[dst++] = global.LABEL_SET[src];
                 }
 
                 for (src = 0; src < label_buf.Length; src++)
@@ -465,9 +463,9 @@ namespace UtilityMenu
                     temp_buf[dst++] = label_buf[src];
                 }
 
-                for (src = 0; src < @global.PRINTER_INIT.Length; src++)
+                for (src = 0; src < global.PRINTER_INIT.Length; src++)
                 {
-                    temp_buf[dst++] = @global.PRINTER_INIT[src];
+                    temp_buf[dst++] = global.PRINTER_INIT[src];
                 }
 
                 SelectData.SendBytesToPrinter(prn_name, temp_buf, dst);
@@ -481,7 +479,7 @@ namespace UtilityMenu
 
             openFileDialog1.FileName = "";
             openFileDialog1.InitialDirectory = "";
-            openFileDialog1.Filter = @global.FilterLabelFileString;
+            openFileDialog1.Filter = global.FilterLabelFileString;
             DialogResult result = openFileDialog1.ShowDialog();
 
             if (result == DialogResult.OK)
@@ -493,18 +491,18 @@ namespace UtilityMenu
                 // button_setting_write_Click writes.
                 if (4 != read_num)
                 {
-                    MessageBox.Show(@global.MESSAGE_LABELFILEREADERR_STRING, @global.MESSAGE_TYPE_ERROR_STRING);
+                    MessageBox.Show(global.MESSAGE_LABELFILEREADERR_STRING, global.MESSAGE_TYPE_ERROR_STRING);
                     return;
                 }
                 else
                 {
                     // These globals are set before LabelSettingSet checks the ranges. An
-                    // out-of-range byte from the file therefore stays in @global even when an
+                    // out-of-range byte from the file therefore stays in global even when an
                     // error message is shown.
-                    @global.Label_n1 = label_buffer[0];
-                    @global.Label_n2 = label_buffer[1];
-                    @global.Label_n3 = label_buffer[2];
-                    @global.Label_n4 = label_buffer[3];
+                    global.Label_n1 = label_buffer[0];
+                    global.Label_n2 = label_buffer[1];
+                    global.Label_n3 = label_buffer[2];
+                    global.Label_n4 = label_buffer[3];
                     LabelSettingSet();
                 }
             }
@@ -520,7 +518,7 @@ namespace UtilityMenu
 
             saveFileDialog1.FileName = "";
             saveFileDialog1.InitialDirectory = "";
-            saveFileDialog1.Filter = @global.FilterLabelFileString;
+            saveFileDialog1.Filter = global.FilterLabelFileString;
             DialogResult result = saveFileDialog1.ShowDialog();
 
             if (result == DialogResult.OK)
@@ -530,10 +528,10 @@ namespace UtilityMenu
                 Boolean ret = LabelSettingGet();
                 if (ret == true)
                 {
-                    label_buffer[0] = (byte)@global.Label_n1;
-                    label_buffer[1] = (byte)@global.Label_n2;
-                    label_buffer[2] = (byte)@global.Label_n3;
-                    label_buffer[3] = (byte)@global.Label_n4;
+                    label_buffer[0] = (byte)global.Label_n1;
+                    label_buffer[1] = (byte)global.Label_n2;
+                    label_buffer[2] = (byte)global.Label_n3;
+                    label_buffer[3] = (byte)global.Label_n4;
                     MemorySwSettingSD3.FileData.SettingWriteData(saveFileDialog1.FileName, label_buffer, label_buffer.Length);
                     return;
                 }
@@ -557,8 +555,8 @@ namespace UtilityMenu
         {
             int src = cmd_type;
 
-            int num = @global.CmdList[src].num;
-            string str = @global.CmdList[src].command;
+            int num = global.CmdList[src].num;
+            string str = global.CmdList[src].command;
             int param = 0;
             if (num > 0)
             {
@@ -577,15 +575,15 @@ namespace UtilityMenu
                 param = para;
             }
             MacroLeft.Items.Add(str);
-            @global.CommandDestList cmd = new @global.CommandDestList(src, num, param);
+            global.CommandDestList cmd = new global.CommandDestList(src, num, param);
             sort_doc_before_list.Add(cmd);
         }
         private void ProcDocEndAdd(int cmd_type, int para)
         {
             int src = cmd_type;
 
-            int num = @global.CmdList[src].num;
-            string str = @global.CmdList[src].command;
+            int num = global.CmdList[src].num;
+            string str = global.CmdList[src].command;
             int param = 0;
             if (num > 0)
             {
@@ -601,15 +599,15 @@ namespace UtilityMenu
                 param = para;
             }
             MacroLeft.Items.Add(str);
-            @global.CommandDestList cmd = new @global.CommandDestList(src, num, param);
+            global.CommandDestList cmd = new global.CommandDestList(src, num, param);
             sort_doc_after_list.Add(cmd);
         }
         private void ProcJobStartAdd(int cmd_type, int para)
         {
             int src = cmd_type;
 
-            int num = @global.CmdList[src].num;
-            string str = @global.CmdList[src].command;
+            int num = global.CmdList[src].num;
+            string str = global.CmdList[src].command;
             int param = 0;
             if (num > 0)
             {
@@ -625,15 +623,15 @@ namespace UtilityMenu
                 param = para;
             }
             MacroLeft.Items.Add(str);
-            @global.CommandDestList cmd = new @global.CommandDestList(src, num, param);
+            global.CommandDestList cmd = new global.CommandDestList(src, num, param);
             sort_job_before_list.Add(cmd);
         }
         private void ProcJobEndAdd(int cmd_type, int para)
         {
             int src = cmd_type;
 
-            int num = @global.CmdList[src].num;
-            string str = @global.CmdList[src].command;
+            int num = global.CmdList[src].num;
+            string str = global.CmdList[src].command;
             int param = 0;
             if (num > 0)
             {
@@ -649,7 +647,7 @@ namespace UtilityMenu
                 param = para;
             }
             MacroLeft.Items.Add(str);
-            @global.CommandDestList cmd = new @global.CommandDestList(src, num, param);
+            global.CommandDestList cmd = new global.CommandDestList(src, num, param);
             sort_job_after_list.Add(cmd);
         }
         private void SettingSave()
@@ -658,15 +656,15 @@ namespace UtilityMenu
 
             if (tabControl1.SelectedIndex == 2)
             {
-                @global.Init.Initialize = comboBox_init.SelectedIndex;
-                @global.Init.Density = comboBox_density.SelectedIndex;
-                @global.Init.Paper = comboBox_paper.SelectedIndex;
-                @global.Init.Width = comboBox_width.SelectedIndex;
+                global.Init.Initialize = comboBox_init.SelectedIndex;
+                global.Init.Density = comboBox_density.SelectedIndex;
+                global.Init.Paper = comboBox_paper.SelectedIndex;
+                global.Init.Width = comboBox_width.SelectedIndex;
                 // An empty custom width, text that cannot be parsed, or a value outside 54 to 80
                 // is saved as 80.
                 if (textBox_customwidth.Text == "")
                 {
-                    @global.Init.Customwidth = 80;
+                    global.Init.Customwidth = 80;
                 }
                 else
                 {
@@ -682,14 +680,14 @@ namespace UtilityMenu
                     {
                         i = 80;
                     }
-                    @global.Init.Customwidth = i;
+                    global.Init.Customwidth = i;
                 }
-                @global.Init.Reverse = comboBox_reverse.SelectedIndex;
-                @global.Init.Compress = comboBox_compress.SelectedIndex;
-                @global.Init.WaterMark = comboBox_water.SelectedIndex;
-                @global.Init.Journal = comboBox_journal.SelectedIndex;
-                @global.Init.Autores = comboBox_autores.SelectedIndex;
-                @global.Init.First = comboBox_first.SelectedIndex;
+                global.Init.Reverse = comboBox_reverse.SelectedIndex;
+                global.Init.Compress = comboBox_compress.SelectedIndex;
+                global.Init.WaterMark = comboBox_water.SelectedIndex;
+                global.Init.Journal = comboBox_journal.SelectedIndex;
+                global.Init.Autores = comboBox_autores.SelectedIndex;
+                global.Init.First = comboBox_first.SelectedIndex;
 
                 // A reduction that cannot be parsed or lies outside 1 to 100 is saved as 100.
                 try
@@ -704,13 +702,13 @@ namespace UtilityMenu
                 {
                     i = 100;
                 }
-                @global.Init.Reduction = i;
+                global.Init.Reduction = i;
 
-                @global.Init.Drawer = comboBox_drawer.SelectedIndex;
-                @global.Init.Saving = comboBox_saving.SelectedIndex;
-                @global.Init.Log = comboBox_log.SelectedIndex;
-                @global.Init.Remove = comboBox_remove.SelectedIndex;
-                @global.Init.Type = comboBox_type.SelectedIndex;
+                global.Init.Drawer = comboBox_drawer.SelectedIndex;
+                global.Init.Saving = comboBox_saving.SelectedIndex;
+                global.Init.Log = comboBox_log.SelectedIndex;
+                global.Init.Remove = comboBox_remove.SelectedIndex;
+                global.Init.Type = comboBox_type.SelectedIndex;
 
             }
             else if (tabControl1.SelectedIndex == 3)
@@ -719,15 +717,15 @@ namespace UtilityMenu
                 // is changed or saved.
                 if (!int.TryParse(textBox_timeout.Text, out i) || (i > 61) || (i < 0))
                 {
-                    MessageBox.Show(@global.MESSAGE_LIMIT_STRING, @global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                    MessageBox.Show(global.MESSAGE_LIMIT_STRING, global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     return;
                 }
-                @global.Init.InitFile = textBox_setting2_file.Text;
-                @global.Init.PresenterTimeout = i;
+                global.Init.InitFile = textBox_setting2_file.Text;
+                global.Init.PresenterTimeout = i;
 
-                @global.Init.PresenterMode = comboBox_mode.SelectedIndex;
-                @global.Init.HalfTone = comboBox_halftone.SelectedIndex;
-                @global.Init.Threshold = comboBox_threshold.SelectedIndex;
+                global.Init.PresenterMode = comboBox_mode.SelectedIndex;
+                global.Init.HalfTone = comboBox_halftone.SelectedIndex;
+                global.Init.Threshold = comboBox_threshold.SelectedIndex;
             }
             else if (tabControl1.SelectedIndex == 5)
             {
@@ -736,55 +734,55 @@ namespace UtilityMenu
                     // The count comes from MacroLeft, and entries are read from the matching
                     // command list at the same index. Both lists must hold the same number of
                     // items.
-                    @global.DocStart.num = MacroLeft.Items.Count;
-                    for (i = 0; i < @global.DocStart.num; i++)
+                    global.DocStart.num = MacroLeft.Items.Count;
+                    for (i = 0; i < global.DocStart.num; i++)
                     {
-                        @global.CommandDestList cmd = ((@global.CommandDestList)(sort_doc_before_list[i]));
+                        global.CommandDestList cmd = ((global.CommandDestList)(sort_doc_before_list[i]));
                         int src = cmd.src;
                         int param = (cmd.parameter)[0];
                         // Packs each entry into 16 bits, with the parameter in the high byte and
                         // the command index in the low byte. For example, command 12 with
                         // parameter 0xFF is stored as 0xFF0C. SettingLoad splits it back the same
                         // way, so both values must stay below 256.
-                        @global.DocStart.data[i] = ((param << 8) | src) & 0xFFFF;
+                        global.DocStart.data[i] = ((param << 8) | src) & 0xFFFF;
                     }
                 }
                 else if (radioButton_DocEnd.Checked)
                 {
-                    @global.DocEnd.num = MacroLeft.Items.Count;
-                    for (i = 0; i < @global.DocEnd.num; i++)
+                    global.DocEnd.num = MacroLeft.Items.Count;
+                    for (i = 0; i < global.DocEnd.num; i++)
                     {
-                        @global.CommandDestList cmd = ((@global.CommandDestList)(sort_doc_after_list[i]));
+                        global.CommandDestList cmd = ((global.CommandDestList)(sort_doc_after_list[i]));
                         int src = cmd.src;
                         int param = (cmd.parameter)[0];
-                        @global.DocEnd.data[i] = ((param << 8) | src) & 0xFFFF;
+                        global.DocEnd.data[i] = ((param << 8) | src) & 0xFFFF;
                     }
                 }
                 else if (radioButton_JobStart.Checked)
                 {
-                    @global.JobStart.num = MacroLeft.Items.Count;
-                    for (i = 0; i < @global.JobStart.num; i++)
+                    global.JobStart.num = MacroLeft.Items.Count;
+                    for (i = 0; i < global.JobStart.num; i++)
                     {
-                        @global.CommandDestList cmd = ((@global.CommandDestList)(sort_job_before_list[i]));
+                        global.CommandDestList cmd = ((global.CommandDestList)(sort_job_before_list[i]));
                         int src = cmd.src;
                         int param = (cmd.parameter)[0];
-                        @global.JobStart.data[i] = ((param << 8) | src) & 0xFFFF;
+                        global.JobStart.data[i] = ((param << 8) | src) & 0xFFFF;
                     }
                 }
                 else if (radioButton_JobEnd.Checked)
                 {
-                    @global.JobEnd.num = MacroLeft.Items.Count;
-                    for (i = 0; i < @global.JobEnd.num; i++)
+                    global.JobEnd.num = MacroLeft.Items.Count;
+                    for (i = 0; i < global.JobEnd.num; i++)
                     {
-                        @global.CommandDestList cmd = ((@global.CommandDestList)(sort_job_after_list[i]));
+                        global.CommandDestList cmd = ((global.CommandDestList)(sort_job_after_list[i]));
                         int src = cmd.src;
                         int param = (cmd.parameter)[0];
-                        @global.JobEnd.data[i] = ((param << 8) | src) & 0xFFFF;
+                        global.JobEnd.data[i] = ((param << 8) | src) & 0xFFFF;
                     }
                 }
             }
             // Saves the whole in-memory configuration, so settings from other tabs are written as
-            // they currently stand in @global.
+            // they currently stand in global.
             ConfigData.ini_file_save(ConfigData.GetInifile());
 
         }
@@ -803,88 +801,88 @@ namespace UtilityMenu
             {
                 if (tabControl1.SelectedIndex == 2)
                 {
-                    comboBox_init.SelectedIndex = @global.Init.Initialize;
-                    comboBox_density.SelectedIndex = @global.Init.Density;
-                    comboBox_paper.SelectedIndex = @global.Init.Paper;
+                    comboBox_init.SelectedIndex = global.Init.Initialize;
+                    comboBox_density.SelectedIndex = global.Init.Density;
+                    comboBox_paper.SelectedIndex = global.Init.Paper;
 
-                    comboBox_width.SelectedIndex = @global.Init.Width;
-                    if ((@global.Init.Customwidth > 80) || (@global.Init.Customwidth < 54))
+                    comboBox_width.SelectedIndex = global.Init.Width;
+                    if ((global.Init.Customwidth > 80) || (global.Init.Customwidth < 54))
                     {
-                        @global.Init.Customwidth = 80;
+                        global.Init.Customwidth = 80;
                     }
-                    textBox_customwidth.Text = @global.Init.Customwidth.ToString();
+                    textBox_customwidth.Text = global.Init.Customwidth.ToString();
 
-                    comboBox_reverse.SelectedIndex = @global.Init.Reverse;
-                    comboBox_compress.SelectedIndex = @global.Init.Compress;
-                    comboBox_water.SelectedIndex = @global.Init.WaterMark;
-                    comboBox_journal.SelectedIndex = @global.Init.Journal;
-                    comboBox_autores.SelectedIndex = @global.Init.Autores;
-                    comboBox_first.SelectedIndex = @global.Init.First;
+                    comboBox_reverse.SelectedIndex = global.Init.Reverse;
+                    comboBox_compress.SelectedIndex = global.Init.Compress;
+                    comboBox_water.SelectedIndex = global.Init.WaterMark;
+                    comboBox_journal.SelectedIndex = global.Init.Journal;
+                    comboBox_autores.SelectedIndex = global.Init.Autores;
+                    comboBox_first.SelectedIndex = global.Init.First;
 
-                    if ((@global.Init.Reduction > 100) || (@global.Init.Reduction < 1))
+                    if ((global.Init.Reduction > 100) || (global.Init.Reduction < 1))
                     {
-                        @global.Init.Reduction = 100;
+                        global.Init.Reduction = 100;
                     }
-                    textBox_reduction.Text = @global.Init.Reduction.ToString();
+                    textBox_reduction.Text = global.Init.Reduction.ToString();
 
-                    comboBox_drawer.SelectedIndex = @global.Init.Drawer;
-                    comboBox_saving.SelectedIndex = @global.Init.Saving;
-                    comboBox_log.SelectedIndex = @global.Init.Log;
-                    comboBox_remove.SelectedIndex = @global.Init.Remove;
-                    comboBox_type.SelectedIndex = @global.Init.Type;
+                    comboBox_drawer.SelectedIndex = global.Init.Drawer;
+                    comboBox_saving.SelectedIndex = global.Init.Saving;
+                    comboBox_log.SelectedIndex = global.Init.Log;
+                    comboBox_remove.SelectedIndex = global.Init.Remove;
+                    comboBox_type.SelectedIndex = global.Init.Type;
                 }
                 else if (tabControl1.SelectedIndex == 3)
                 {
-                    textBox_setting2_file.Text = @global.Init.InitFile;
+                    textBox_setting2_file.Text = global.Init.InitFile;
 
-                    textBox_timeout.Text = @global.Init.PresenterTimeout.ToString();
-                    comboBox_mode.SelectedIndex = @global.Init.PresenterMode;
+                    textBox_timeout.Text = global.Init.PresenterTimeout.ToString();
+                    comboBox_mode.SelectedIndex = global.Init.PresenterMode;
 
-                    comboBox_halftone.SelectedIndex = @global.Init.HalfTone;
-                    comboBox_threshold.SelectedIndex = @global.Init.Threshold;
+                    comboBox_halftone.SelectedIndex = global.Init.HalfTone;
+                    comboBox_threshold.SelectedIndex = global.Init.Threshold;
                 }
                 else if (tabControl1.SelectedIndex == 5)
                 {
                     if (radioButton_DocStart.Checked)
                     {
-                        num = @global.DocStart.num;
+                        num = global.DocStart.num;
                         for (i = 0; i < num; i++)
                         {
                             // The low byte is the command index and the high byte is its
                             // parameter. For example, 0xFF0C gives cmd_type 12 and para 255, which
                             // is the reverse of the packing in SettingSave.
-                            int cmd_type = @global.DocStart.data[i] & 0x00ff; // cmd_type 
-                            int para = ((@global.DocStart.data[i]) >> 8) & 0x00ff;
+                            int cmd_type = global.DocStart.data[i] & 0x00ff; // cmd_type 
+                            int para = ((global.DocStart.data[i]) >> 8) & 0x00ff;
                             ProcDocStartAdd(cmd_type, para);
                         }
                     }
                     else if (radioButton_DocEnd.Checked)
                     {
-                        num = @global.DocEnd.num;
+                        num = global.DocEnd.num;
                         for (i = 0; i < num; i++)
                         {
-                            int cmd_type = @global.DocEnd.data[i] & 0x00ff; // cmd_type 
-                            int para = ((@global.DocEnd.data[i]) >> 8) & 0x00ff;
+                            int cmd_type = global.DocEnd.data[i] & 0x00ff; // cmd_type 
+                            int para = ((global.DocEnd.data[i]) >> 8) & 0x00ff;
                             ProcDocEndAdd(cmd_type, para);
                         }
                     }
                     else if (radioButton_JobStart.Checked)
                     {
-                        num = @global.JobStart.num;
+                        num = global.JobStart.num;
                         for (i = 0; i < num; i++)
                         {
-                            int cmd_type = @global.JobStart.data[i] & 0x00ff; // cmd_type 
-                            int para = ((@global.JobStart.data[i]) >> 8) & 0x00ff;
+                            int cmd_type = global.JobStart.data[i] & 0x00ff; // cmd_type 
+                            int para = ((global.JobStart.data[i]) >> 8) & 0x00ff;
                             ProcJobStartAdd(cmd_type, para);
                         }
                     }
                     else if (radioButton_JobEnd.Checked)
                     {
-                        num = @global.JobEnd.num;
+                        num = global.JobEnd.num;
                         for (i = 0; i < num; i++)
                         {
-                            int cmd_type = @global.JobEnd.data[i] & 0x00ff; // cmd_type 
-                            int para = ((@global.JobEnd.data[i]) >> 8) & 0x00ff;
+                            int cmd_type = global.JobEnd.data[i] & 0x00ff; // cmd_type 
+                            int para = ((global.JobEnd.data[i]) >> 8) & 0x00ff;
                             ProcJobEndAdd(cmd_type, para);
                         }
                     }
@@ -972,11 +970,11 @@ namespace UtilityMenu
 
                     // The range of 0 to 255 is enforced only for commands that take a parameter.
                     // For other commands the value is ignored, and ProcDocStartAdd stores it as 0.
-                    if (@global.CmdList[cmd_type].num > 0)
+                    if (global.CmdList[cmd_type].num > 0)
                     {
                         if ((param > 255) || (param < 0))
                         {
-                            MessageBox.Show(@global.MESSAGE_LIMIT_STRING, @global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                            MessageBox.Show(global.MESSAGE_LIMIT_STRING, global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Stop);
                             return;
                         }
                     }
@@ -1004,11 +1002,11 @@ namespace UtilityMenu
                     {
                         param = int.TryParse(textBox_macro_param.Text, System.Globalization.NumberStyles.HexNumber, null, out int value) ? value : -1;
                     }
-                    if (@global.CmdList[cmd_type].num > 0)
+                    if (global.CmdList[cmd_type].num > 0)
                     {
                         if ((param > 255) || (param < 0))
                         {
-                            MessageBox.Show(@global.MESSAGE_LIMIT_STRING, @global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                            MessageBox.Show(global.MESSAGE_LIMIT_STRING, global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Stop);
                             return;
                         }
                     }
@@ -1036,11 +1034,11 @@ namespace UtilityMenu
                     {
                         param = int.TryParse(textBox_macro_param.Text, System.Globalization.NumberStyles.HexNumber, null, out int value) ? value : -1;
                     }
-                    if (@global.CmdList[cmd_type].num > 0)
+                    if (global.CmdList[cmd_type].num > 0)
                     {
                         if ((param > 255) || (param < 0))
                         {
-                            MessageBox.Show(@global.MESSAGE_LIMIT_STRING, @global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                            MessageBox.Show(global.MESSAGE_LIMIT_STRING, global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Stop);
                             return;
                         }
                     }
@@ -1069,11 +1067,11 @@ namespace UtilityMenu
                         param = int.TryParse(textBox_macro_param.Text, System.Globalization.NumberStyles.HexNumber, null, out int value) ? value : -1;
                     }
 
-                    if (@global.CmdList[cmd_type].num > 0)
+                    if (global.CmdList[cmd_type].num > 0)
                     {
                         if ((param > 255) || (param < 0))
                         {
-                            MessageBox.Show(@global.MESSAGE_LIMIT_STRING, @global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                            MessageBox.Show(global.MESSAGE_LIMIT_STRING, global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Stop);
                             return;
                         }
                     }

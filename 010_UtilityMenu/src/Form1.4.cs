@@ -1,12 +1,9 @@
-using MyDef = UtilityMenu.global;
 using System;
 using System.Drawing;
 using System.Diagnostics;
-using System.Net.Sockets;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using System.IO;
-using System.Management;
 
 namespace UtilityMenu
 {
@@ -29,7 +26,7 @@ namespace UtilityMenu
 
                 if (this.radioButton_DocStart.Checked == true)
                 {
-                    MyDef.CommandDestList doc_list = (MyDef.CommandDestList)this.sort_doc_before_list[num];
+                    global.CommandDestList doc_list = (global.CommandDestList)this.sort_doc_before_list[num];
                     
                     // Only entries with num greater than 0 take a parameter. For an entry with num
                     // 0, nothing is stored and the displayed text is left as it is.
@@ -37,16 +34,16 @@ namespace UtilityMenu
                     {
                         // The display text is the command name, a comma and the value. For
                         // example, a command named X with a parameter of 5 shows as "X,5".
-                        string param_message = MyDef.CmdList[doc_list.src].command + "," + param.ToString();
+                        string param_message = global.CmdList[doc_list.src].command + "," + param.ToString();
 
                         // The 0 to 255 inclusive limit, the range of one byte, applies only when
                         // the command's definition in CmdList has num greater than 0. A value
                         // outside that range is rejected before anything is changed.
-                        if (MyDef.CmdList[doc_list.src].num > 0)
+                        if (global.CmdList[doc_list.src].num > 0)
                         {
                             if ((param > 255) || (param < 0))
                             {
-                                MessageBox.Show(MyDef.MESSAGE_LIMIT_STRING, MyDef.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                MessageBox.Show(global.MESSAGE_LIMIT_STRING, global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 return;
                             }
                         }
@@ -63,17 +60,17 @@ namespace UtilityMenu
 
                 else if (this.radioButton_DocEnd.Checked == true)
                 {
-                    MyDef.CommandDestList doc_list = (MyDef.CommandDestList)this.sort_doc_after_list[num];
+                    global.CommandDestList doc_list = (global.CommandDestList)this.sort_doc_after_list[num];
 
                     if (doc_list.num > 0)
                     {
-                        string param_message = MyDef.CmdList[doc_list.src].command + "," + param.ToString();
+                        string param_message = global.CmdList[doc_list.src].command + "," + param.ToString();
 
-                        if (MyDef.CmdList[doc_list.src].num > 0)
+                        if (global.CmdList[doc_list.src].num > 0)
                         {
                             if ((param > 255) || (param < 0))
                             {
-                                MessageBox.Show(MyDef.MESSAGE_LIMIT_STRING, MyDef.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                MessageBox.Show(global.MESSAGE_LIMIT_STRING, global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 return;
                             }
                         }
@@ -86,17 +83,17 @@ namespace UtilityMenu
 
                 else if (this.radioButton_JobStart.Checked == true)
                 {
-                    MyDef.CommandDestList job_list = (MyDef.CommandDestList)this.sort_job_before_list[num];
+                    global.CommandDestList job_list = (global.CommandDestList)this.sort_job_before_list[num];
 
                     if (job_list.num > 0)
                     {
-                        string param_message = MyDef.CmdList[job_list.src].command + "," + param.ToString();
+                        string param_message = global.CmdList[job_list.src].command + "," + param.ToString();
 
-                        if (MyDef.CmdList[job_list.src].num > 0)
+                        if (global.CmdList[job_list.src].num > 0)
                         {
                             if ((param > 255) || (param < 0))
                             {
-                                MessageBox.Show(MyDef.MESSAGE_LIMIT_STRING, MyDef.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                MessageBox.Show(global.MESSAGE_LIMIT_STRING, global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 return;
                             }
                         }
@@ -109,17 +106,17 @@ namespace UtilityMenu
 
                 else if (this.radioButton_JobEnd.Checked == true)
                 {
-                    MyDef.CommandDestList job_list = (MyDef.CommandDestList)this.sort_job_after_list[num];
+                    global.CommandDestList job_list = (global.CommandDestList)this.sort_job_after_list[num];
 
                     if (job_list.num > 0)
                     {
-                        string param_message = MyDef.CmdList[job_list.src].command + "," + param.ToString();
+                        string param_message = global.CmdList[job_list.src].command + "," + param.ToString();
 
-                        if (MyDef.CmdList[job_list.src].num > 0)
+                        if (global.CmdList[job_list.src].num > 0)
                         {
                             if ((param > 255) || (param < 0))
                             {
-                                MessageBox.Show(MyDef.MESSAGE_LIMIT_STRING, MyDef.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                MessageBox.Show(global.MESSAGE_LIMIT_STRING, global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 return;
                             }
                         }
@@ -145,7 +142,7 @@ namespace UtilityMenu
                 if (this.radioButton_DocStart.Checked == true)
                 {
                     int num = this.MacroLeft.SelectedIndex;
-                    MyDef.CommandDestList doc_list = (MyDef.CommandDestList)this.sort_doc_before_list[num];
+                    global.CommandDestList doc_list = (global.CommandDestList)this.sort_doc_before_list[num];
                     // Removes the entry from the display and from the backing list at the same
                     // index, so the two lists stay aligned.
                     this.MacroLeft.Items.RemoveAt(num);
@@ -154,21 +151,21 @@ namespace UtilityMenu
                 else if (this.radioButton_DocEnd.Checked == true)
                 {
                     int num = this.MacroLeft.SelectedIndex;
-                    MyDef.CommandDestList doc_list = (MyDef.CommandDestList)this.sort_doc_after_list[num];
+                    global.CommandDestList doc_list = (global.CommandDestList)this.sort_doc_after_list[num];
                     this.MacroLeft.Items.RemoveAt(num);
                     this.sort_doc_after_list.RemoveAt(num);
                 }
                 else if (this.radioButton_JobStart.Checked == true)
                 {
                     int num = this.MacroLeft.SelectedIndex;
-                    MyDef.CommandDestList job_list = (MyDef.CommandDestList)this.sort_job_before_list[num];
+                    global.CommandDestList job_list = (global.CommandDestList)this.sort_job_before_list[num];
                     this.MacroLeft.Items.RemoveAt(num);
                     this.sort_job_before_list.RemoveAt(num);
                 }
                 else if (this.radioButton_JobEnd.Checked == true)
                 {
                     int num = this.MacroLeft.SelectedIndex;
-                    MyDef.CommandDestList job_list = (MyDef.CommandDestList)this.sort_job_after_list[num];
+                    global.CommandDestList job_list = (global.CommandDestList)this.sort_job_after_list[num];
                     this.MacroLeft.Items.RemoveAt(num);
                     this.sort_job_after_list.RemoveAt(num);
                 }
@@ -290,25 +287,25 @@ namespace UtilityMenu
             {
                 if (this.radioButton_DocStart.Checked == true)
                 {
-                    MyDef.CommandDestList left = (MyDef.CommandDestList)this.sort_doc_before_list[this.MacroLeft.SelectedIndex];
+                    global.CommandDestList left = (global.CommandDestList)this.sort_doc_before_list[this.MacroLeft.SelectedIndex];
                     param_str = left.parameter[0].ToString();
                     num = left.num;
                 }
                 else if (this.radioButton_DocEnd.Checked == true)
                 {
-                    MyDef.CommandDestList left = (MyDef.CommandDestList)this.sort_doc_after_list[this.MacroLeft.SelectedIndex];
+                    global.CommandDestList left = (global.CommandDestList)this.sort_doc_after_list[this.MacroLeft.SelectedIndex];
                     param_str = left.parameter[0].ToString();
                     num = left.num;
                 }
                 else if (this.radioButton_JobStart.Checked == true)
                 {
-                    MyDef.CommandDestList left = (MyDef.CommandDestList)this.sort_job_before_list[this.MacroLeft.SelectedIndex];
+                    global.CommandDestList left = (global.CommandDestList)this.sort_job_before_list[this.MacroLeft.SelectedIndex];
                     param_str = left.parameter[0].ToString();
                     num = left.num;
                 }
                 else if (this.radioButton_JobEnd.Checked == true)
                 {
-                    MyDef.CommandDestList left = (MyDef.CommandDestList)this.sort_job_after_list[this.MacroLeft.SelectedIndex];
+                    global.CommandDestList left = (global.CommandDestList)this.sort_job_after_list[this.MacroLeft.SelectedIndex];
                     param_str = left.parameter[0].ToString();
                     num = left.num;
                 }
@@ -346,9 +343,9 @@ namespace UtilityMenu
         {
             // The right list's index is used directly as an index into CmdList, so the right
             // list's items must be in CmdList order.
-            string param_str = MyDef.CmdList[this.MacroRight.SelectedIndex].parameter[0].ToString();
+            string param_str = global.CmdList[this.MacroRight.SelectedIndex].parameter[0].ToString();
 
-            if (MyDef.CmdList[this.MacroRight.SelectedIndex].num > 0)
+            if (global.CmdList[this.MacroRight.SelectedIndex].num > 0)
             {
                 textBox_macro_param.Enabled = true;
                 textBox_macro_param.Text = param_str;
@@ -387,18 +384,18 @@ namespace UtilityMenu
 		{
             // Retract is sent only for printer types 0, 1, 2, 10, 11 and 12, and only when the
             // presenter mode is 1 or 2. For any other combination, the click does nothing.
-            if ((MyDef.PrinterType == 0)
-                || (MyDef.PrinterType == 1)
-                || (MyDef.PrinterType == 2)
-                || (MyDef.PrinterType == 10)
-                || (MyDef.PrinterType == 11)
-                || (MyDef.PrinterType == 12))
+            if ((global.PrinterType == 0)
+                || (global.PrinterType == 1)
+                || (global.PrinterType == 2)
+                || (global.PrinterType == 10)
+                || (global.PrinterType == 11)
+                || (global.PrinterType == 12))
             {
-                if((MyDef.Init.PresenterMode == 1) 
-                    || (MyDef.Init.PresenterMode == 2))
+                if((global.Init.PresenterMode == 1) 
+                    || (global.Init.PresenterMode == 2))
                 {
                     //リトラクト
-                    SelectData.SendBytesToPrinter(prn_name, MyDef.retract_command, MyDef.retract_command.Length);
+                    SelectData.SendBytesToPrinter(prn_name, global.retract_command, global.retract_command.Length);
                 }
             }
 		}
@@ -414,16 +411,16 @@ namespace UtilityMenu
             // The factory defaults are loaded from the initialization file into memory and saved
             // as the current settings file. The form is then reloaded, and the service restart
             // comes last, after the new file is written.
-            if (File.Exists(MyDef.INITIALIZE_INIFILE_NAME))
+            if (File.Exists(global.INITIALIZE_INIFILE_NAME))
             {
-                ConfigData.ini_file_load(MyDef.INITIALIZE_INIFILE_NAME);
+                ConfigData.ini_file_load(global.INITIALIZE_INIFILE_NAME);
                 ConfigData.ini_file_save(ConfigData.GetInifile());
                 SettingLoad();
 		        PrinterStatusService_Restart();
             }
             else
             {
-                MessageBox.Show(MyDef.MESSAGE_FILE_STRING, MyDef.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(global.MESSAGE_FILE_STRING, global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -497,57 +494,57 @@ namespace UtilityMenu
         private void pictureBox_image1_Click(object sender, System.EventArgs e)
         {
             this.ImageBoxInit(1);
-            this.comboBox_convert_pattern.SelectedIndex = MyDef.image_conv_pattern[0];
-            this.comboBox_output_type.SelectedIndex = MyDef.image_out_type[0];
+            this.comboBox_convert_pattern.SelectedIndex = global.image_conv_pattern[0];
+            this.comboBox_output_type.SelectedIndex = global.image_out_type[0];
         }
 
         private void pictureBox_image2_Click(object sender, System.EventArgs e)
         {
             this.ImageBoxInit(2);
-            this.comboBox_convert_pattern.SelectedIndex = MyDef.image_conv_pattern[1];
-            this.comboBox_output_type.SelectedIndex = MyDef.image_out_type[1];
+            this.comboBox_convert_pattern.SelectedIndex = global.image_conv_pattern[1];
+            this.comboBox_output_type.SelectedIndex = global.image_out_type[1];
         }
 
         private void pictureBox_image3_Click(object sender, System.EventArgs e)
         {
             this.ImageBoxInit(3);
-            this.comboBox_convert_pattern.SelectedIndex = MyDef.image_conv_pattern[2];
-            this.comboBox_output_type.SelectedIndex = MyDef.image_out_type[2];
+            this.comboBox_convert_pattern.SelectedIndex = global.image_conv_pattern[2];
+            this.comboBox_output_type.SelectedIndex = global.image_out_type[2];
         }
 
         private void pictureBox_image4_Click(object sender, System.EventArgs e)
         {
             this.ImageBoxInit(4);
-            this.comboBox_convert_pattern.SelectedIndex = MyDef.image_conv_pattern[3];
-            this.comboBox_output_type.SelectedIndex = MyDef.image_out_type[3];
+            this.comboBox_convert_pattern.SelectedIndex = global.image_conv_pattern[3];
+            this.comboBox_output_type.SelectedIndex = global.image_out_type[3];
         }
 
         private void pictureBox_image5_Click(object sender, System.EventArgs e)
         {
             this.ImageBoxInit(5);
-            this.comboBox_convert_pattern.SelectedIndex = MyDef.image_conv_pattern[4];
-            this.comboBox_output_type.SelectedIndex = MyDef.image_out_type[4];
+            this.comboBox_convert_pattern.SelectedIndex = global.image_conv_pattern[4];
+            this.comboBox_output_type.SelectedIndex = global.image_out_type[4];
         }
 
         private void pictureBox_image6_Click(object sender, System.EventArgs e)
         {
             this.ImageBoxInit(6);
-            this.comboBox_convert_pattern.SelectedIndex = MyDef.image_conv_pattern[5];
-            this.comboBox_output_type.SelectedIndex = MyDef.image_out_type[5];
+            this.comboBox_convert_pattern.SelectedIndex = global.image_conv_pattern[5];
+            this.comboBox_output_type.SelectedIndex = global.image_out_type[5];
         }
 
         private void pictureBox_image7_Click(object sender, System.EventArgs e)
         {
             this.ImageBoxInit(7);
-            this.comboBox_convert_pattern.SelectedIndex = MyDef.image_conv_pattern[6];
-            this.comboBox_output_type.SelectedIndex = MyDef.image_out_type[6];
+            this.comboBox_convert_pattern.SelectedIndex = global.image_conv_pattern[6];
+            this.comboBox_output_type.SelectedIndex = global.image_out_type[6];
         }
 
         private void pictureBox_image8_Click(object sender, System.EventArgs e)
         {
             this.ImageBoxInit(8);
-            this.comboBox_convert_pattern.SelectedIndex = MyDef.image_conv_pattern[7];
-            this.comboBox_output_type.SelectedIndex = MyDef.image_out_type[7];
+            this.comboBox_convert_pattern.SelectedIndex = global.image_conv_pattern[7];
+            this.comboBox_output_type.SelectedIndex = global.image_out_type[7];
         }
 
         /// <summary>
@@ -559,7 +556,7 @@ namespace UtilityMenu
             // previous choice.
             this.openFileDialog1.FileName = "";
             this.openFileDialog1.InitialDirectory = "";
-            this.openFileDialog1.Filter = MyDef.FilterBinaryFileString;
+            this.openFileDialog1.Filter = global.FilterBinaryFileString;
             if (this.openFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 this.textBox_file_name.Text = this.openFileDialog1.FileName;
@@ -575,7 +572,7 @@ namespace UtilityMenu
             if (prn_name == null) return;
             if (this.textBox_file_name.Text == "")
             {
-                MessageBox.Show(MyDef.MESSAGE_NONSELECT_FILE_STRING, MyDef.MESSAGE_TYPE_ERROR_STRING);
+                MessageBox.Show(global.MESSAGE_NONSELECT_FILE_STRING, global.MESSAGE_TYPE_ERROR_STRING);
             }
             else
             {
@@ -590,7 +587,7 @@ namespace UtilityMenu
         {
             this.openFileDialog1.FileName = "";
             this.openFileDialog1.InitialDirectory = "";
-            this.openFileDialog1.Filter = MyDef.FilterImageFileString;
+            this.openFileDialog1.Filter = global.FilterImageFileString;
             if (this.openFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 this.textBox_image_name.Text = this.openFileDialog1.FileName;
@@ -604,50 +601,50 @@ namespace UtilityMenu
         {
             if (this.select_image == 1)
             {
-                image_name = MyDef.IMAGE_01_NAME;
-                thumbnail_name = MyDef.THUMBNAIL_01_NAME;
+                image_name = global.IMAGE_01_NAME;
+                thumbnail_name = global.THUMBNAIL_01_NAME;
                 select_picture = this.pictureBox_image1;
             }
             else if (this.select_image == 2)
             {
-                image_name = MyDef.IMAGE_02_NAME;
-                thumbnail_name = MyDef.THUMBNAIL_02_NAME;
+                image_name = global.IMAGE_02_NAME;
+                thumbnail_name = global.THUMBNAIL_02_NAME;
                 select_picture = this.pictureBox_image2;
             }
             else if (this.select_image == 3)
             {
-                image_name = MyDef.IMAGE_03_NAME;
-                thumbnail_name = MyDef.THUMBNAIL_03_NAME;
+                image_name = global.IMAGE_03_NAME;
+                thumbnail_name = global.THUMBNAIL_03_NAME;
                 select_picture = this.pictureBox_image3;
             }
             else if (this.select_image == 4)
             {
-                image_name = MyDef.IMAGE_04_NAME;
-                thumbnail_name = MyDef.THUMBNAIL_04_NAME;
+                image_name = global.IMAGE_04_NAME;
+                thumbnail_name = global.THUMBNAIL_04_NAME;
                 select_picture = this.pictureBox_image4;
             }
             else if (this.select_image == 5)
             {
-                image_name = MyDef.IMAGE_05_NAME;
-                thumbnail_name = MyDef.THUMBNAIL_05_NAME;
+                image_name = global.IMAGE_05_NAME;
+                thumbnail_name = global.THUMBNAIL_05_NAME;
                 select_picture = this.pictureBox_image5;
             }
             else if (this.select_image == 6)
             {
-                image_name = MyDef.IMAGE_06_NAME;
-                thumbnail_name = MyDef.THUMBNAIL_06_NAME;
+                image_name = global.IMAGE_06_NAME;
+                thumbnail_name = global.THUMBNAIL_06_NAME;
                 select_picture = this.pictureBox_image6;
             }
             else if (this.select_image == 7)
             {
-                image_name = MyDef.IMAGE_07_NAME;
-                thumbnail_name = MyDef.THUMBNAIL_07_NAME;
+                image_name = global.IMAGE_07_NAME;
+                thumbnail_name = global.THUMBNAIL_07_NAME;
                 select_picture = this.pictureBox_image7;
             }
             else
             {
-                image_name = MyDef.IMAGE_08_NAME;
-                thumbnail_name = MyDef.THUMBNAIL_08_NAME;
+                image_name = global.IMAGE_08_NAME;
+                thumbnail_name = global.THUMBNAIL_08_NAME;
                 select_picture = this.pictureBox_image8;
             }
         }
@@ -842,8 +839,8 @@ namespace UtilityMenu
                     // The per-slot pattern and output type are recorded only after a successful
                     // update. The slot number is 1-based and the arrays are 0-based. The picture
                     // box click handlers restore these values into the combo boxes.
-                    MyDef.image_conv_pattern[select_image - 1] = conv_pattern;
-                    MyDef.image_out_type[select_image - 1] = output_type;
+                    global.image_conv_pattern[select_image - 1] = conv_pattern;
+                    global.image_out_type[select_image - 1] = output_type;
                 }
                 img.Dispose();
                 org_img.Dispose();
@@ -863,7 +860,7 @@ namespace UtilityMenu
         {
             // The last print is resent only when the temporary file exists and is not empty.
             // Otherwise the click does nothing.
-            FileInfo Fi = new FileInfo(MyDef.PRINT_TEMP_NAME);
+            FileInfo Fi = new FileInfo(global.PRINT_TEMP_NAME);
             if (Fi.Exists == true)
             {
                 if (Fi.Length == 0)
@@ -872,7 +869,7 @@ namespace UtilityMenu
                 }
                 else
                 {
-                    PrintData.SendFileToPrinter(prn_name, MyDef.PRINT_TEMP_NAME);
+                    PrintData.SendFileToPrinter(prn_name, global.PRINT_TEMP_NAME);
                 }
             }
         }
@@ -883,15 +880,15 @@ namespace UtilityMenu
         /// </summary>
         private void RemoteSettingSave()
         {
-            // The values go into the shared MyDef.RemoteInit first, and the file is then written
+            // The values go into the shared global.RemoteInit first, and the file is then written
             // from those values. Text that is no number is out of range, and nothing is saved.
             if (!int.TryParse(textBox_remote_command.Text, out int command) || !int.TryParse(textBox_remote_timeout.Text, out int timeout))
             {
-                MessageBox.Show(MyDef.MESSAGE_LIMIT_STRING, MyDef.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(global.MESSAGE_LIMIT_STRING, global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            MyDef.RemoteInit.Command = command;
-            MyDef.RemoteInit.Timeout = timeout;
+            global.RemoteInit.Command = command;
+            global.RemoteInit.Timeout = timeout;
 
             ConfigData.remote_ini_file_save(ConfigData.GetRemoteInifile());
         }
@@ -901,12 +898,12 @@ namespace UtilityMenu
         /// </summary>
         private void RemoteSettingLoad()
         {
-            // The file is read into MyDef.RemoteInit first, and the controls are then filled from
+            // The file is read into global.RemoteInit first, and the controls are then filled from
             // it.
             ConfigData.remote_ini_file_load(ConfigData.GetRemoteInifile());
 
-            textBox_remote_command.Text = MyDef.RemoteInit.Command.ToString();
-            textBox_remote_timeout.Text = MyDef.RemoteInit.Timeout.ToString();
+            textBox_remote_command.Text = global.RemoteInit.Command.ToString();
+            textBox_remote_timeout.Text = global.RemoteInit.Timeout.ToString();
         }
         #endregion
 
@@ -919,54 +916,54 @@ namespace UtilityMenu
             // A port that is no number is out of range, and nothing is saved.
             if (!int.TryParse(textBox_mail_port.Text, out int port))
             {
-                MessageBox.Show(MyDef.MESSAGE_LIMIT_STRING, MyDef.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(global.MESSAGE_LIMIT_STRING, global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            MyDef.MailInit.Smtp = textBox_mail_smtp.Text;
-            MyDef.MailInit.Port = port;
-            MyDef.MailInit.From = textBox_mail_from.Text;
-            MyDef.MailInit.To = textBox_mail_to.Text;
-            MyDef.MailInit.Id = textBox_mail_id.Text;
-            MyDef.MailInit.Pass = textBox_mail_pass.Text;
+            global.MailInit.Smtp = textBox_mail_smtp.Text;
+            global.MailInit.Port = port;
+            global.MailInit.From = textBox_mail_from.Text;
+            global.MailInit.To = textBox_mail_to.Text;
+            global.MailInit.Id = textBox_mail_id.Text;
+            global.MailInit.Pass = textBox_mail_pass.Text;
             // Flag is rebuilt from zero so that an unchecked box clears its bit. There are nine
             // bits, 0x01 through 0x100, so the value does not fit in one byte.
-            MyDef.MailInit.Flag = 0;
+            global.MailInit.Flag = 0;
 
             if (checkBox_paper_out.Checked == true)
             {
-                MyDef.MailInit.Flag |= 0x01;
+                global.MailInit.Flag |= 0x01;
             }
             if(checkBox_paper_problem.Checked == true)
             {
-                MyDef.MailInit.Flag |= 0x02;
+                global.MailInit.Flag |= 0x02;
             }
             if (checkBox_paper_jam.Checked == true)
             {
-                MyDef.MailInit.Flag |= 0x04;
+                global.MailInit.Flag |= 0x04;
             }
             if (checkBox_cover_open.Checked == true)
             {
-                MyDef.MailInit.Flag |= 0x08;
+                global.MailInit.Flag |= 0x08;
             }
             if (checkBox_output_bin_full.Checked == true)
             {
-                MyDef.MailInit.Flag |= 0x10;
+                global.MailInit.Flag |= 0x10;
             }
             if (checkBox_user_intervention.Checked == true)
             {
-                MyDef.MailInit.Flag |= 0x20;
+                global.MailInit.Flag |= 0x20;
             }
             if (checkBox_offline.Checked == true)
             {
-                MyDef.MailInit.Flag |= 0x40;
+                global.MailInit.Flag |= 0x40;
             }
             if (checkBox_online.Checked == true)
             {
-                MyDef.MailInit.Flag |= 0x80;
+                global.MailInit.Flag |= 0x80;
             }
             if (checkBox_normal.Checked == true)
             {
-                MyDef.MailInit.Flag |= 0x100;
+                global.MailInit.Flag |= 0x100;
             }
 
             ConfigData.mail_ini_file_save(ConfigData.GetMailInifile());
@@ -979,16 +976,16 @@ namespace UtilityMenu
         {
             ConfigData.mail_ini_file_load(ConfigData.GetMailInifile());
 
-            textBox_mail_smtp.Text = MyDef.MailInit.Smtp;
-            textBox_mail_port.Text = MyDef.MailInit.Port.ToString();
-            textBox_mail_from.Text = MyDef.MailInit.From;
-            textBox_mail_to.Text = MyDef.MailInit.To;
-            textBox_mail_id.Text = MyDef.MailInit.Id;
-            textBox_mail_pass.Text = MyDef.MailInit.Pass;
+            textBox_mail_smtp.Text = global.MailInit.Smtp;
+            textBox_mail_port.Text = global.MailInit.Port.ToString();
+            textBox_mail_from.Text = global.MailInit.From;
+            textBox_mail_to.Text = global.MailInit.To;
+            textBox_mail_id.Text = global.MailInit.Id;
+            textBox_mail_pass.Text = global.MailInit.Pass;
 
             // Each bit is mapped back to the same check box it was set from in MailSettingSave.
             // The two bit tables must stay identical.
-            if ((MyDef.MailInit.Flag & 0x01) == 0x00)
+            if ((global.MailInit.Flag & 0x01) == 0x00)
             {
                 checkBox_paper_out.Checked = false;
             }
@@ -996,7 +993,7 @@ namespace UtilityMenu
             {
                 checkBox_paper_out.Checked = true;
             }
-            if ((MyDef.MailInit.Flag & 0x02) == 0x00)
+            if ((global.MailInit.Flag & 0x02) == 0x00)
             {
                 checkBox_paper_problem.Checked = false;
             }
@@ -1004,7 +1001,7 @@ namespace UtilityMenu
             {
                 checkBox_paper_problem.Checked = true;
             }
-            if ((MyDef.MailInit.Flag & 0x04) == 0x00)
+            if ((global.MailInit.Flag & 0x04) == 0x00)
             {
                 checkBox_paper_jam.Checked = false;
             }
@@ -1012,7 +1009,7 @@ namespace UtilityMenu
             {
                 checkBox_paper_jam.Checked = true;
             }
-            if ((MyDef.MailInit.Flag & 0x08) == 0x00)
+            if ((global.MailInit.Flag & 0x08) == 0x00)
             {
                 checkBox_cover_open.Checked = false;
             }
@@ -1020,7 +1017,7 @@ namespace UtilityMenu
             {
                 checkBox_cover_open.Checked = true;
             }
-            if ((MyDef.MailInit.Flag & 0x10) == 0x00)
+            if ((global.MailInit.Flag & 0x10) == 0x00)
             {
                 checkBox_output_bin_full.Checked = false;
             }
@@ -1028,7 +1025,7 @@ namespace UtilityMenu
             {
                 checkBox_output_bin_full.Checked = true;
             }
-            if ((MyDef.MailInit.Flag & 0x20) == 0x00)
+            if ((global.MailInit.Flag & 0x20) == 0x00)
             {
                 checkBox_user_intervention.Checked = false;
             }
@@ -1036,7 +1033,7 @@ namespace UtilityMenu
             {
                 checkBox_user_intervention.Checked = true;
             }
-            if ((MyDef.MailInit.Flag & 0x40) == 0x00)
+            if ((global.MailInit.Flag & 0x40) == 0x00)
             {
                 checkBox_offline.Checked = false;
             }
@@ -1044,7 +1041,7 @@ namespace UtilityMenu
             {
                 checkBox_offline.Checked = true;
             }
-            if ((MyDef.MailInit.Flag & 0x80) == 0x00)
+            if ((global.MailInit.Flag & 0x80) == 0x00)
             {
                 checkBox_online.Checked = false;
             }
@@ -1052,7 +1049,7 @@ namespace UtilityMenu
             {
                 checkBox_online.Checked = true;
             }
-            if ((MyDef.MailInit.Flag & 0x100) == 0x00)
+            if ((global.MailInit.Flag & 0x100) == 0x00)
             {
                 checkBox_normal.Checked = false;
             }
@@ -1088,15 +1085,15 @@ namespace UtilityMenu
             // is saved.
             if (!int.TryParse(textBox_exchange_distance.Text, out int distance) || !int.TryParse(textBox_exchange_count.Text, out int count))
             {
-                MessageBox.Show(MyDef.MESSAGE_LIMIT_STRING, MyDef.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(global.MESSAGE_LIMIT_STRING, global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            MyDef.ExchangeInit.Enable = comboBox_exchange_enable.SelectedIndex;
-            MyDef.ExchangeInit.Distance = distance;
-            MyDef.ExchangeInit.Count = count;
-            MyDef.ExchangeInit.Message = textBox_exchange_message.Text;
-            MyDef.ExchangeInit.URL = textBox_exchange_url.Text;
-            MyDef.ExchangeInit.Cut = comboBox_exchange_cut.SelectedIndex;
+            global.ExchangeInit.Enable = comboBox_exchange_enable.SelectedIndex;
+            global.ExchangeInit.Distance = distance;
+            global.ExchangeInit.Count = count;
+            global.ExchangeInit.Message = textBox_exchange_message.Text;
+            global.ExchangeInit.URL = textBox_exchange_url.Text;
+            global.ExchangeInit.Cut = comboBox_exchange_cut.SelectedIndex;
 
             ConfigData.exchange_ini_file_save(ConfigData.GetExchangeInifile());
         }
@@ -1111,12 +1108,12 @@ namespace UtilityMenu
 
             // The stored value must be a valid item index for the combo box, or setting
             // SelectedIndex throws.
-            comboBox_exchange_enable.SelectedIndex = MyDef.ExchangeInit.Enable;
-            textBox_exchange_distance.Text = MyDef.ExchangeInit.Distance.ToString();
-            textBox_exchange_count.Text = MyDef.ExchangeInit.Count.ToString();
-            textBox_exchange_message.Text = MyDef.ExchangeInit.Message;
-            textBox_exchange_url.Text = MyDef.ExchangeInit.URL;
-            comboBox_exchange_cut.SelectedIndex = MyDef.ExchangeInit.Cut;
+            comboBox_exchange_enable.SelectedIndex = global.ExchangeInit.Enable;
+            textBox_exchange_distance.Text = global.ExchangeInit.Distance.ToString();
+            textBox_exchange_count.Text = global.ExchangeInit.Count.ToString();
+            textBox_exchange_message.Text = global.ExchangeInit.Message;
+            textBox_exchange_url.Text = global.ExchangeInit.URL;
+            comboBox_exchange_cut.SelectedIndex = global.ExchangeInit.Cut;
         }
         #endregion
 
@@ -1137,36 +1134,36 @@ namespace UtilityMenu
 	            // The tool is chosen by printer type. Types 3 and 4 use one of two tools depending
 	            // on whether version is 200 or more. Types 5 to 7, 10 to 12, and 8 to 9 each have
 	            // their own tool, and all other types use the default tool.
-	            if ((MyDef.PrinterType == 3) || (MyDef.PrinterType == 4))
+	            if ((global.PrinterType == 3) || (global.PrinterType == 4))
                 {
                     if (version >= 200)
                     {
-                        Process.Start(MyDef.MEMORY_SW_SETTING_SD3W_PATH, prn_str);
+                        Process.Start(global.MEMORY_SW_SETTING_SD3W_PATH, prn_str);
                     }
                     else
                     {
-                        Process.Start(MyDef.MEMORY_SW_SETTING_SD3_PATH, prn_str);
+                        Process.Start(global.MEMORY_SW_SETTING_SD3_PATH, prn_str);
                     }
                 }
-                else if ((MyDef.PrinterType == 5) 
-                        || (MyDef.PrinterType == 6) 
-                        || (MyDef.PrinterType == 7))
+                else if ((global.PrinterType == 5) 
+                        || (global.PrinterType == 6) 
+                        || (global.PrinterType == 7))
                 {
-                    Process.Start(MyDef.MEMORY_SW_SETTING_SK4_PATH, prn_str);
+                    Process.Start(global.MEMORY_SW_SETTING_SK4_PATH, prn_str);
                 }
-                else if ((MyDef.PrinterType == 10)
-                    || (MyDef.PrinterType == 11)
-                    || (MyDef.PrinterType == 12))
+                else if ((global.PrinterType == 10)
+                    || (global.PrinterType == 11)
+                    || (global.PrinterType == 12))
                 {
-                    Process.Start(MyDef.MEMORY_SW_SETTING_SK5_PATH, prn_str);
+                    Process.Start(global.MEMORY_SW_SETTING_SK5_PATH, prn_str);
                 }
-                else if ((MyDef.PrinterType == 8) || (MyDef.PrinterType == 9))
+                else if ((global.PrinterType == 8) || (global.PrinterType == 9))
                 {
-                    Process.Start(MyDef.MEMORY_SW_SETTING_SM4_PATH, prn_str);
+                    Process.Start(global.MEMORY_SW_SETTING_SM4_PATH, prn_str);
                 }
                 else
                 {
-	                Process.Start(MyDef.MEMORY_SW_SETTING_PATH, prn_str);
+	                Process.Start(global.MEMORY_SW_SETTING_PATH, prn_str);
                 }
             }
 			catch
@@ -1185,7 +1182,7 @@ namespace UtilityMenu
             string prn_str = "\"" + prn_name + "\"";
 			try
 			{
-				Process.Start(MyDef.JOURNAL_MANAGER_PATH, prn_str);
+				Process.Start(global.JOURNAL_MANAGER_PATH, prn_str);
 			}
 			catch
 			{
@@ -1203,7 +1200,7 @@ namespace UtilityMenu
             string prn_str = "\"" + prn_name + "\"";
 			try
 			{
-				Process.Start(MyDef.FONT_EDITOR_PATH, prn_str);
+				Process.Start(global.FONT_EDITOR_PATH, prn_str);
 			}
 			catch
 			{
@@ -1240,7 +1237,7 @@ namespace UtilityMenu
 			try
 			{
 				// Started with no arguments. A failure to start it is dropped without a message.
-				Process.Start(MyDef.PS_MENU_PATH);
+				Process.Start(global.PS_MENU_PATH);
 			}
 			catch
 			{

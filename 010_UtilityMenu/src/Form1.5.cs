@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Text;
 using System.IO.Ports;
@@ -50,7 +49,7 @@ namespace UtilityMenu
                         // Types 10, 11 and 12 read status through PrinterRealStatusRead; every
                         // other type uses PrinterStatusRead. Both return a success flag and the
                         // status word.
-                        if ((@global.PrinterType == 10) || (@global.PrinterType == 11) || (@global.PrinterType == 12)) (status_result, new_status) = await PrintData.PrinterRealStatusRead(prn_name);
+                        if ((global.PrinterType == 10) || (global.PrinterType == 11) || (global.PrinterType == 12)) (status_result, new_status) = await PrintData.PrinterRealStatusRead(prn_name);
                         else (status_result, new_status) = await PrintData.PrinterStatusRead(prn_name);
 
                         // A failed read leaves old_status and the picture untouched, and the next
@@ -143,27 +142,27 @@ namespace UtilityMenu
                     // Picture sets by PrinterType: 3–4 SD3, 5–7 SK4, 10–12 SK5, 8 SM4_21, 9
                     // SM4_31, anything else the generic set. The same grouping repeats in every
                     // block below.
-                    if ((@global.PrinterType == 3) || (@global.PrinterType == 4))
+                    if ((global.PrinterType == 3) || (global.PrinterType == 4))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SD3_err3_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SD3_err3_1;
                     }
-                    else if ((@global.PrinterType == 5) || (@global.PrinterType == 6) || (@global.PrinterType == 7))
+                    else if ((global.PrinterType == 5) || (global.PrinterType == 6) || (global.PrinterType == 7))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_err3_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_err3_1;
                     }
-                    else if ((@global.PrinterType == 10) || (@global.PrinterType == 11) || (@global.PrinterType == 12))
+                    else if ((global.PrinterType == 10) || (global.PrinterType == 11) || (global.PrinterType == 12))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_err3_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_err3_1;
                     }
-                    else if (@global.PrinterType == 8)
+                    else if (global.PrinterType == 8)
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_21_err3_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_21_err3_1;
                     }
-                    else if (@global.PrinterType == 9)
+                    else if (global.PrinterType == 9)
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_31_err3_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_31_err3_1;
@@ -180,23 +179,23 @@ namespace UtilityMenu
                 if ((data & 0x00000010u) != 0)
                 {
                     status_string = "TEMPERATURE ERROR";
-                    if ((@global.PrinterType == 3) || (@global.PrinterType == 4))
+                    if ((global.PrinterType == 3) || (global.PrinterType == 4))
                     {
                         pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SD3_err2_1;
                     }
-                    else if ((@global.PrinterType == 5) || (@global.PrinterType == 6) || (@global.PrinterType == 7))
+                    else if ((global.PrinterType == 5) || (global.PrinterType == 6) || (global.PrinterType == 7))
                     {
                         pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_err2_1;
                     }
-                    else if ((@global.PrinterType == 10) || (@global.PrinterType == 11) || (@global.PrinterType == 12))
+                    else if ((global.PrinterType == 10) || (global.PrinterType == 11) || (global.PrinterType == 12))
                     {
                         pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_err2_1;
                     }
-                    else if (@global.PrinterType == 8)
+                    else if (global.PrinterType == 8)
                     {
                         pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_21_err2_1;
                     }
-                    else if (@global.PrinterType == 9)
+                    else if (global.PrinterType == 9)
                     {
                         pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_31_err2_1;
                     }
@@ -218,17 +217,17 @@ namespace UtilityMenu
                 {
                     status_string = "CUTTER ERROR";
                     pictureBox_status_fore.Visible = false;
-                    if ((@global.PrinterType == 3) || (@global.PrinterType == 4))
+                    if ((global.PrinterType == 3) || (global.PrinterType == 4))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SD3_err5_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SD3_err5_1;
                     }
-                    else if ((@global.PrinterType == 5) || (@global.PrinterType == 6) || (@global.PrinterType == 7))
+                    else if ((global.PrinterType == 5) || (global.PrinterType == 6) || (global.PrinterType == 7))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_err5_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_err5_1;
                     }
-                    else if ((@global.PrinterType == 10) || (@global.PrinterType == 11) || (@global.PrinterType == 12))
+                    else if ((global.PrinterType == 10) || (global.PrinterType == 11) || (global.PrinterType == 12))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_err5_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_err5_1;
@@ -243,17 +242,17 @@ namespace UtilityMenu
                 {
                     status_string = "PAPER JAM";
                     pictureBox_status_fore.Visible = false;
-                    if ((@global.PrinterType == 3) || (@global.PrinterType == 4))
+                    if ((global.PrinterType == 3) || (global.PrinterType == 4))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SD3_err4_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SD3_err4_1;
                     }
-                    else if ((@global.PrinterType == 5) || (@global.PrinterType == 6) || (@global.PrinterType == 7))
+                    else if ((global.PrinterType == 5) || (global.PrinterType == 6) || (global.PrinterType == 7))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_err4_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_err4_1;
                     }
-                    else if ((@global.PrinterType == 10) || (@global.PrinterType == 11) || (@global.PrinterType == 12))
+                    else if ((global.PrinterType == 10) || (global.PrinterType == 11) || (global.PrinterType == 12))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_err4_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_err4_1;
@@ -267,27 +266,27 @@ namespace UtilityMenu
                 {
                     status_string = "HEAD OPEN";
                     pictureBox_status_fore.Visible = false;
-                    if ((@global.PrinterType == 3) || (@global.PrinterType == 4))
+                    if ((global.PrinterType == 3) || (global.PrinterType == 4))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SD3_err2_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SD3_err2_1;
                     }
-                    else if ((@global.PrinterType == 5) || (@global.PrinterType == 6) || (@global.PrinterType == 7))
+                    else if ((global.PrinterType == 5) || (global.PrinterType == 6) || (global.PrinterType == 7))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_err2_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_err2_1;
                     }
-                    else if ((@global.PrinterType == 10) || (@global.PrinterType == 11) || (@global.PrinterType == 12))
+                    else if ((global.PrinterType == 10) || (global.PrinterType == 11) || (global.PrinterType == 12))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_err2_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_err2_1;
                     }
-                    else if (@global.PrinterType == 8)
+                    else if (global.PrinterType == 8)
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_21_err2_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_21_err2_1;
                     }
-                    else if (@global.PrinterType == 9)
+                    else if (global.PrinterType == 9)
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_31_err2_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_31_err2_1;
@@ -302,27 +301,27 @@ namespace UtilityMenu
                 {
                     status_string = "PAPER END";
                     pictureBox_status_fore.Visible = false;
-                    if ((@global.PrinterType == 3) || (@global.PrinterType == 4))
+                    if ((global.PrinterType == 3) || (global.PrinterType == 4))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SD3_err1_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SD3_err1_1;
                     }
-                    else if ((@global.PrinterType == 5) || (@global.PrinterType == 6) || (@global.PrinterType == 7))
+                    else if ((global.PrinterType == 5) || (global.PrinterType == 6) || (global.PrinterType == 7))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_err1_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_err1_1;
                     }
-                    else if ((@global.PrinterType == 10) || (@global.PrinterType == 11) || (@global.PrinterType == 12))
+                    else if ((global.PrinterType == 10) || (global.PrinterType == 11) || (global.PrinterType == 12))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_err1_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_err1_1;
                     }
-                    else if (@global.PrinterType == 8)
+                    else if (global.PrinterType == 8)
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_21_err1_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_21_err1_1;
                     }
-                    else if (@global.PrinterType == 9)
+                    else if (global.PrinterType == 9)
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_31_err1_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_31_err1_1;
@@ -339,17 +338,17 @@ namespace UtilityMenu
                     pictureBox_status_fore.Visible = false;
                     // Presenter states for types 3 and 4 use the generic wrn2 pictures, not an SD3
                     // set.
-                    if ((@global.PrinterType == 3) || (@global.PrinterType == 4))
+                    if ((global.PrinterType == 3) || (global.PrinterType == 4))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.wrn2_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.wrn2_1;
                     }
-                    else if ((@global.PrinterType == 5) || (@global.PrinterType == 6) || (@global.PrinterType == 7))
+                    else if ((global.PrinterType == 5) || (global.PrinterType == 6) || (global.PrinterType == 7))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_wrn2_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_wrn2_1;
                     }
-                    else if ((@global.PrinterType == 10) || (@global.PrinterType == 11) || (@global.PrinterType == 12))
+                    else if ((global.PrinterType == 10) || (global.PrinterType == 11) || (global.PrinterType == 12))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_wrn2_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_wrn2_1;
@@ -364,17 +363,17 @@ namespace UtilityMenu
                 {
                     status_string = "PRESENTER-PAPER";
                     pictureBox_status_fore.Visible = false;
-                    if ((@global.PrinterType == 3) || (@global.PrinterType == 4))
+                    if ((global.PrinterType == 3) || (global.PrinterType == 4))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.wrn2_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.wrn2_1;
                     }
-                    else if ((@global.PrinterType == 5) || (@global.PrinterType == 6) || (@global.PrinterType == 7))
+                    else if ((global.PrinterType == 5) || (global.PrinterType == 6) || (global.PrinterType == 7))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_wrn2_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_wrn2_1;
                     }
-                    else if ((@global.PrinterType == 10) || (@global.PrinterType == 11) || (@global.PrinterType == 12))
+                    else if ((global.PrinterType == 10) || (global.PrinterType == 11) || (global.PrinterType == 12))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_wrn2_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_wrn2_1;
@@ -389,17 +388,17 @@ namespace UtilityMenu
                 {
                     status_string = "NEAR END";
                     pictureBox_status_fore.Visible = false;
-                    if ((@global.PrinterType == 3) || (@global.PrinterType == 4))
+                    if ((global.PrinterType == 3) || (global.PrinterType == 4))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SD3_wrn1_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SD3_wrn1_1;
                     }
-                    else if ((@global.PrinterType == 5) || (@global.PrinterType == 6) || (@global.PrinterType == 7))
+                    else if ((global.PrinterType == 5) || (global.PrinterType == 6) || (global.PrinterType == 7))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_wrn1_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_wrn1_1;
                     }
-                    else if ((@global.PrinterType == 10) || (@global.PrinterType == 11) || (@global.PrinterType == 12))
+                    else if ((global.PrinterType == 10) || (global.PrinterType == 11) || (global.PrinterType == 12))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_wrn1_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_wrn1_1;
@@ -416,12 +415,12 @@ namespace UtilityMenu
                 if ((data & 0x00000400u) != 0)
                 {
                     status_string = "BATTERY LOW";
-                    if (@global.PrinterType == 8)
+                    if (global.PrinterType == 8)
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_21_err3_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_21_err3_1;
                     }
-                    else if (@global.PrinterType == 9)
+                    else if (global.PrinterType == 9)
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_31_err3_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_31_err3_1;
@@ -432,23 +431,23 @@ namespace UtilityMenu
                 if ((data & 0x00000040u) != 0)
                 {
                     status_string = "OTHER ERROR";
-                    if ((@global.PrinterType == 3) || (@global.PrinterType == 4))
+                    if ((global.PrinterType == 3) || (global.PrinterType == 4))
                     {
                         pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SD3_normal;
                     }
-                    else if ((@global.PrinterType == 5) || (@global.PrinterType == 6) || (@global.PrinterType == 7))
+                    else if ((global.PrinterType == 5) || (global.PrinterType == 6) || (global.PrinterType == 7))
                     {
                         pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_normal;
                     }
-                    else if ((@global.PrinterType == 10) || (@global.PrinterType == 11) || (@global.PrinterType == 12))
+                    else if ((global.PrinterType == 10) || (global.PrinterType == 11) || (global.PrinterType == 12))
                     {
                         pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_normal;
                     }
-                    else if (@global.PrinterType == 8)
+                    else if (global.PrinterType == 8)
                     {
                         pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_21_normal;
                     }
-                    else if (@global.PrinterType == 9)
+                    else if (global.PrinterType == 9)
                     {
                         pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_31_normal;
                     }
@@ -456,7 +455,7 @@ namespace UtilityMenu
                     {
                         pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.normal;
                     }
-                    if ((@global.PrinterType == 3) || (@global.PrinterType == 4))
+                    if ((global.PrinterType == 3) || (global.PrinterType == 4))
                     {
                         if (timing)
                         {
@@ -465,7 +464,7 @@ namespace UtilityMenu
                         }
                         else pictureBox_status_fore.Visible = false;
                     }
-                    else if ((@global.PrinterType == 5) || (@global.PrinterType == 6) || (@global.PrinterType == 7))
+                    else if ((global.PrinterType == 5) || (global.PrinterType == 6) || (global.PrinterType == 7))
                     {
                         if (timing)
                         {
@@ -474,7 +473,7 @@ namespace UtilityMenu
                         }
                         else pictureBox_status_fore.Visible = false;
                     }
-                    else if ((@global.PrinterType == 10) || (@global.PrinterType == 11) || (@global.PrinterType == 12))
+                    else if ((global.PrinterType == 10) || (global.PrinterType == 11) || (global.PrinterType == 12))
                     {
                         if (timing)
                         {
@@ -483,7 +482,7 @@ namespace UtilityMenu
                         }
                         else pictureBox_status_fore.Visible = false;
                     }
-                    else if ((@global.PrinterType == 8) || (@global.PrinterType == 9))
+                    else if ((global.PrinterType == 8) || (global.PrinterType == 9))
                     {
                         if (timing)
                         {
@@ -506,27 +505,27 @@ namespace UtilityMenu
                 {
                     status_string = "OFFLINE";
                     pictureBox_status_fore.Visible = false;
-                    if ((@global.PrinterType == 3) || (@global.PrinterType == 4))
+                    if ((global.PrinterType == 3) || (global.PrinterType == 4))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SD3_off_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SD3_off_1;
                     }
-                    else if ((@global.PrinterType == 5) || (@global.PrinterType == 6) || (@global.PrinterType == 7))
+                    else if ((global.PrinterType == 5) || (global.PrinterType == 6) || (global.PrinterType == 7))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_off_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_off_1;
                     }
-                    else if ((@global.PrinterType == 10) || (@global.PrinterType == 11) || (@global.PrinterType == 12))
+                    else if ((global.PrinterType == 10) || (global.PrinterType == 11) || (global.PrinterType == 12))
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_off_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_off_1;
                     }
-                    else if (@global.PrinterType == 8)
+                    else if (global.PrinterType == 8)
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_21_off_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_21_off_1;
                     }
-                    else if (@global.PrinterType == 9)
+                    else if (global.PrinterType == 9)
                     {
                         if (timing) pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_31_off_0;
                         else pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_31_off_1;
@@ -544,23 +543,23 @@ namespace UtilityMenu
                 {
                     status_string = "NORMAL";
                     pictureBox_status_fore.Visible = false;
-                    if ((@global.PrinterType == 3) || (@global.PrinterType == 4))
+                    if ((global.PrinterType == 3) || (global.PrinterType == 4))
                     {
                         pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SD3_normal;
                     }
-                    else if ((@global.PrinterType == 5) || (@global.PrinterType == 6) || (@global.PrinterType == 7))
+                    else if ((global.PrinterType == 5) || (global.PrinterType == 6) || (global.PrinterType == 7))
                     {
                         pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK4_normal;
                     }
-                    else if ((@global.PrinterType == 10) || (@global.PrinterType == 11) || (@global.PrinterType == 12))
+                    else if ((global.PrinterType == 10) || (global.PrinterType == 11) || (global.PrinterType == 12))
                     {
                         pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SK5_normal;
                     }
-                    else if (@global.PrinterType == 8)
+                    else if (global.PrinterType == 8)
                     {
                         pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_21_normal;
                     }
-                    else if (@global.PrinterType == 9)
+                    else if (global.PrinterType == 9)
                     {
                         pictureBox_status_back.Image = global::UtilityMenu.Properties.Resources.SM4_31_normal;
                     }
@@ -622,7 +621,7 @@ namespace UtilityMenu
         {
             openFileDialog1.FileName = "";
             openFileDialog1.InitialDirectory = "";
-            openFileDialog1.Filter = @global.FilterBinaryFileString;
+            openFileDialog1.Filter = global.FilterBinaryFileString;
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 textBox_setting2_file.Text = openFileDialog1.FileName;
@@ -646,13 +645,13 @@ namespace UtilityMenu
             {
                 // Encoding.ASCII turns each non-ASCII character into '?', one byte each.
                 byte[] swk_bytes = Encoding.ASCII.GetBytes(textBox_unique_name.Text);
-                if (@global.ID_NUMBER_SET.Length + swk_bytes.Length + 1 > buffer.Length)
+                if (global.ID_NUMBER_SET.Length + swk_bytes.Length + 1 > buffer.Length)
                 {
-                    MessageBox.Show(@global.MESSAGE_LIMIT_STRING, @global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                    MessageBox.Show(global.MESSAGE_LIMIT_STRING, global.MESSAGE_TYPE_ERROR_STRING, MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     return;
                 }
 
-                for (i = j = 0; i < @global.ID_NUMBER_SET.Length; i++) buffer[j++] = @global.ID_NUMBER_SET[i];
+                for (i = j = 0; i < global.ID_NUMBER_SET.Length; i++) buffer[j++] = global.ID_NUMBER_SET[i];
                 for (i = 0; i < swk_bytes.Length; i++) buffer[j++] = swk_bytes[i];
                 buffer[j++] = 0x00;
 
@@ -686,7 +685,7 @@ namespace UtilityMenu
             try
             {
                 // Failure to start the tool, such as a missing file, is silently ignored.
-                System.Diagnostics.Process.Start(@global.WIFI_SETTING_PATH, prn);
+                System.Diagnostics.Process.Start(global.WIFI_SETTING_PATH, prn);
             }
             catch
             {
@@ -698,7 +697,7 @@ namespace UtilityMenu
             string prn = "\"" + prn_name + "\"";
             try
             {
-                System.Diagnostics.Process.Start(@global.ETHER_SETTING_PATH, prn);
+                System.Diagnostics.Process.Start(global.ETHER_SETTING_PATH, prn);
             }
             catch
             {
@@ -720,9 +719,9 @@ namespace UtilityMenu
                 {
                     // Only the first character is kept, cast to byte. A character above 0xFF loses
                     // its high bits.
-                    data = @global.read_setting_str[1]; bth_pair = (byte)data[0];
-                    data = @global.read_setting_str[2]; bth_pass_word = data;
-                    data = @global.read_setting_str[3]; bth_name = data;
+                    data = global.read_setting_str[1]; bth_pair = (byte)data[0];
+                    data = global.read_setting_str[2]; bth_pass_word = data;
+                    data = global.read_setting_str[3]; bth_name = data;
                 }
                 catch
                 {

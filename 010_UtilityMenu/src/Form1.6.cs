@@ -1,9 +1,7 @@
 using System;
-using System.Linq;
 using System.Management;
 using System.ServiceProcess;
 using System.Windows.Forms;
-using UtilityMenu.Properties;
 
 namespace UtilityMenu
 {
@@ -19,7 +17,7 @@ namespace UtilityMenu
             bool result;
             // Only an Enable value of exactly 1 turns paper exchange on; any other stored value is
             // sent to the printer as off.
-            if (@global.ExchangeInit.Enable == 1)
+            if (global.ExchangeInit.Enable == 1)
             {
                 result = true;
             }
@@ -27,7 +25,7 @@ namespace UtilityMenu
             {
                 result = false;
             }
-            PrintData.PaperExchangeSet(prn_name, result, @global.ExchangeInit.Distance, @global.ExchangeInit.Count);
+            PrintData.PaperExchangeSet(prn_name, result, global.ExchangeInit.Distance, global.ExchangeInit.Count);
             // The status service is restarted only after the settings have been written to the
             // printer, so this call stays last.
             PrinterStatusService_Restart();

@@ -1,6 +1,4 @@
-using System;
 using System.Collections;
-using System.ComponentModel;
 using System.Drawing;
 using System.Net.Sockets;
 using System.Windows.Forms;
@@ -30,7 +28,7 @@ namespace UtilityMenu
     private string volt_data = "";
     private string uniq_regist_name = "";
     private string bth_name = "";
-    private byte bth_pair = (byte) 48;
+    private byte bth_pair = 48;
     private string bth_pass_word = "";
     private string board_number = "";
     private string power_count = "";
@@ -81,8 +79,8 @@ namespace UtilityMenu
       // value sent as the third command byte.
       int mode = -1;
       int timeout = global.RemoteInit.Timeout;
-      TcpClient2 tcp = (TcpClient2) null;
-      NetworkStream ns = (NetworkStream) null;
+      TcpClient2 tcp = null;
+      NetworkStream ns = null;
       try
       {
         tcp = new TcpClient2(dist, port);
@@ -104,17 +102,17 @@ namespace UtilityMenu
           ns.WriteTimeout = 200;
           // Only the first 4 of the 16 buffer bytes are sent. Byte 1 is 7 here and 8 in
           // PssDisable, and the other three bytes are the same in both.
-          write_buffer[0] = (byte) 4;
-          write_buffer[1] = (byte) 7;
+          write_buffer[0] = 4;
+          write_buffer[1] = 7;
           write_buffer[2] = (byte) mode;
-          write_buffer[3] = (byte) 0;
+          write_buffer[3] = 0;
           await ns.WriteAsync(write_buffer, 0, 4);
           await SelectData.ReadStreamAsync(ns, buff);
           // The reply is looked at only when its first byte is 79. Any other reply, or a short
           // one, is passed over without an error.
-          if ((int) buff[0] == 79)
+          if (buff[0] == 79)
           {
-            int reserved = (int) buff[1];
+            int reserved = buff[1];
           }
         }
       }
@@ -148,8 +146,8 @@ namespace UtilityMenu
       // Sent as 255 in byte 2, exactly as in PssEnable.
       int mode = -1;
       int timeout = global.RemoteInit.Timeout;
-      TcpClient2 tcp = (TcpClient2) null;
-      NetworkStream ns = (NetworkStream) null;
+      TcpClient2 tcp = null;
+      NetworkStream ns = null;
       try
       {
         tcp = new TcpClient2(dist, port);
@@ -167,17 +165,17 @@ namespace UtilityMenu
         {
           ns.ReadTimeout = 200;
           ns.WriteTimeout = 200;
-          write_buffer[0] = (byte) 4;
+          write_buffer[0] = 4;
           // 8 selects switching off, where PssEnable sends 7. Keep the two methods in step if the
           // frame layout changes.
-          write_buffer[1] = (byte) 8;
+          write_buffer[1] = 8;
           write_buffer[2] = (byte) mode;
-          write_buffer[3] = (byte) 0;
+          write_buffer[3] = 0;
           await ns.WriteAsync(write_buffer, 0, 4);
           await SelectData.ReadStreamAsync(ns, buff);
-          if ((int) buff[0] == 79)
+          if (buff[0] == 79)
           {
-            int reserved = (int) buff[1];
+            int reserved = buff[1];
           }
         }
       }

@@ -1,7 +1,5 @@
-using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;

@@ -1,7 +1,5 @@
-using System;
 using System.Net.Sockets;
 using System.Threading.Tasks;
-using System.Timers;
 
 public class NetworkMonitor
 {

@@ -1983,26 +1983,26 @@ namespace UtilityMenu
             len = 0;
             if (exchange_function)
             {
-                data[len++] = (byte)0x1b;
+                data[len++] = 0x1b;
                 data[len++] = (byte)'c';
                 data[len++] = (byte)'8';
-                data[len++] = (byte)1;
+                data[len++] = 1;
                 // The cast keeps only the low byte, so a distance or count of 300 is sent as 44.
                 data[len++] = (byte)distance;
 
-                data[len++] = (byte)0x1d;
+                data[len++] = 0x1d;
                 data[len++] = (byte)'C';
                 data[len++] = (byte)'N';
-                data[len++] = (byte)1;
+                data[len++] = 1;
                 data[len++] = (byte)count;
             }
             else
             {
-                data[len++] = (byte)0x1b;
+                data[len++] = 0x1b;
                 data[len++] = (byte)'c';
                 data[len++] = (byte)'8';
-                data[len++] = (byte)0;
-                data[len++] = (byte)0;
+                data[len++] = 0;
+                data[len++] = 0;
             }
             SelectData.SendBytesToPrinter(printer, data, len);
         }

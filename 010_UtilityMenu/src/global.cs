@@ -5,9 +5,9 @@ using Microsoft.Win32;
 namespace UtilityMenu
 {
     /// <summary>
-    /// The menu's settings and constants; Form1.4.cs reads it as MyDef. The settings structs are
-    /// the service's (006 global.cs), one set for the menu's printer. Paths follow the service's
-    /// convention, so the service reads what the menu writes.
+    /// The menu's settings and constants. The settings structs are the service's (006 global.cs),
+    /// one set for the menu's printer. Paths follow the service's convention, so the service reads
+    /// what the menu writes.
     /// </summary>
     public static class global
     {
