@@ -1,11 +1,6 @@
 using System;
 using System.Text;
 using System.Threading.Tasks;
-
-using System.ServiceProcess;
-using System.Configuration.Install;
-
-using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Net;
 using System.Threading;

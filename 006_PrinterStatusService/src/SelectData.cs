@@ -1,5 +1,4 @@
 using System;
-using System.IO.Ports;
 using System.Management;
 using System.Net;
 using System.Net.Sockets;
@@ -7,7 +6,6 @@ using System.Runtime.InteropServices;
 using System.ServiceProcess;
 using System.Threading;
 using System.Threading.Tasks;
-using Microsoft.Win32.SafeHandles;
 
 namespace PrinterStatusService
 {

@@ -8,7 +8,6 @@ using System.IO;
 using System.Diagnostics;
 using System.Management;
 using System.Net.Sockets;
-using System.Windows.Forms;
 
 namespace PrinterStatusService
 {
