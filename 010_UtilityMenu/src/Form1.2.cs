@@ -1,8 +1,3 @@
-using System.Net.Sockets;
-using System.Net.Mail;
-using Microsoft.Win32;
-using System.Management;
-using System.ServiceProcess;
 using System.Windows.Forms;
 
 

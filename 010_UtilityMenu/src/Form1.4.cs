@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Diagnostics;
-using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using System.IO;
 

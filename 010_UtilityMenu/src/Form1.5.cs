@@ -1,9 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Text;
-using System.IO.Ports;
-using System.Management;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;

@@ -1,6 +1,4 @@
 using System;
-using System.Management;
-using System.ServiceProcess;
 using System.Windows.Forms;
 
 namespace UtilityMenu
