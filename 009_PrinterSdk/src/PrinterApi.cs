@@ -170,7 +170,7 @@ namespace PrinterSdk
                     {
                         uint ps_status;
 
-                        ps_status = (uint)pi.Status;
+                        ps_status = pi.Status;
                         // The codes are ORed together, so several conditions can be reported at
                         // once. For example, door open with paper out gives 0x00000003.
                         status = 0;
@@ -811,8 +811,8 @@ namespace PrinterSdk
                         fp.Read(return_hiv, 0, back_num);
                         // The header is two little-endian 16-bit values; bytes 0x80 0x01 0x40 0x00
                         // give width 384 and height 64.
-                        width = ((int)return_hiv[1]) << 8 | (int)return_hiv[0];
-                        height = ((int)return_hiv[3]) << 8 | (int)return_hiv[2];
+                        width = return_hiv[1] << 8 | return_hiv[0];
+                        height = return_hiv[3] << 8 | return_hiv[2];
                         // Width times height is used as the byte count, so a 384 x 64 header reads
                         // 24576 data bytes after the header.
                         size = width * height;
@@ -1343,7 +1343,7 @@ namespace PrinterSdk
                 size = (int)f.Length;
 
                 data = new byte[size];
-                num = f.Read(data, 0, (int)size);
+                num = f.Read(data, 0, size);
                 // A short read counts as failure, so the settings are parsed only from the whole
                 // file.
                 if (size != num)
