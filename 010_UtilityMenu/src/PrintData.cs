@@ -308,11 +308,7 @@ namespace UtilityMenu
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
                 {
-                    (bool, string) result = await SelectData.Ether_PrinterTypeLoad(str, port);
-                    bool Result = result.Item1;
-                    string PrintType = result.Item2;
-
-                    return (Result, PrintType);
+                    return await SelectData.Ether_PrinterTypeLoad(str, port);
                 }
 
                 return (false,PrintTypeStr);
@@ -393,12 +389,7 @@ namespace UtilityMenu
                     int port = SelectData.GetPortNumber(str);
                     if (port != -1)
                     {
-                        (bool, string, int) result = await SelectData.Ether_PrinterRomLoad(str, port);
-                        bool Result = result.Item1;
-                        string RomTypeString = result.Item2;
-                        int RomTypeInteger = result.Item3;
-
-                        return (Result, RomTypeString,RomTypeInteger);
+                        return await SelectData.Ether_PrinterRomLoad(str, port);
                     }
 
                     return (false,RomTypeStr,RomTypeInt);
@@ -670,14 +661,7 @@ namespace UtilityMenu
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
                 {
-                    (bool, string, string, string, string, string) result = await SelectData.Ether_MaintenanceDataLoad(str, port);
-                    bool Result = result.Item1;
-                    string Feed = result.Item2;
-                    string Cut = result.Item3;
-                    string Temp = result.Item4;
-                    string Volt = result.Item5;
-                    string Serial = result.Item6;
-                    return (Result, Feed, Cut, Temp, Volt, Serial);
+                    return await SelectData.Ether_MaintenanceDataLoad(str, port);
 
                 }
 
@@ -781,19 +765,7 @@ namespace UtilityMenu
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
                 {
-                    (bool, string,string, string, string, string, string, string) result = await SelectData.Ether_MaintenanceDataLoad_SK5(str, port);
-                    bool Result = result.Item1;
-                    string Feed = result.Item2;
-                    string Cut = result.Item3;
-                    string Temp = result.Item4;
-                    string Volt = result.Item5;
-                    string Power = result.Item6;
-                    string Ticket = result.Item7;
-                    // A value tuple with eight elements keeps the eighth in Rest.
-                    string Retract = result.Rest.Item1;
-
-
-                    return (Result, Feed, Cut, Temp, Volt, Power, Ticket,Retract);
+                    return await SelectData.Ether_MaintenanceDataLoad_SK5(str, port);
 
                 }
 
@@ -888,13 +860,7 @@ namespace UtilityMenu
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
                 {
-                    (bool, string) result = await SelectData.Ether_IDNumberLoad(str, port);
-                    bool Result = result.Item1;
-                    string Serial = result.Item2;
-                    signal = Result;
-                    serial = Serial;
-
-                    return (signal, serial);
+                    return await SelectData.Ether_IDNumberLoad(str, port);
                 }
 
                 return (false,serial);
@@ -974,13 +940,7 @@ namespace UtilityMenu
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
                 {
-                    (bool, string) result = await SelectData.Ether_BoardNumberLoad(str, port);
-                    bool Result = result.Item1;
-                    string BoardNumber = result.Item2;
-                    signal = Result;
-                    BoardSerial = BoardNumber;
-
-                    return (signal, BoardSerial);
+                    return await SelectData.Ether_BoardNumberLoad(str, port);
                 }
 
                 return (false,BoardSerial);
@@ -1066,18 +1026,7 @@ namespace UtilityMenu
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
                 {
-                    (bool,byte, string,string) result = await SelectData.Ether_BLENameGet(str, port);
-                    bool Result = result.Item1;
-                    byte Pair = result.Item2;
-                    string PassWord = result.Item3;
-                    string BleName = result.Item4;
-
-                    signal = Result;
-                    pair = Pair;
-                    pass_word = PassWord;
-                    ble_name = BleName;
-
-                    return (Result,pair,pass_word,ble_name);
+                    return await SelectData.Ether_BLENameGet(str, port);
                 }
 
                 return (false, pair, pass_word, ble_name);
@@ -1214,20 +1163,7 @@ namespace UtilityMenu
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
                 {
-                    (bool,int,int,int,int) result = await SelectData.Ether_LabelParameterLoad(str, port);
-                    bool Result = result.Item1;
-                    int Union1 = result.Item2;
-                    int Union2 = result.Item3;
-                    int Union3 = result.Item4;
-                    int Union4 = result.Item5;
-
-                    signal = Result;
-                    union1 = Union1;
-                    union2 = Union2;
-                    union3 = Union3;
-                    union4 = Union4;
-
-                    return (signal, union1, union2, union3, union4);
+                    return await SelectData.Ether_LabelParameterLoad(str, port);
                 }
 
                 return (false, union1, union2, union3, union4);
@@ -1307,14 +1243,7 @@ namespace UtilityMenu
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
                 {
-                    (bool,uint) result = await SelectData.Ether_PrinterStatusRead(str, port);
-                    bool Result = result.Item1;
-                    uint Status = result.Item2;
-
-                    signal = Result;
-                    status = Status;
-
-                    return (signal,status);
+                    return await SelectData.Ether_PrinterStatusRead(str, port);
 
                 }
 
@@ -1447,13 +1376,7 @@ namespace UtilityMenu
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
                 {
-                    (bool,uint) result = await SelectData.Ether_PrinterRealStatusRead(str, port);
-                    bool Result = result.Item1;
-                    uint Status = result.Item2;
-                    signal = Result;
-                    status = Status;
-
-                    return (signal,status);
+                    return await SelectData.Ether_PrinterRealStatusRead(str, port);
                 }
 
                 return (false,status);
@@ -1582,13 +1505,7 @@ namespace UtilityMenu
                 int port = SelectData.GetPortNumber(str);
                 if (port != -1)
                 {
-                    (bool,int) result = await SelectData.Ether_PrinterBatteryRead(str, port);
-                    bool Result = result.Item1;
-                    int Capacity = result.Item2;
-                    signal = Result;
-                    capacity = Capacity;
-
-                    return (signal, capacity);
+                    return await SelectData.Ether_PrinterBatteryRead(str, port);
                 }
 
                 return (false,capacity);
