@@ -677,8 +677,8 @@ namespace UtilityMenu
         {
             string image_name = null;
             string thumbnail_name = null;
-            int output_thumnauru_width;
-            int output_thumnauru_height;
+            int thumbnail_width;
+            int thumbnail_height;
             int output_type = this.comboBox_output_type.SelectedIndex;
             int conv_pattern = this.comboBox_convert_pattern.SelectedIndex;
 
@@ -797,31 +797,31 @@ namespace UtilityMenu
                 if (org_img.Width > org_img.Height)
                 {
                     double tmp = org_img.Width / 100.0;
-                    output_thumnauru_width = 100;
-                    output_thumnauru_height = (int)(org_img.Height / tmp);
+                    thumbnail_width = 100;
+                    thumbnail_height = (int)(org_img.Height / tmp);
                 }
                 else
                 {
                     double tmp = org_img.Height / 100.0;
-                    output_thumnauru_width = (int)(org_img.Width / tmp);
-                    output_thumnauru_height = 100;
+                    thumbnail_width = (int)(org_img.Width / tmp);
+                    thumbnail_height = 100;
                 }
                 if (org_img != null)
                 {
                     PictureBox select_picture = null;
                     Bitmap bitmap_trans = new Bitmap(org_img);
-                    Bitmap WriteData = null;
+                    Bitmap converted = null;
                     if (bit32_flg == false)
                     { 
-                        WriteData = ImageData.TrueToMono(bitmap_trans);
+                        converted = ImageData.TrueToMono(bitmap_trans);
                     }
                     else
                     {
-                        WriteData = ImageData.ami10_convert(bitmap_trans, conv_pattern);
+                        converted = ImageData.ami10_convert(bitmap_trans, conv_pattern);
                     }
                     // The abort callback always returns false, so thumbnail creation is never
                     // asked to stop early.
-                    Image thumbnail = WriteData.GetThumbnailImage(output_thumnauru_width, output_thumnauru_height, new Image.GetThumbnailImageAbort(() => false), IntPtr.Zero);
+                    Image thumbnail = converted.GetThumbnailImage(thumbnail_width, thumbnail_height, new Image.GetThumbnailImageAbort(() => false), IntPtr.Zero);
                     // The slot's file names are resolved only after the conversion succeeds, so a
                     // failed conversion leaves that slot's files and preview unchanged.
                     select_image_name_get(ref image_name, ref thumbnail_name, ref select_picture);
@@ -829,11 +829,11 @@ namespace UtilityMenu
                     select_picture.ImageLocation = thumbnail_name;
                     // The image file is written before RegistImageToPrinter is called, so the
                     // registration comes after the new data is on disk.
-                    ImageData.WriteImageToFile(image_name, WriteData, rev_flag, output_type, conv_pattern);
+                    ImageData.WriteImageToFile(image_name, converted, rev_flag, output_type, conv_pattern);
                     ImageData.RegistImageToPrinter(prn_name);
 
                     bitmap_trans.Dispose();
-                    WriteData.Dispose();
+                    converted.Dispose();
                     thumbnail.Dispose();
                     // The per-slot pattern and output type are recorded only after a successful
                     // update. The slot number is 1-based and the arrays are 0-based. The picture

@@ -208,8 +208,8 @@ namespace UtilityMenu
             {
                 int image_width = 0;
                 int image_height = 0;
-                int out_def1 = 0;
-                int out_def2 = 2;
+                int default_out_type = 0;
+                int default_conv_pattern = 2;
 
                 // Clearing Image first makes sure a slot with no thumbnail shows nothing rather
                 // than an earlier picture.
@@ -232,8 +232,8 @@ namespace UtilityMenu
                 else
                 {
                     // A slot without a thumbnail gets output type 0 and conversion pattern 2.
-                    global.image_out_type[0] = out_def1;
-                    global.image_conv_pattern[0] = out_def2;
+                    global.image_out_type[0] = default_out_type;
+                    global.image_conv_pattern[0] = default_conv_pattern;
                 }
                 if (File.Exists(global.THUMBNAIL_02_NAME))
                 {
@@ -242,8 +242,8 @@ namespace UtilityMenu
                 }
                 else
                 {
-                    global.image_out_type[1] = out_def1;
-                    global.image_conv_pattern[1] = out_def2;
+                    global.image_out_type[1] = default_out_type;
+                    global.image_conv_pattern[1] = default_conv_pattern;
                 }
                 if (File.Exists(global.THUMBNAIL_03_NAME))
                 {
@@ -252,8 +252,8 @@ namespace UtilityMenu
                 }
                 else
                 {
-                    global.image_out_type[2] = out_def1;
-                    global.image_conv_pattern[2] = out_def2;
+                    global.image_out_type[2] = default_out_type;
+                    global.image_conv_pattern[2] = default_conv_pattern;
                 }
                 if (File.Exists(global.THUMBNAIL_04_NAME))
                 {
@@ -262,8 +262,8 @@ namespace UtilityMenu
                 }
                 else
                 {
-                    global.image_out_type[3] = out_def1;
-                    global.image_conv_pattern[3] = out_def2;
+                    global.image_out_type[3] = default_out_type;
+                    global.image_conv_pattern[3] = default_conv_pattern;
                 }
                 if (File.Exists(global.THUMBNAIL_05_NAME))
                 {
@@ -272,8 +272,8 @@ namespace UtilityMenu
                 }
                 else
                 {
-                    global.image_out_type[4] = out_def1;
-                    global.image_conv_pattern[4] = out_def2;
+                    global.image_out_type[4] = default_out_type;
+                    global.image_conv_pattern[4] = default_conv_pattern;
                 }
                 if (File.Exists(global.THUMBNAIL_06_NAME))
                 {
@@ -282,8 +282,8 @@ namespace UtilityMenu
                 }
                 else
                 {
-                    global.image_out_type[5] = out_def1;
-                    global.image_conv_pattern[5] = out_def2;
+                    global.image_out_type[5] = default_out_type;
+                    global.image_conv_pattern[5] = default_conv_pattern;
                 }
                 if (File.Exists(global.THUMBNAIL_07_NAME))
                 {
@@ -292,8 +292,8 @@ namespace UtilityMenu
                 }
                 else
                 {
-                    global.image_out_type[6] = out_def1;
-                    global.image_conv_pattern[6] = out_def2;
+                    global.image_out_type[6] = default_out_type;
+                    global.image_conv_pattern[6] = default_conv_pattern;
                 }
                 if (File.Exists(global.THUMBNAIL_08_NAME))
                 {
@@ -302,8 +302,8 @@ namespace UtilityMenu
                 }
                 else
                 {
-                    global.image_out_type[7] = out_def1;
-                    global.image_conv_pattern[7] = out_def2;
+                    global.image_out_type[7] = default_out_type;
+                    global.image_conv_pattern[7] = default_conv_pattern;
                 }
 
                 // The combo boxes show slot 0. A conversion pattern of 2 needs at least three
