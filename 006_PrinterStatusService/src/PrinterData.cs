@@ -179,9 +179,9 @@ namespace PrinterStatusService
             {
                 DllWrapper.PRINTER_INFO_2 info = GetPrinterInfo(printer);
 
-                // Attribute bit 0x0400 set is reported as status 0x0080 in place of the spooler's
-                // own status.
-                if ((info.Attributes & 0x0400) == 0)
+                // A queue set to work offline is reported as status 0x0080 in place of the
+                // spooler's own status.
+                if ((info.Attributes & SelectData.PRINTER_ATTRIBUTE_WORK_OFFLINE) == 0)
                 {
                     type = info.Status;
                 }
@@ -289,9 +289,7 @@ namespace PrinterStatusService
                 // accepted.
                 for (int i = 0; i < 10; i++)
                 {
-                    (bool ok, int sz) = await SelectData.ReadRawData(proc_no, name, info);
-                    ret = ok;
-                    real_size = sz;
+                    (ret, real_size) = await SelectData.ReadRawData(proc_no, name, info);
                     if (ret && real_size == 4)
                     {
                         FileData.DebugOut("GetStatus_SK1 Read ---- 3.5");
@@ -490,9 +488,7 @@ namespace PrinterStatusService
             uint type = 0;
             int real_size = info.Length;
 
-            (bool ok, int sz) = await SelectData.ReadRawData(proc_no, name, info);
-            bool ret = ok;
-            real_size = sz;
+            (bool ret, real_size) = await SelectData.ReadRawData(proc_no, name, info);
 
             if (!ret || real_size != 8)
             {
@@ -559,9 +555,7 @@ namespace PrinterStatusService
             uint type = 0;
             int real_size = info.Length;
 
-            (bool ok, int sz) = await SelectData.ReadRawData(proc_no, name, info);
-            bool ret = ok;
-            real_size = sz;
+            (bool ret, real_size) = await SelectData.ReadRawData(proc_no, name, info);
 
             if (!ret || real_size != 1)
             {
@@ -818,8 +812,7 @@ namespace PrinterStatusService
                     else
                     {
                         //ここで、Fwバージョンをきいてくる
-                        (bool fwOk, string _fwStr) = await PrinterRomLoad(rec_no, printer);
-                        tmp_rom_str = _fwStr;
+                        (bool fwOk, tmp_rom_str) = await PrinterRomLoad(rec_no, printer);
                         if (fwOk)
                         {
                             try
@@ -861,9 +854,7 @@ namespace PrinterStatusService
 
                             if (printer[10] == '2')
                             {
-                                (bool ok, byte _mem) = await MemorySwLoad(rec_no, printer);
-                                bool ret = ok;
-                                mem = _mem;
+                                (bool ret, mem) = await MemorySwLoad(rec_no, printer);
                                 if (ret)
                                 {
                                     // Bit 0x40 of the memory switch is set and written back. This
@@ -875,9 +866,7 @@ namespace PrinterStatusService
                             }
                             else if (printer[10] == '3')
                             {
-                                (bool ok, byte _mem) = await MemorySwLoad(rec_no, printer);
-                                bool ret = ok;
-                                mem = _mem;
+                                (bool ret, mem) = await MemorySwLoad(rec_no, printer);
                                 if (ret)
                                 {
                                     mem |= 0x40;
@@ -886,9 +875,7 @@ namespace PrinterStatusService
                             }
                             else
                             {
-                                (bool ok, byte _mem) = await MemorySwLoad(rec_no, printer);
-                                bool ret = ok;
-                                mem = _mem;
+                                (bool ret, mem) = await MemorySwLoad(rec_no, printer);
                                 if (ret)
                                 {
                                     mem |= 0x40;
@@ -915,9 +902,7 @@ namespace PrinterStatusService
                             }
                             if (printer[10] == '2')
                             {
-                                (bool ok, byte _mem) = await MemorySwLoad(rec_no, printer);
-                                bool ret = ok;
-                                byte mem = _mem;
+                                (bool ret, byte mem) = await MemorySwLoad(rec_no, printer);
                                 if (ret)
                                 {
                                     mem |= 0x40;
@@ -927,9 +912,7 @@ namespace PrinterStatusService
                             }
                             else if (printer[10] == '3')
                             {
-                                (bool ok, byte _mem) = await MemorySwLoad(rec_no, printer);
-                                bool ret = ok;
-                                byte mem = _mem;
+                                (bool ret, byte mem) = await MemorySwLoad(rec_no, printer);
                                 if (ret)
                                 {
                                     mem |= 0x40;
@@ -938,9 +921,7 @@ namespace PrinterStatusService
                             }
                             else
                             {
-                                (bool ok, byte _mem) = await MemorySwLoad(rec_no, printer);
-                                bool ret = ok;
-                                byte mem = _mem;
+                                (bool ret, byte mem) = await MemorySwLoad(rec_no, printer);
                                 if (ret)
                                 {
                                     mem |= 0x40;
@@ -953,9 +934,7 @@ namespace PrinterStatusService
                         {
                             if (printer[10] == '2')
                             {
-                                (bool ok, byte _mem) = await MemorySwLoad(rec_no, printer);
-                                bool ret = ok;
-                                byte mem = _mem;
+                                (bool ret, byte mem) = await MemorySwLoad(rec_no, printer);
                                 if (ret)
                                 {
                                     mem |= 0x40;
@@ -976,9 +955,7 @@ namespace PrinterStatusService
                             }
                             else if (printer[10] == '3')
                             {
-                                (bool ok, byte _mem) = await MemorySwLoad(rec_no, printer);
-                                bool ret = ok;
-                                byte mem = _mem;
+                                (bool ret, byte mem) = await MemorySwLoad(rec_no, printer);
                                 if (ret)
                                 {
                                     mem |= 0x40;
@@ -996,9 +973,7 @@ namespace PrinterStatusService
                             }
                             else
                             {
-                                (bool ok, byte _mem) = await MemorySwLoad(rec_no, printer);
-                                bool ret = ok;
-                                byte mem = _mem;
+                                (bool ret, byte mem) = await MemorySwLoad(rec_no, printer);
                                 if (ret)
                                 {
                                     mem |= 0x40;
@@ -1022,9 +997,7 @@ namespace PrinterStatusService
                                 {
                                     return (res: res, ver: tmp_rom_str, rom: tmp_rom, fw_type: tmp_fw_type, fw_update_cmd: tmp_fw_update_cmd);
                                 }
-                                (bool ok, byte _mem) = await MemorySwLoad(rec_no, printer);
-                                bool ret = ok;
-                                byte mem = _mem;
+                                (bool ret, byte mem) = await MemorySwLoad(rec_no, printer);
                                 if (ret)
                                 {
                                     mem |= 0x40;
@@ -1039,9 +1012,7 @@ namespace PrinterStatusService
                                 {
                                     return (res: res, ver: tmp_rom_str, rom: tmp_rom, fw_type: tmp_fw_type, fw_update_cmd: tmp_fw_update_cmd);
                                 }
-                                (bool ok, byte _mem) = await MemorySwLoad(rec_no, printer);
-                                bool ret = ok;
-                                byte mem = _mem;
+                                (bool ret, byte mem) = await MemorySwLoad(rec_no, printer);
                                 if (ret)
                                 {
                                     mem |= 0x40;
@@ -1058,9 +1029,7 @@ namespace PrinterStatusService
                                     return (res: res, ver: tmp_rom_str, rom: tmp_rom, fw_type: tmp_fw_type, fw_update_cmd: tmp_fw_update_cmd);
                                 }
 
-                                (bool ok, byte _mem) = await MemorySwLoad(rec_no, printer);
-                                bool ret = ok;
-                                byte mem = _mem;
+                                (bool ret, byte mem) = await MemorySwLoad(rec_no, printer);
                                 if (ret)
                                 {
                                     mem |= 0x40;
@@ -1077,9 +1046,7 @@ namespace PrinterStatusService
                     }
                     else if (printer[7] == 'D' || printer[7] == 'M')   // SK7/T1
                     {
-                        (bool ok, byte _mem) = await MemorySwLoad(rec_no, printer);
-                        bool ret = ok;
-                        byte mem = _mem;
+                        (bool ret, byte mem) = await MemorySwLoad(rec_no, printer);
                         if (ret)
                         {
                             mem |= 0x40;
@@ -1126,12 +1093,7 @@ namespace PrinterStatusService
         {
             FileData.DebugOut("ResetLM ---- 1");
 
-            (bool ok, string _verStr, int _verRom, int _fwType, int _fwUpdateCmd) = await PrinterListConfig(rec_no, printer, type);
-            bool res = ok;
-            string rom_str = _verStr;
-            int rom = _verRom;
-            int fw_type = _fwType;
-            int fw_update_cmd = _fwUpdateCmd;
+            (bool res, string rom_str, int rom, int fw_type, int fw_update_cmd) = await PrinterListConfig(rec_no, printer, type);
 
             // The config results are stored per record before the queue loop, so they are kept
             // even if auto-response is never sent.
@@ -1275,9 +1237,7 @@ namespace PrinterStatusService
                         }
                         else
                         {
-                            (bool ok, int sz) = await SelectData.ReadRawData(rec_no, printer, temp);
-                            ret = ok;
-                            rom_real_size = sz;
+                            (ret, rom_real_size) = await SelectData.ReadRawData(rec_no, printer, temp);
                         }
 
                         if (ret && rom_real_size > 0)
@@ -1356,9 +1316,7 @@ namespace PrinterStatusService
                         }
                         else
                         {
-                            (bool ok, int sz) = await SelectData.ReadRawData(rec_no, printer, temp);
-                            ret = ok;
-                            rom_real_size = sz;
+                            (ret, rom_real_size) = await SelectData.ReadRawData(rec_no, printer, temp);
                         }
 
                         if (ret && rom_real_size > 0)
@@ -1431,9 +1389,7 @@ namespace PrinterStatusService
                         }
                         else
                         {
-                            (bool ok, int sz) = await SelectData.ReadRawData(rec_no, printer, temp);
-                            ret = ok;
-                            rom_real_size = sz;
+                            (ret, rom_real_size) = await SelectData.ReadRawData(rec_no, printer, temp);
                         }
                         if (ret && rom_real_size > 0)
                         {

@@ -201,12 +201,7 @@ namespace PrinterStatusService
                         FileData.DebugOut("OnStart ---- 1.4 port_list = [" + global.port_list[i] + "]");
                         FileData.DebugOut("OnStart ---- 1.5");
 
-                        var (actfordriver_version, current_version_str, current_version, current_fw_type, current_fw_update_cmd) = await PrinterData.PrinterListConfig(i, global.printer_list[i], global.type_list[i]);
-                        global.actfordriver_version[i] = actfordriver_version;
-                        global.current_version_str[i] = current_version_str;
-                        global.current_version[i] = current_version;
-                        global.current_fw_type[i] = current_fw_type;
-                        global.current_fw_update_cmd[i] = current_fw_update_cmd;
+                        (global.actfordriver_version[i], global.current_version_str[i], global.current_version[i], global.current_fw_type[i], global.current_fw_update_cmd[i]) = await PrinterData.PrinterListConfig(i, global.printer_list[i], global.type_list[i]);
 
                         // ネットワークプロセス起動
                         if (!string.IsNullOrEmpty(global.port_list[i]) && char.IsDigit(global.port_list[i][0]))
@@ -1104,24 +1099,17 @@ namespace PrinterStatusService
                                 if (global.type_list[proc_no].Equals(TableData.printer_type[0]))
                                 {
                                     // SK1
-                                    var (sts, status_current, trayful2) = await PrinterData.GetStatus_SK1(proc_no, global.printer_list[proc_no], global.actfordriver_version[proc_no]);
-                                    ret = sts;
-                                    save_status = status_current;
-                                    trayful = trayful2;
+                                    (ret, save_status, trayful) = await PrinterData.GetStatus_SK1(proc_no, global.printer_list[proc_no], global.actfordriver_version[proc_no]);
                                 }
                                 else if (global.type_list[proc_no].Equals(TableData.printer_type[1]))
                                 {
                                     // AL58B
-                                    var (sts, status_current) = await PrinterData.GetStatus_AL58(proc_no, global.printer_list[proc_no]);
-                                    ret = sts;
-                                    save_status = status_current;
+                                    (ret, save_status) = await PrinterData.GetStatus_AL58(proc_no, global.printer_list[proc_no]);
                                 }
                                 else if (global.type_list[proc_no].Equals(TableData.printer_type[2]))
                                 {
                                     // uTP
-                                    var (sts, status_current) = await PrinterData.GetStatus_uTP(proc_no, global.printer_list[proc_no]);
-                                    ret = sts;
-                                    save_status = status_current;
+                                    (ret, save_status) = await PrinterData.GetStatus_uTP(proc_no, global.printer_list[proc_no]);
                                 }
 
                                 FileData.DebugOut("SK1 Status GET after ret = " + ret.ToString());
