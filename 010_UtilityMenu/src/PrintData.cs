@@ -333,9 +333,7 @@ namespace UtilityMenu
                 // 10 times.
                 for (int sec = 0; sec < 10 && loop_flg; sec++) //１秒のタイムアウトを10回試行（計10秒待機）
                 {
-                    (bool result, int len) = await SelectData.ReadRawData(printer, cmdByte);                         //コマンドからの応答を待って読み取る
-                    signal = result;
-                    work = len;
+                    (signal, work) = await SelectData.ReadRawData(printer, cmdByte);                         //コマンドからの応答を待って読み取る
 
                     if (signal == false)
                     {
@@ -411,9 +409,7 @@ namespace UtilityMenu
 
                 for (int sec = 0; sec < 10 && loop_flg; sec++)                                                      //１秒のタイムアウトを10回試行（計10秒待機）
                 {
-                    (bool result, int len) = await SelectData.ReadRawData(printer, cmdByte);
-                    signal = result;
-                    work = len;                         //コマンドからの応答を待って読み取る
+                    (signal, work) = await SelectData.ReadRawData(printer, cmdByte);                         //コマンドからの応答を待って読み取る
 
                     if (signal == false)
                     {
@@ -512,9 +508,7 @@ namespace UtilityMenu
 
                 for (int i = 0; i < 10 && loop_flg; i++)                                                            //１秒のタイムアウトを10回試行（計10秒待機）
                 {
-                    (bool result, int len) = await SelectData.ReadRawData(printer, buf);
-                    signal = result;
-                    work = len;                                     //コマンドからの応答を待って読み取る
+                    (signal, work) = await SelectData.ReadRawData(printer, buf);                         //コマンドからの応答を待って読み取る
 
                     if (signal == false)
                     {
@@ -593,9 +587,7 @@ namespace UtilityMenu
 
                 for (int i = 0; i < 10 && loop_flg; i++)                                                            //１秒のタイムアウトを10回試行（計10秒待機）
                 {
-                    (bool result, int len) = await SelectData.ReadRawData(printer, buf);
-                    signal = result;
-                    work = len;
+                    (signal, work) = await SelectData.ReadRawData(printer, buf);
 
                     if (signal == false)
                     {
@@ -684,9 +676,7 @@ namespace UtilityMenu
 
                 for (int sec = 0; sec < 10 && loop_flg; sec++)                                                      //１秒のタイムアウトを10回試行（計10秒待機）
                 {
-                    (bool result, int len) = await SelectData.ReadRawData(printer, cmdByte);
-                    signal = result;
-                    work = len;                         //コマンドからの応答を待って読み取る
+                    (signal, work) = await SelectData.ReadRawData(printer, cmdByte);                         //コマンドからの応答を待って読み取る
 
                     if (signal == false)
                     {
@@ -788,9 +778,7 @@ namespace UtilityMenu
 
                 for (int sec = 0; sec < 10 && loop_flg; sec++)                                                      //１秒のタイムアウトを10回試行（計10秒待機）
                 {
-                    (bool result, int len) = await SelectData.ReadRawData(printer, cmdByte);
-                    signal = result;
-                    work = len;                         //コマンドからの応答を待って読み取る
+                    (signal, work) = await SelectData.ReadRawData(printer, cmdByte);                         //コマンドからの応答を待って読み取る
 
                     if (signal == false)
                     {
@@ -881,9 +869,7 @@ namespace UtilityMenu
 
                 for (int sec = 0; sec < 10 && loop_flg; sec++)                                                      //１秒のタイムアウトを10回試行（計10秒待機）
                 {
-                    (bool result, int len) = await SelectData.ReadRawData(printer, cmdByte);
-                    signal = result;
-                    work = len;                         //コマンドからの応答を待って読み取る
+                    (signal, work) = await SelectData.ReadRawData(printer, cmdByte);                         //コマンドからの応答を待って読み取る
 
                     if (signal == false)
                     {
@@ -961,9 +947,7 @@ namespace UtilityMenu
 
                 for (int sec = 0; sec < 10 && loop_flg; sec++)                                                      //１秒のタイムアウトを10回試行（計10秒待機）
                 {
-                    (bool result, int work) = await SelectData.ReadRawData(printer, cmdByte);
-                    signal = result;
-                    len = work;                         //コマンドからの応答を待って読み取る
+                    (signal, len) = await SelectData.ReadRawData(printer, cmdByte);                         //コマンドからの応答を待って読み取る
 
                     if (signal == false)
                     {
@@ -1047,9 +1031,7 @@ namespace UtilityMenu
 
                 for (int sec = 0; sec < 10 && loop_flg; sec++)                                                      //１秒のタイムアウトを10回試行（計10秒待機）
                 {
-                    (bool result, int len) = await SelectData.ReadRawData(printer, cmdByte);
-                    signal = result;
-                    work = len;                         //コマンドからの応答を待って読み取る
+                    (signal, work) = await SelectData.ReadRawData(printer, cmdByte);                         //コマンドからの応答を待って読み取る
 
                     if (signal == false)
                     {
@@ -1184,9 +1166,7 @@ namespace UtilityMenu
 
                 for (int sec = 0; sec < 10 && loop_flg; sec++)                                                      //１秒のタイムアウトを10回試行（計10秒待機）
                 {
-                    (bool result, int len) = await SelectData.ReadRawData(printer, cmdByte);
-                    signal = result;
-                    work = len;                         //コマンドからの応答を待って読み取る
+                    (signal, work) = await SelectData.ReadRawData(printer, cmdByte);                         //コマンドからの応答を待って読み取る
 
                     if (signal == false)
                     {
@@ -1265,9 +1245,7 @@ namespace UtilityMenu
 
                 for (int sec = 0; sec < 10 && loop_flg; sec++)                                                      //１秒のタイムアウトを10回試行（計10秒待機）
                 {
-                    (bool result, int len) = await SelectData.ReadRawData(printer, cmdByte);
-                    signal = result;
-                    work = len;                         //コマンドからの応答を待って読み取る
+                    (signal, work) = await SelectData.ReadRawData(printer, cmdByte);                         //コマンドからの応答を待って読み取る
 
                     if (signal == false)
                     {
@@ -1397,9 +1375,7 @@ namespace UtilityMenu
 
                 for (int sec = 0; sec < 10 && loop_flg; sec++)                                                      //１秒のタイムアウトを10回試行（計10秒待機）
                 {
-                    (bool result, int len) = await SelectData.ReadRawData(printer, cmdByte);
-                    signal = result;
-                    work = len;                                                         //コマンドからの応答を待って読み取る
+                    (signal, work) = await SelectData.ReadRawData(printer, cmdByte);                         //コマンドからの応答を待って読み取る
 
                     if (signal == false)
                     {
@@ -1526,9 +1502,7 @@ namespace UtilityMenu
 
                 for (int sec = 0; sec < 10 && loop_flg; sec++)                                                      //１秒のタイムアウトを10回試行（計10秒待機）
                 {
-                    (bool result, int len) = await SelectData.ReadRawData(printer, cmdByte);
-                    signal = result;
-                    work = len;                         //コマンドからの応答を待って読み取る
+                    (signal, work) = await SelectData.ReadRawData(printer, cmdByte);                         //コマンドからの応答を待って読み取る
 
                     if (signal == false)
                     {
@@ -1824,9 +1798,7 @@ namespace UtilityMenu
 
                 for (i = 0; i < 10 && loop_flg; i++) //１秒のタイムアウトを10回試行（計10秒待機）
                 {
-                    (bool result, int work1) = await SelectData.ReadRawData(printer, work);
-                    signal = result;
-                    len = work1;
+                    (signal, len) = await SelectData.ReadRawData(printer, work);
 
                     if (signal == false)
                     {
